@@ -1,0 +1,471 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using RenleRel;
+using DetectionLauncher;
+using DeviceEvents;
+using StringResources;
+
+namespace BravoZo;
+
+public partial class Form_Main : Form_BorderlessWithDropShadow
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ToggleWindowState(object e, EventArgs m)
+	{
+		if (base.WindowState == FormWindowState.Maximized)
+		{
+			base.WindowState = FormWindowState.Normal;
+			return;
+		}
+		// The maximized size is limited to the working area of the screen that holds the form, so
+		// the borderless window does not cover the taskbar.
+		Screen screen = Screen.FromControl(this);
+		base.MaximizedBounds = new Rectangle(0, 0, screen.WorkingArea.Width, screen.WorkingArea.Height);
+		base.WindowState = FormWindowState.Maximized;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void SyncTitleText(object e, EventArgs m)
+	{
+		Text = label_TitleBar_Title.Text;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void MinimizeWindow(object e, EventArgs m)
+	{
+		base.WindowState = FormWindowState.Minimized;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ToggleMaximizeWindow(object e, EventArgs m)
+	{
+		if (base.WindowState == FormWindowState.Maximized)
+		{
+			base.WindowState = FormWindowState.Normal;
+			return;
+		}
+		// This uses the same working-area limit as ToggleWindowState.
+		Screen screen = Screen.FromControl(this);
+		base.MaximizedBounds = new Rectangle(0, 0, screen.WorkingArea.Width, screen.WorkingArea.Height);
+		base.WindowState = FormWindowState.Maximized;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void CloseWindow(object e, EventArgs m)
+	{
+		Close();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ExitApplication(object e, EventArgs m)
+	{
+		// Environment.Exit ends the process without raising the form closing events that Close in
+		// CloseWindow would raise.
+		Environment.Exit(0);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void RestartApplication(object e, EventArgs m)
+	{
+		// The new instance is started before this process is killed, so one copy is always
+		// launched.
+		Application.Exit();
+		Process.Start(Application.ExecutablePath);
+		Process.GetCurrentProcess().Kill();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void OpenCurrentDirectory(object e, EventArgs m)
+	{
+		Process.Start(Environment.CurrentDirectory);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void HandleVersionClick(object e, MouseEventArgs m)
+	{
+		// The fifth click opens the version dialog and resets the count. Any earlier click starts
+		// the timer, and its tick calls ResetVersionClicks, so all five clicks must land before it
+		// fires.
+		passCounter++;
+		if (passCounter == 5)
+		{
+			passCounter = 0;
+			StringBuilder stringBuilder = new StringBuilder();
+			stringBuilder.AppendLine(string.Concat(StringTable.Decode(1886), GetAppVersion()));
+			stringBuilder.AppendLine(string.Concat(StringTable.Decode(1920), new FileInfo(Assembly.GetExecutingAssembly().Location).LastWriteTime));
+			stringBuilder.AppendLine(new string('-', 35));
+			stringBuilder.AppendLine(StringTable.Decode(1950));
+			stringBuilder.AppendLine(new string('-', 35));
+			stringBuilder.AppendLine(StringTable.Decode(1990));
+			stringBuilder.AppendLine(string.Concat(StringTable.Decode(2004).PadRight(15), StringTable.Decode(2020)));
+			stringBuilder.AppendLine(string.Concat(StringTable.Decode(2058).PadRight(15), StringTable.Decode(2074)));
+			MessageBox.Show(stringBuilder.ToString(), StringTable.Decode(2122));
+			return;
+		}
+		timer_HitReg_AppVersion.Start();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ResetVersionClicks(object e, EventArgs m)
+	{
+		passCounter = 0;
+		timer_HitReg_AppVersion.Stop();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void HandleTitleClick(object e, MouseEventArgs m)
+	{
+		// The fifth click opens the debug dialog modally, in the same way as the version click
+		// counter.
+		retryCount++;
+		if (retryCount == 5)
+		{
+			retryCount = 0;
+			Form_Debug form_Debug = new Form_Debug();
+			((Form)form_Debug).ShowDialog(this);
+			return;
+		}
+		timer_HitReg_FormTitle.Start();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ResetTitleClicks(object e, EventArgs m)
+	{
+		retryCount = 0;
+		timer_HitReg_FormTitle.Stop();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void HandleChartPopup(object e, PopupEventArgs m)
+	{
+		// A second popup for the chart that is already active is cancelled. activeChart is still
+		// updated, so a popup for a different chart goes through.
+		if ((object)activeChart == (object)m.AssociatedControl)
+		{
+			m.Cancel = true;
+		}
+		activeChart = m.AssociatedControl as Chart;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ToggleFold(object e, MouseEventArgs m)
+	{
+		foldPanel.IsFolded = !foldPanel.IsFolded;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowCollapsedIcon(object e, EventArgs m)
+	{
+		if (foldPanel.IsFolded)
+		{
+			chartLayoutPanel.Visible = false;
+			JOENNA1x9L.Visible = true;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowExpandedLayout(object e, EventArgs m)
+	{
+		if (!foldPanel.IsFolded)
+		{
+			JOENNA1x9L.Visible = false;
+			chartLayoutPanel.Visible = true;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void MoveDockPanel(bool e)
+	{
+		// False moves dockPanel into foldPanel and true moves it into the title bar. Removing it
+		// first keeps it with a single parent.
+		if (!e)
+		{
+			((Control)panel_TitleBar).Controls.Remove(dockPanel);
+			((Control)foldPanel).Controls.Add(dockPanel);
+		}
+		else
+		{
+			((Control)foldPanel).Controls.Remove(dockPanel);
+			((Control)panel_TitleBar).Controls.Add(dockPanel);
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void RepaintShadow(object e, EventArgs m)
+	{
+		panelDetails.Invalidate();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void StartDeviceScan()
+	{
+		LogEventMessage(DeviceEventKind.Info, StringTable.Decode(2162));
+		LogEventMessage(DeviceEventKind.DeviceScan, StringTable.Decode(2222));
+		// The sequence is marked as not running before InitializeAsync starts. Invoke returns the
+		// task without awaiting it, so this method does not wait for the scan to finish.
+		SetSequenceRunning(false);
+		Invoke(new Func<Task>(InitializeAsync));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowMessagePair(Tuple<string, string> e)
+	{
+		DeviceScanFlow flow = new DeviceScanFlow();
+		flow.Owner = this;
+		flow.NotificationArgs = e;
+		// The flow receives its owner and message pair before it runs on the UI thread.
+		Invoke(new Func<Task>(flow.RunClosureAsync));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ApplyStatus(DeviceStatus e)
+	{
+		// A status not listed here leaves the previous text and colour in place, but the banner is
+		// still resized, shown and recorded below.
+		switch (e)
+		{
+		case DeviceStatus.Loading:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2234));
+			panelRight.BackColor = Color.Orange;
+			break;
+		case DeviceStatus.Success:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2274));
+			panelRight.BackColor = Color.DarkGreen;
+			break;
+		case DeviceStatus.WriteFail:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2306));
+			panelRight.BackColor = Color.Orange;
+			break;
+		case DeviceStatus.GetTouchFail:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2342));
+			panelRight.BackColor = Color.Green;
+			// Only this status starts bannerTimer, so only this banner hides itself through
+			// HideStatusBanner. Every other status stays visible until something else hides it.
+			bannerTimer.Start();
+			break;
+		case DeviceStatus.Error:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2398));
+			panelRight.BackColor = Color.Red;
+			break;
+		case DeviceStatus.HidNotFound:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2446));
+			panelRight.BackColor = Color.DarkOrange;
+			break;
+		case DeviceStatus.TouchNotFound:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2496));
+			panelRight.BackColor = Color.Orange;
+			break;
+		case DeviceStatus.ProjectNotExist:
+			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2520));
+			panelRight.BackColor = Color.Orange;
+			break;
+		}
+		int num = 20;
+		// The banner is the label width plus 20 pixels of padding on each side, but never narrower
+		// than 300. For example, a 200-pixel label gives 240, which is raised to 300, while a
+		// 400-pixel label gives 440.
+		panelRight.Width = labelHeader1.Width + 2 * num;
+		if (panelRight.Width < 300)
+		{
+			panelRight.Width = 300;
+		}
+		// The label is centred within the banner's final width, so this must come after the width
+		// is settled.
+		labelHeader1.Location = new Point(panelRight.Width / 2 - labelHeader1.Width / 2, labelHeader1.Location.Y);
+		// The banner is pinned to the bottom-right corner of contentPanel, using its current size.
+		panelRight.Location = new Point(contentPanel.Width - panelRight.Width, contentPanel.Height - panelRight.Height);
+		panelRight.Visible = true;
+		panelRight.BringToFront();
+		currentDisplayState = e;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void HideStatusBanner(object e, EventArgs m)
+	{
+		bannerTimer.Stop();
+		panelRight.Visible = false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowErrorStatus(string e)
+	{
+		// Callers may be on worker threads, and Invoke blocks them until the status is applied on
+		// the UI thread.
+		if (InvokeRequired)
+		{
+			Invoke(new Action<string>(ShowErrorStatus), new object[1] { e });
+		}
+		else
+		{
+			ApplyStatus(DeviceStatus.Error);
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ResetScanState()
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action(ResetScanState));
+			return;
+		}
+		UpdateResultView(false);
+		// The signal timer and alarm are stopped only in signal-test mode.
+		if (currentTestMode == DeviceMode.SignalTest)
+		{
+			signalTimer.Stop();
+			alarmPlayer.Stop();
+		}
+		if (GetTester().H7HsasbMQa())
+		{
+			GetTester().ey8f4I9j1B();
+		}
+		((Control)buttonStep9).Visible = true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowFileName(string e)
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action<string>(ShowFileName), new object[1] { e });
+			return;
+		}
+		// A null or empty name shows the empty-file icons and disables the action layout.
+		if (string.IsNullOrEmpty(e))
+		{
+			emptyIcon.Visible = true;
+			labelSide51.Visible = false;
+			idleLabel.Visible = false;
+			fileIcon.Visible = true;
+			fileNameLabel.Visible = false;
+			labelSide55.Visible = false;
+			actionLayout.Enabled = false;
+			return;
+		}
+		emptyIcon.Visible = false;
+		labelSide51.Text = e;
+		labelSide51.Visible = true;
+		idleLabel.Visible = false;
+		fileIcon.Visible = false;
+		fileNameLabel.Text = e;
+		fileNameLabel.Visible = true;
+		labelSide55.Visible = false;
+		actionLayout.Enabled = true;
+		// The tertiary button is enabled only while a firmware image is loaded.
+		TertiaryButton.Enabled = firmwareImage != null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowWaitingState()
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action(ShowWaitingState));
+			return;
+		}
+		fileIcon.Visible = false;
+		fileNameLabel.Visible = false;
+		labelSide55.Visible = true;
+		emptyIcon.Visible = false;
+		labelSide51.Visible = false;
+		idleLabel.Visible = true;
+		actionLayout.Enabled = true;
+		TertiaryButton.Enabled = firmwareImage != null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowProgress()
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action(ShowProgress));
+		}
+		else
+		{
+			flashingPoint.Visible = true;
+			buttonStep15.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2566));
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void HideProgress()
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action(HideProgress));
+			return;
+		}
+		flashingPoint.Visible = false;
+		buttonStep15.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2620));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowBusyLayout()
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action(ShowBusyLayout));
+		}
+		else
+		{
+			busyLayout.Visible = true;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void HideBusyLayout()
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action(HideBusyLayout));
+		}
+		else
+		{
+			busyLayout.Visible = false;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void SetInfoText(string e)
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action<string>(SetInfoText), new object[1] { e });
+			return;
+		}
+		labelMiddle8.Text = e;
+		labelSide42.Text = e;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void ShowChipInfo(HIDTouchDevice.ChipPlatform? e)
+	{
+		if (InvokeRequired)
+		{
+			Invoke(new Action<HIDTouchDevice.ChipPlatform?>(ShowChipInfo), new object[1] { e });
+		}
+		else if (e.HasValue)
+		{
+			chipPlatformLabel.Text = e.Value.ToString();
+			chipInfoLayout.Visible = true;
+			labelSide43.Text = GetTester().Fq8sv4S2iv().Value.ToString();
+			layoutSide17.Visible = true;
+		}
+		else
+		{
+			chipPlatformLabel.Text = "";
+			chipInfoLayout.Visible = false;
+			labelSide43.Text = "";
+			layoutSide17.Visible = false;
+		}
+	}
+}

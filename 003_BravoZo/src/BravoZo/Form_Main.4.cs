@@ -1,0 +1,447 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Media;
+using BravoZo.Properties;
+using System.Runtime.CompilerServices;
+using System.Text;
+using DetectionLauncher;
+
+namespace BravoZo
+{
+    public partial class Form_Main : RenleRel.Form_BorderlessWithDropShadow
+    {
+        /// <summary>
+        /// Fills or clears the chip detail views. True writes the same chip fields into both the
+        /// main value labels and the side panel labels; false blanks them, hides the chip and file
+        /// sections, disables the side panel and hides the fold panels.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateResultView(bool show)
+        {
+            if (show)
+            {
+                this.labelValueF.Text = this.GetTester().GetChipInfo().PartId;
+                this.labelValueE.Text = this.GetTester().GetChipInfo().ProductCode + Res.RS1067 + this.GetTester().GetChipInfo().ProductSubCode;
+                this.labelValueD.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageResources().GetString(Res.RS1069);
+                this.labelValueC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
+                this.labelValueB.Text = this.GetTester().GetChipInfo().Note.ToString();
+                this.labelValueA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
+                this.labelSide39.Text = this.GetTester().GetChipInfo().PartId;
+                this.labelSide36.Text = this.GetTester().GetChipInfo().ProductCode + Res.RS1067 + this.GetTester().GetChipInfo().ProductSubCode;
+                this.labelSide29.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageResources().GetString(Res.RS1069);
+                this.labelSideC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
+                this.labelSide23.Text = this.GetTester().GetChipInfo().Note.ToString();
+                this.labelSideA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
+                this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBitmap27();
+                this.labelLogo.Text = Startup.GetLanguageResources().GetString(Res.RS1082);
+                this.layoutSide11.Visible = true;
+                // The file name row and its two side sections appear only when the tester reports
+                // a loaded file; otherwise the name label is emptied so a stale name from an
+                // earlier chip is not left showing.
+                if (this.GetTester().IsFileLoaded())
+                {
+                    this.ShowFileName(this.GetTester().GetFileName());
+                    this.layoutSide23.Visible = true;
+                    this.layoutSide25.Visible = true;
+                }
+                else
+                {
+                    this.labelSide51.Text = string.Empty;
+                    this.layoutSide23.Visible = false;
+                    this.layoutSide25.Visible = false;
+                }
+                this.picStatusRight.Image = BravoZo.Properties.Resources.GetBitmap27();
+                this.panelSide.Enabled = true;
+                // The action buttons follow the same loaded-file rule, so with no file there is
+                // nothing for them to act on.
+                if (this.GetTester().IsFileLoaded())
+                {
+                    this.actionLayout.Visible = true;
+                    return;
+                }
+                this.actionLayout.Visible = false;
+                return;
+            }
+            // The clear path also blanks labels the show path never writes (labelMiddle8,
+            // chipPlatformLabel, labelSide42, labelSide43), so values set elsewhere do not survive
+            // a disconnect.
+            this.labelValueF.Text = "";
+            this.labelValueE.Text = "";
+            this.labelMiddle8.Text = "";
+            this.labelValueD.Text = "";
+            this.labelValueC.Text = "";
+            this.labelValueB.Text = "";
+            this.labelValueA.Text = "";
+            this.chipPlatformLabel.Text = "";
+            this.chipInfoLayout.Visible = false;
+            this.layoutSide23.Visible = false;
+            this.layoutSide25.Visible = false;
+            this.labelSide39.Text = "";
+            this.labelSide36.Text = "";
+            this.labelSide42.Text = "";
+            this.labelSide29.Text = "";
+            this.labelSideC.Text = "";
+            this.labelSide23.Text = "";
+            this.labelSideA.Text = "";
+            this.labelSide43.Text = "";
+            this.layoutSide17.Visible = false;
+            this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBitmap28();
+            this.labelLogo.Text = Startup.GetLanguageResources().GetString(Res.RS1072);
+            this.layoutSide11.Visible = false;
+            this.picStatusRight.Image = BravoZo.Properties.Resources.GetBitmap28();
+            this.panelSide.Enabled = false;
+            this.SetPanelsVisible(false);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private byte[] ReadFileBytes(string path)
+        {
+            byte[] bytes;
+            // Reads the whole file into memory and records its length in dataIndex as a side
+            // effect. The length is cast to int, so files over int.MaxValue bytes do not fit; an
+            // empty file yields a zero-length array.
+            using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
+            {
+                using (BinaryReader binaryReader = new BinaryReader(fileStream))
+                {
+                    this.dataIndex = (int)fileStream.Length;
+                    bytes = new byte[this.dataIndex];
+                    bytes = binaryReader.ReadBytes(this.dataIndex);
+                }
+            }
+            return bytes;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AppendLog(string text)
+        {
+            // Log text may arrive from worker threads. BeginInvoke re-queues the call onto the UI
+            // thread without blocking the caller, so lines appear in the order they were posted.
+            if (base.InvokeRequired)
+            {
+                base.BeginInvoke(new Action<string>(this.AppendLog), new object[]
+                {
+                    text
+                });
+                return;
+            }
+            this.logBox.AppendText(text + "\n");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetPanelControlsEnabled(bool enabled)
+        {
+            foreach (Control control in this.foldPanel.Controls)
+            {
+                // Only controls whose Name contains the Res.RS1073 marker are toggled; other
+                // controls in the fold panel keep their current enabled state.
+                if (control.Name.Contains(Res.RS1073))
+                {
+                    control.Enabled = enabled;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnMenuButtonClick(object sender, EventArgs e)
+        {
+            this.menuChart.Show(this.btnMenu, 0, this.btnMenu.Height);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateLanguageChecks(object sender, EventArgs e)
+        {
+            if (Startup.GetLanguageResources().Language == Localization.LanguageResources.LanguageCode.ZH)
+            {
+                this.menuItemEnglish.Checked = false;
+                this.menuItemChinese.Checked = true;
+                return;
+            }
+            this.menuItemEnglish.Checked = true;
+            this.menuItemChinese.Checked = false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRefreshClick(object sender, EventArgs e)
+        {
+            // The click handler only seeds the hand-built async state (State -1 means not yet
+            // started) and starts it; the real work and its awaits live in RefreshAsyncState. The
+            // save, backup and signal test handlers follow the same pattern.
+            RefreshAsyncState state = default(RefreshAsyncState);
+            state.Builder = AsyncVoidMethodBuilder.Create();
+            state.Owner = this;
+            state.State = -1;
+            state.Builder.Start(ref state);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnSaveClick(object sender, EventArgs e)
+        {
+            SaveAsyncState state = default(SaveAsyncState);
+            state.Builder = AsyncVoidMethodBuilder.Create();
+            state.Owner = this;
+            state.State = -1;
+            state.Builder.Start(ref state);
+        }
+
+        /// <summary>
+        /// Re-applies the localized form resources after a language change, walking child controls
+        /// depth first. The title bar version label is skipped, along with anything nested inside
+        /// it, so its runtime text is not overwritten by the resource default.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyResourcesRecursive(Control parent)
+        {
+            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Form_Main));
+            foreach (Control control in parent.Controls)
+            {
+                if (control != this.label_TitleBar_AppVersion)
+                {
+                    componentResourceManager.ApplyResources(control, control.Name);
+                    if (control.HasChildren)
+                    {
+                        this.ApplyResourcesRecursive(control);
+                    }
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyContextMenuResources(Control menu)
+        {
+            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Form_Main));
+            // Each top-level item is cast to ToolStripMenuItem, so a separator or another
+            // ToolStripItem kind in the strip throws InvalidCastException. Submenus are localized
+            // one level deep only.
+            if (menu is ContextMenuStrip)
+            {
+                foreach (object obj in (menu as ContextMenuStrip).Items)
+                {
+                    ToolStripMenuItem value = (ToolStripMenuItem)obj;
+                    componentResourceManager.ApplyResources(value, value.Name);
+                    if (value.DropDownItems.Count != 0)
+                    {
+                        this.ApplyMenuItemResources(value);
+                    }
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyMenuItemResources(ToolStripMenuItem menuItem)
+        {
+            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Form_Main));
+            foreach (ToolStripItem item in menuItem.DropDownItems)
+            {
+                componentResourceManager.ApplyResources(item, item.Name);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetChartToolTips(ToolTip toolTip)
+        {
+            List<Chart> list = new List<Chart>();
+            list.Add(this.chartQuinary);
+            list.Add(this.chartOne);
+            list.Add(this.chartSenary);
+            list.Add(this.chartFive);
+            list.Add(this.chartFour);
+            list.Add(this.chartSecondary);
+            foreach (Chart chart in list)
+            {
+                toolTip.SetToolTip(chart, Startup.GetLanguageResources().GetString(Res.RS1078));
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LogMessage(string message)
+        {
+            Startup.LogInfo(message);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OpenLogWatchForm(object sender, EventArgs e)
+        {
+            new Form_LogWatch().Show(this);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LogEventMessage(DeviceEvents.DeviceEventKind kind, string message)
+        {
+            Startup.LogInfo(kind.ToString() + ":" + message);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OpenReportFolder(object sender, EventArgs e)
+        {
+            if (!Directory.Exists(Startup.DataFolder()))
+            {
+                MessageBox.Show(Res.RS1079, Res.RS1080, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            Process.Start(Startup.DataFolder());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ShowExceptionWarning()
+        {
+            // Resets the counter before starting so a warning raised mid-blink restarts the full
+            // sequence instead of cutting it short.
+            this.blinkCount = 0;
+            this.picBox_TitleBar_ExceptionWarning.Visible = true;
+            this.blinkTimer.Start();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void BlinkExceptionWarning(object sender, EventArgs e)
+        {
+            PictureBox warningPicture = this.picBox_TitleBar_ExceptionWarning;
+            Form_Main form_Main = this;
+            int num = form_Main.blinkCount + 1;
+            form_Main.blinkCount = num;
+            // Odd ticks hide the icon and even ticks show it. At the tenth tick it is visible, the
+            // timer stops, and the icon stays on permanently: five off/on cycles, then a steady
+            // warning.
+            warningPicture.Visible = (num % 2 == 0);
+            if (this.blinkCount == 10)
+            {
+                this.blinkTimer.Stop();
+                this.blinkCount = 0;
+                this.picBox_TitleBar_ExceptionWarning.Visible = true;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ExportReportFile(object sender, EventArgs e)
+        {
+            // The log file may not exist yet, for example before anything is logged, so the export
+            // is refused with a message rather than letting File.Copy throw.
+            if (!File.Exists(Startup.LogFilePath()))
+            {
+                MessageBox.Show(Startup.GetLanguageResources().GetString(Res.RS1081), Startup.GetLanguageResources().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            {
+                // Overwrite is true, so exporting twice into the same folder replaces the earlier
+                // copy under the same log file name.
+                File.Copy(Startup.LogFilePath(), Path.Combine(folderBrowserDialog.SelectedPath, Startup.GetLogFileName()), true);
+                MessageBox.Show(Startup.GetLanguageResources().GetString(Res.RS1084), Startup.GetLanguageResources().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnBackupClick(object sender, EventArgs e)
+        {
+            BackupAsyncState state = default(BackupAsyncState);
+            state.Builder = AsyncVoidMethodBuilder.Create();
+            state.Owner = this;
+            state.State = -1;
+            state.Builder.Start(ref state);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DrawDividerLine(object sender, PaintEventArgs e)
+        {
+            // Draws a one-pixel dashed line (2 on, 1 off, in pen-width units) along the top edge,
+            // spanning the chart panel's width, only while the chart panel is visible.
+            if (this.chartLayoutPanel.Visible)
+            {
+                Pen pen = new Pen(Color.DarkGray, 1f);
+                pen.DashPattern = new float[]
+                {
+                    2f,
+                    1f
+                };
+                Point point = new Point(0, 0);
+                Point point2 = new Point(this.chartLayoutPanel.Width, point.Y);
+                e.Graphics.DrawLine(pen, point, point2);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ToggleNGSound(object sender, EventArgs e)
+        {
+            // The setting is saved immediately so the choice survives a restart.
+            this.EnableNGSound = !this.EnableNGSound;
+            this.menuItemEnableNgSound.Checked = this.EnableNGSound;
+            BravoZo.Properties.Settings.Default.EnableNGSound = this.EnableNGSound;
+            BravoZo.Properties.Settings.Default.Save();
+            if (this.EnableNGSound)
+            {
+                // The alarm state is brought into line with the new setting only when the current
+                // mode is signal test and a result exists. If that result is a failure, turning
+                // sound on starts the loop and turning it off stops it. Passing or missing results
+                // leave the player untouched.
+                if (this.currentTestMode == DeviceMode.SignalTest && this.GetTester().GetLastResult().HasValue)
+                {
+                    if (!this.GetTester().GetLastResult().Value)
+                    {
+                        this.alarmPlayer.PlayLooping();
+                        return;
+                    }
+                }
+            }
+            else if (this.currentTestMode == DeviceMode.SignalTest && this.GetTester().GetLastResult().HasValue)
+            {
+                if (!this.GetTester().GetLastResult().Value)
+                {
+                    this.alarmPlayer.Stop();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnSignalTestClick(object sender, EventArgs e)
+        {
+            SignalAsyncState state = default(SignalAsyncState);
+            state.Builder = AsyncVoidMethodBuilder.Create();
+            state.Owner = this;
+            state.State = -1;
+            state.Builder.Start(ref state);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnTableMouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                // A right-click only enables the action layout; it is never disabled again here.
+                this.actionLayout.Enabled = true;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnStartStopClick(object sender, EventArgs e)
+        {
+            // A single button toggles the test: stop if it is running, otherwise start. The button
+            // label is not changed here.
+            if (this.GetTester().IsRunning())
+            {
+                this.GetTester().StopTest();
+                return;
+            }
+            this.GetTester().StartTest();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,207 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using DetectionLauncher;
+using DALRETIX.CodeKit.HidUtils;
+using DALRETIX.CodeKit.Utils;
+using BravoZo.CSFiles;
+using BravoZo.CSFiles.Menu;
+using BravoZo.Enums;
+using BravoZo.Properties;
+using StringResources;
+
+namespace BravoZo
+{
+    public partial class Form_Main : RenleRel.Form_BorderlessWithDropShadow
+    {
+        /// <summary>
+        /// As an async void event handler, any exception that escaped here would not reach the
+        /// caller, so the send is wrapped and errors are logged.
+        /// </summary>
+        private async void SendFirmware_Click(object sender, EventArgs e)
+        {
+            // Without a loaded image the user gets a warning and nothing is sent.
+            if (firmwareImage == null)
+            {
+                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(45890)), Startup.GetLanguage().Translate(StringTable.Decode(4456)), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            // The log is cleared first so it shows only output from this send.
+            logBox.Clear();
+            try
+            {
+                await GetTester().SendFile(firmwareImage);
+            }
+            catch (Exception ex)
+            {
+                Extensions.ErrorWithStacktrace(Logger, StringTable.Decode(45924), ex);
+            }
+        }
+
+        /// <summary>
+        /// Probe, read and reset failures are logged and shown to the user with the exception
+        /// message appended.
+        /// </summary>
+        private async void ProbePen_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                await GetTester().ProbePenAsync();
+            }
+            catch (Exception ex)
+            {
+                Startup.LogError(ex, StringTable.Decode(45960));
+                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(45986)) + ex.Message, Startup.GetLanguage().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private async void ReadFirmware_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                await GetTester().ReadFirmwareAsync();
+            }
+            catch (Exception ex)
+            {
+                Startup.LogError(ex, StringTable.Decode(46050));
+                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(46096)) + ex.Message, Startup.GetLanguage().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private async void ResetDevice_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                await GetTester().ResetDeviceAsync();
+            }
+            catch (Exception ex)
+            {
+                Startup.LogError(ex, StringTable.Decode(46150));
+                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(46186)) + ex.Message, Startup.GetLanguage().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        /// <summary>
+        /// Returns early with no device, leaving the label and buttons as they were.
+        /// </summary>
+        private async Task RefreshTouchModeAsync()
+        {
+            if (!GetTester().Connected)
+                return;
+
+            HIDTouchDevice.TouchMode? mode;
+            try
+            {
+                // Cleared before the query so a failure or exception never leaves the previous
+                // mode's text on screen.
+                labelSide2.Text = "";
+                ExecutionResult<HIDTouchDevice.TouchMode?> result = await GetTester().GetTouchModeAsync();
+                // On a failed read the active mode is unknown, so all three mode buttons are
+                // re-enabled and the label stays blank rather than showing a stale mode.
+                if (!result.Succeed)
+                {
+                    Logger.Error(StringTable.Decode(46228) + result.Message);
+                    labelSide2.Text = "";
+                    buttonStep10.Enabled = true;
+                    buttonStep12.Enabled = true;
+                    buttonStep11.Enabled = true;
+                    return;
+                }
+                mode = result.Data;
+            }
+            catch (Exception ex)
+            {
+                Extensions.ErrorWithStacktrace(Logger, StringTable.Decode(46264), ex);
+                labelSide2.Text = "";
+                buttonStep10.Enabled = true;
+                buttonStep12.Enabled = true;
+                buttonStep11.Enabled = true;
+                return;
+            }
+
+            // The zero value of TouchMode is treated as its own mode; whichever mode is active has
+            // its switch button disabled, so only the other two modes can be chosen.
+            if (mode.Value == default(HIDTouchDevice.TouchMode))
+            {
+                labelSide2.Text = Startup.GetLanguage().Translate(StringTable.Decode(46290));
+                buttonStep10.Enabled = false;
+                buttonStep12.Enabled = true;
+                buttonStep11.Enabled = true;
+            }
+            else if (mode.Value == HIDTouchDevice.TouchMode.PEN_2_0)
+            {
+                labelSide2.Text = StringTable.Decode(46322);
+                buttonStep10.Enabled = true;
+                buttonStep12.Enabled = false;
+                buttonStep11.Enabled = true;
+            }
+            else if (mode.Value == HIDTouchDevice.TouchMode.PEN_Plus_2_0)
+            {
+                labelSide2.Text = StringTable.Decode(46340);
+                buttonStep10.Enabled = true;
+                buttonStep12.Enabled = true;
+                buttonStep11.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Each tick runs setup, calibration and cleanup in that order, each awaited to completion
+        /// before the next begins. Nothing runs while the side panel is hidden.
+        /// </summary>
+        private async void timerMonitor_Tick(object sender, EventArgs e)
+        {
+            if (!panelSide5.Visible)
+                return;
+
+            await RunSetupAsync();
+            // The 100 ms pauses space the stages apart; one tick spans at least 300 ms plus the
+            // time of the three stages.
+            await Task.Delay(100);
+            await RunCalibrationAsync();
+            await Task.Delay(100);
+            await RunCleanupAsync();
+            await Task.Delay(100);
+        }
+
+        /// <summary>
+        /// When disconnected, the fixed disconnected image is shown instead of querying the device.
+        /// </summary>
+        private async Task RefreshStatusImageAsync()
+        {
+            if (!GetTester().Connected)
+            {
+                StatusImage.Image = Resources.Disconnected;
+                return;
+            }
+            await GetTester().RefreshStatusImageAsync();
+        }
+
+        /// <summary>
+        /// Passing null clears the pen display when no device is connected.
+        /// </summary>
+        private async Task RefreshPenStatusAsync()
+        {
+            if (!GetTester().Connected)
+            {
+                UpdatePenStatusDisplay(null);
+                return;
+            }
+            await GetTester().RefreshPenStatusAsync();
+        }
+
+        /// <summary>
+        /// The message is blanked while disconnected so no old device text remains.
+        /// </summary>
+        private async Task RefreshMessageAsync()
+        {
+            if (!GetTester().Connected)
+            {
+                MessageLabel.Text = "";
+                return;
+            }
+            await GetTester().RefreshMessageAsync();
+        }
+    }
+}

@@ -1,0 +1,608 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using DALRETIX.CodeKit.Utils;
+using GARREREL.TouchDeviceTools.Core.HID;
+using BravoZo;
+using Serilog;
+using static BravoZo.Enums;
+
+namespace DeviceControl
+{
+    partial class FirmwareUpgrader
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessTubeSignals()
+        {
+            // The test starts as passed. Any weak tube on any axis clears this flag.
+            bool passed = true;
+            // Every per-call list and text builder is emptied first, because each call reports on
+            // the current frame only.
+            GetFilteredSamples().Clear();
+            GetRawSamples().Clear();
+            GetSmoothedSamples().Clear();
+            GetNoiseSamples().Clear();
+            GetBaselineSamples().Clear();
+            GetErrorSamples().Clear();
+            activeSignals.Clear();
+            logBuilder.Clear();
+            responseBuilder.Clear();
+
+            // ByForce debug logging
+            bool doByForceLog = IsRecording();
+            // Entries are only collected while recording is on. They are written out once, after
+            // all groups have been scanned.
+            List<HIDTouchDevice.NGTubSignalData> ByForceData = new();
+
+            // The report buffer holds six tube groups in a fixed order: X middle, X left, X right,
+            // Y middle, Y left, Y right. offset must move forward by each group's full count, even
+            // if that group's loop stopped early, so the later groups still read their own bytes.
+            int offset = 0;
+            for (int z = 0; z < GetState().XMiddleTubeCount; z += 1)
+            {
+                // If the report is shorter than the configured tube counts, reading stops at the
+                // end of the buffer. The unread slots keep their values from the previous call.
+                if (offset + z >= GetReportBuffer().Length)
+                    break;
+                GetXCoordinates()[z] = GetReportBuffer()[offset + z];
+                // A reading below the frame count marks the tube as blocked or weak, and the whole
+                // test fails unless it is passed again further down.
+                if (GetXCoordinates()[z] < GetFrameCount())
+                {
+                    GetRawSamples().Add(z);
+                    activeSignals.Add(GetXCoordinates()[z]);
+                    passed = false;
+
+                    // ByForce debug logging
+                    if (doByForceLog)
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Middle, z, GetXCoordinates()[z] ));
+                }
+            }
+            // This moves past the X middle group. The loops after this one read their tubes
+            // relative to the new offset.
+            offset += GetState().XMiddleTubeCount;
+
+            for (int j = 0; j < GetState().XLeftTubeCount; j += 1)
+            {
+                if (offset + j >= GetReportBuffer().Length)
+                    break;
+                GetYCoordinates()[j] = GetReportBuffer()[offset + j];
+                if (GetYCoordinates()[j] < GetFrameCount())
+                {
+                    GetFilteredSamples().Add(j);
+                    activeSignals.Add(GetYCoordinates()[j]);
+                    passed = false;
+
+                    if (doByForceLog)
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Left, j, GetYCoordinates()[j] ));
+                }
+            }
+            offset += GetState().XLeftTubeCount;
+
+            for (int v = 0; v < GetState().XRightTubeCount; v += 1)
+            {
+                if (offset + v >= GetReportBuffer().Length)
+                    break;
+                GetPressureValues()[v] = GetReportBuffer()[offset + v];
+                if (GetPressureValues()[v] < GetFrameCount())
+                {
+                    GetSmoothedSamples().Add(v);
+                    activeSignals.Add(GetPressureValues()[v]);
+                    passed = false;
+
+                    if (doByForceLog)
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Right, v, GetPressureValues()[v] ));
+                }
+            }
+            offset += GetState().XRightTubeCount;
+
+            for (int sz = 0; sz < GetState().YMiddleTubeCount; sz += 1)
+            {
+                if (offset + sz >= GetReportBuffer().Length)
+                    break;
+                GetWidthValues()[sz] = GetReportBuffer()[offset + sz];
+                if (GetWidthValues()[sz] < GetFrameCount())
+                {
+                    GetBaselineSamples().Add(sz);
+                    activeSignals.Add(GetWidthValues()[sz]);
+                    passed = false;
+
+                    if (doByForceLog)
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Middle, sz, GetWidthValues()[sz] ));
+                }
+            }
+            offset += GetState().YMiddleTubeCount;
+
+            for (int d = 0; d < GetState().YLeftTubeCount; d += 1)
+            {
+                if (offset + d >= GetReportBuffer().Length)
+                    break;
+                GetHeightValues()[d] = GetReportBuffer()[offset + d];
+                if (GetHeightValues()[d] < GetFrameCount())
+                {
+                    GetNoiseSamples().Add(d);
+                    activeSignals.Add(GetHeightValues()[d]);
+                    passed = false;
+
+                    if (doByForceLog)
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Left, d, GetHeightValues()[d] ));
+                }
+            }
+            offset += GetState().YLeftTubeCount;
+
+            for (int i = 0; i < GetState().YRightTubeCount; i += 1)
+            {
+                if (offset + i >= GetReportBuffer().Length)
+                    break;
+                GetTimestamps()[i] = GetReportBuffer()[offset + i];
+                if (GetTimestamps()[i] < GetFrameCount())
+                {
+                    GetErrorSamples().Add(i);
+                    activeSignals.Add(GetTimestamps()[i]);
+                    passed = false;
+
+                    if (doByForceLog)
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Right, i, GetTimestamps()[i] ));
+                }
+            }
+
+            // Jitter builds up over the first 115 calls. Each call widens the per-tube highest and
+            // lowest readings for the middle X tubes and keeps the largest jitter seen.
+            if (calibrationCount < 115)
+            {
+                calibrationCount++;
+                for (int p = 0; p < GetState().XMiddleTubeCount; p++)
+                {
+                    if (GetXCoordinates()[p] > lastXValues[p])
+                    {
+                        lastXValues[p] = GetXCoordinates()[p];
+                    }
+                    if (GetXCoordinates()[p] < lastYValues[p])
+                    {
+                        lastYValues[p] = GetXCoordinates()[p];
+                    }
+                    // Jitter is the spread between the highest and lowest reading seen for this
+                    // tube, as a percentage of the highest. Example: highest 200 and lowest 150
+                    // give (200-150)/200*100 = 25. If the highest reading is still 0, the float
+                    // division gives NaN or infinity, and the int cast of that is not a usable
+                    // number.
+                    int jitter = (int)((float)(lastXValues[p] - lastYValues[p]) / (float)lastXValues[p] * 100f);
+                    if (jitter > jitterValue)
+                    {
+                        jitterValue = jitter;
+                    }
+                }
+            }
+            else
+            {
+                // After the window, both extremes are reset to the current reading, so the next
+                // window starts with zero spread.
+                for (int p = 0; p < GetState().XMiddleTubeCount; p++)
+                {
+                    lastXValues[p] = GetXCoordinates()[p];
+                    lastYValues[p] = GetXCoordinates()[p];
+                }
+
+
+                // Once the window ends, calibrationCount stays at or above 115 and the first
+                // branch is never taken, so it goes no lower here. From 115 to 117 it is reset to
+                // 0 and a new window begins. At 118 or more it only goes down by one per call.
+                if (calibrationCount < 118)
+                {
+                    calibrationCount = 0;
+                }
+                else
+                {
+                    calibrationCount--;
+                }
+                jitterValue = 0;
+            }
+
+            // The jitter percentage is published as text, with a suffix taken from the string
+            // table.
+            Jitter = jitterValue.ToString() + StringResources.StringTable.Decode(42956);
+            bool flag = false;
+
+            // One or two weak tubes, all reading at least 35, count as a pass. The texts are
+            // published at this point, before the per-board loops below fill the builders. Since
+            // the builders were cleared at the start, empty texts are set, and the !flag guard
+            // below keeps them from being overwritten.
+            if (activeSignals.Count <= 2 && activeSignals.Count > 0)
+            {
+                bool shouldByForce = true;
+                for (int i = 0; i < this.activeSignals.Count; i++)
+                {
+                    if (activeSignals[i] < 35)
+                    {
+                        shouldByForce = false;
+                        break;
+                    }
+                }
+
+                if (shouldByForce)
+                {
+                    // If setting the texts throws, the exception is swallowed, so the test result
+                    // below is still set.
+                    try
+                    {
+                        SetLastError(logBuilder.ToString());
+                        SetLastMessage(responseBuilder.ToString());
+                    }
+                    catch
+                    {
+                    }
+
+                    passed = true;
+                    flag = true;
+                }
+            }
+
+            for (int rp = 0; rp < this.GetRawSamples().Count; rp++)
+            {
+                int total = 0;
+                int board = 0;
+                int position = 0;
+                for (board = 0; board < this.GetState().XBoardCount; board++)
+                {
+                    total += this.GetState().XBoardTubeCounts[board];
+                    if (this.GetRawSamples()[rp] < total)
+                    {
+                        // The tube index is turned into a board number and a 1-based position on
+                        // that board. Example: with board counts {10, 12} and index 14, the total
+                        // reaches 22 on board 1, so the position is 12 - (22 - 14) + 1 = 5,
+                        // reported as board 2 at position 5. If the index is past every board, the
+                        // loop ends with board = XBoardCount and position 0.
+                        position = this.GetState().XBoardTubeCounts[board] - (total - this.GetRawSamples()[rp]) + 1;
+                        break;
+                    }
+                }
+
+                // A weak middle tube is classed by whether the same index is weak in one side list
+                // and the index plus frameCount is weak in the other. Matching pairs go to
+                // logBuilder in either direction, and every other tube goes to responseBuilder.
+                if (this.GetSmoothedSamples().Contains(this.GetRawSamples()[rp]) && this.GetFilteredSamples().Contains(this.GetRawSamples()[rp] + this.frameCount))
+                {
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42964)));
+                    this.logBuilder.Append(board + 1);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42994)));
+                    this.logBuilder.Append(position);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43038)));
+                    this.logBuilder.AppendLine();
+                }
+                else if (this.GetFilteredSamples().Contains(this.GetRawSamples()[rp]) && this.GetSmoothedSamples().Contains(this.GetRawSamples()[rp] + this.frameCount))
+                {
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42964)));
+                    this.logBuilder.Append(board + 1);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43082)));
+                    this.logBuilder.Append(position);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43120)));
+                    this.logBuilder.AppendLine();
+                }
+                else
+                {
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42964)));
+                    this.responseBuilder.Append(board + 1);
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43158)));
+                    this.responseBuilder.Append(position);
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43184)));
+                    this.responseBuilder.AppendLine();
+                }
+            }
+            for (int rp = 0; rp < this.GetBaselineSamples().Count; rp++)
+            {
+                int total = 0;
+                int board = 0;
+                int position = 0;
+                for (board = 0; board < this.GetState().YBoardCount; board++)
+                {
+                    total += this.GetState().YBoardTubeCounts[board];
+                    if (this.GetBaselineSamples()[rp] < total)
+                    {
+                        position = this.GetState().YBoardTubeCounts[board] - (total - this.GetBaselineSamples()[rp]) + 1;
+                        break;
+                    }
+                }
+                // This is the same classification for the vertical axis. The baseline, error and
+                // noise lists stand in for the middle, right and left lists.
+                if (this.GetErrorSamples().Contains(this.GetBaselineSamples()[rp]) && this.GetNoiseSamples().Contains(this.GetBaselineSamples()[rp] + this.frameCount))
+                {
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43214)));
+                    this.logBuilder.Append(board + 1);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42994)));
+                    this.logBuilder.Append(position);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43038)));
+                    this.logBuilder.AppendLine();
+                }
+                else if (this.GetNoiseSamples().Contains(this.GetBaselineSamples()[rp]) && this.GetErrorSamples().Contains(this.GetBaselineSamples()[rp] + this.frameCount))
+                {
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43214)));
+                    this.logBuilder.Append(board + 1);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43082)));
+                    this.logBuilder.Append(position);
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43120)));
+                    this.logBuilder.AppendLine();
+                }
+                else
+                {
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43214)));
+                    this.responseBuilder.Append(board + 1);
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43158)));
+                    this.responseBuilder.Append(position);
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43184)));
+                    this.responseBuilder.AppendLine();
+                }
+            }
+
+            if (doByForceLog)
+                Recorder.Record(ByForceData);
+
+            // The filled texts are published only when the small-signal pass above did not already
+            // publish them.
+            if (!flag)
+            {
+                try
+                {
+                    SetLastError(logBuilder.ToString());
+                    SetLastMessage(responseBuilder.ToString());
+                }
+                catch
+                {
+                }
+            }
+
+            // The result is always set last, after the texts, including when the result is a pass
+            // forced by the small-signal rule.
+            SetTestResult(passed);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task RunPollingLoopAsync(TimeSpan timeout)
+        {
+            // Each of the async wrappers below builds its state machine, sets the owner and any
+            // arguments, and starts it with state -1. The returned task finishes when the state
+            // machine finishes.
+            FirmwareUpgrader.TimeoutStateMachine m = default(FirmwareUpgrader.TimeoutStateMachine);
+            m.Builder = AsyncTaskMethodBuilder.Create();
+            m.Owner = this;
+            m.timeout = timeout;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task WriteDataAsync(byte[] data)
+        {
+            FirmwareUpgrader.TransmitStateMachine m = default(FirmwareUpgrader.TransmitStateMachine);
+            m.Builder = AsyncTaskMethodBuilder.Create();
+            m.Owner = this;
+            m.data = data;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task WriteBufferAsync(byte[] data)
+        {
+            FirmwareUpgrader.TransmitRawStateMachine m = default(FirmwareUpgrader.TransmitRawStateMachine);
+            m.Builder = AsyncTaskMethodBuilder.Create();
+            m.Owner = this;
+            m.data = data;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> RunCommandAsync()
+        {
+            FirmwareUpgrader.ReadResponseStateMachine2 m = default(FirmwareUpgrader.ReadResponseStateMachine2);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> QueryStatusAsync()
+        {
+            FirmwareUpgrader.RunStepsStateMachine m = default(FirmwareUpgrader.RunStepsStateMachine);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> SendChunksAsync()
+        {
+            FirmwareUpgrader.ChunkSenderStateMachine m = default(FirmwareUpgrader.ChunkSenderStateMachine);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> ReadSerialAsync()
+        {
+            FirmwareUpgrader.VersionChecker m = default(FirmwareUpgrader.VersionChecker);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> ReadFirmwareAsync()
+        {
+            FirmwareUpgrader.DeviceConnector m = default(FirmwareUpgrader.DeviceConnector);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> ReadConfigAsync()
+        {
+            FirmwareUpgrader.ResetCommandSender m = default(FirmwareUpgrader.ResetCommandSender);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> UpgradeAsync(int upgradeMode)
+        {
+            FirmwareUpgrader.UpgradeFirmwareStateMachine m = default(FirmwareUpgrader.UpgradeFirmwareStateMachine);
+            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.owner = this;
+            m.upgradeMode = upgradeMode;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Task<ExecutionResult> RebootAsync(int nFwNeedReboot)
+        {
+            FirmwareUpgrader.SendUpgradeCommandStateMachine m = default(FirmwareUpgrader.SendUpgradeCommandStateMachine);
+            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.owner = this;
+            m.nFwNeedReboot = nFwNeedReboot;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task ResetDeviceAsync()
+        {
+            FirmwareUpgrader.WriteFirstPacketStateMachine m = default(FirmwareUpgrader.WriteFirstPacketStateMachine);
+            m.builder = AsyncTaskMethodBuilder.Create();
+            m.owner = this;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task WriteSecondPacketAsync()
+        {
+            FirmwareUpgrader.WriteSecondPacketStateMachine m = default(FirmwareUpgrader.WriteSecondPacketStateMachine);
+            m.builder = AsyncTaskMethodBuilder.Create();
+            m.owner = this;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task WriteThirdPacketAsync()
+        {
+            FirmwareUpgrader.WriteThirdPacketStateMachine m = default(FirmwareUpgrader.WriteThirdPacketStateMachine);
+            m.builder = AsyncTaskMethodBuilder.Create();
+            m.owner = this;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<ExecutionResult<Nullable<HIDTouchDevice.TouchMode>>> GetTouchModeAsync()
+        {
+            FirmwareUpgrader.GetTouchModeStateMachine m = default(FirmwareUpgrader.GetTouchModeStateMachine);
+            m.builder = AsyncTaskMethodBuilder<ExecutionResult<Nullable<HIDTouchDevice.TouchMode>>>.Create();
+            m.owner = this;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task StartReportingAsync()
+        { 
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence09, null);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task StopReportingAsync()
+        {
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence10, null);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<ExecutionResult> GetDeviceInfoAsync()
+        {
+            FirmwareUpgrader.SetModeStateMachine m = default(FirmwareUpgrader.SetModeStateMachine);
+            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.owner = this;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<ExecutionResult> GetCalibrationAsync()
+        {
+            FirmwareUpgrader.InitializeDeviceStateMachine m = default(FirmwareUpgrader.InitializeDeviceStateMachine);
+            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.owner = this;
+            m.state = -1;
+            m.builder.Start(ref m);
+            return m.builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task<ExecutionResult> GetResolutionAsync()
+        {
+            FirmwareUpgrader.SendCommandStateMachine m = default(FirmwareUpgrader.SendCommandStateMachine);
+            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task WriteSettingsAsync()
+        {
+            FirmwareUpgrader.WriteStateMachine m = default(FirmwareUpgrader.WriteStateMachine);
+            m.Builder = AsyncTaskMethodBuilder.Create();
+            m.Owner = this;
+            m.State = -1;
+            m.Builder.Start(ref m);
+            return m.Builder.Task;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task ClearBufferAsync()
+        {
+            // The cached serial number is cleared before the command is sent, so a stale value
+            // cannot be read while the reply is still pending.
+            SetSerialNumber(null);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence24, readTimeout2);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Task SetPenStatusAsync()
+        {
+            // The cached pen status is cleared first, for the same reason as the serial number
+            // above.
+            SetPenStatus(null);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence25, readTimeout2);
+        }
+    }
+}

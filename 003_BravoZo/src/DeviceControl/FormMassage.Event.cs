@@ -1,0 +1,461 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using DALRETIX.CodeKit.Utils;
+using HIDTouchDevice;
+using GARREREL.TouchDeviceTools.Core.HID;
+using BravoZo;
+using BravoZo.CSFiles;
+
+namespace DeviceControl
+{
+    internal partial class FirmwareUpgrader
+    {
+        public void RemoveConnectionChanged(Action<bool?> handler)
+        {
+            // This is a lock-free removal. If another thread swaps the delegate between the read
+            // and the exchange, CompareExchange returns the newer value and the loop retries on
+            // it. Removing a handler that is not subscribed leaves the list unchanged.
+            Action<bool?> current = connectionChanged;
+            Action<bool?> previous;
+            do
+            {
+                previous = current;
+                Action<bool?> updated = (Action<bool?>)Delegate.Remove(previous, handler);
+                current = Interlocked.CompareExchange(ref connectionChanged, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void AddChipPlatformChanged(Action<ChipPlatform?> handler)
+        {
+            // This is the same compare-and-swap retry as the removal methods, so concurrent
+            // subscribers are never lost.
+            Action<ChipPlatform?> current = ohg3xNTPAS;
+            Action<ChipPlatform?> previous;
+            do
+            {
+                previous = current;
+                Action<ChipPlatform?> updated = (Action<ChipPlatform?>)Delegate.Combine(previous, handler);
+                current = Interlocked.CompareExchange(ref ohg3xNTPAS, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void RemoveChipPlatformChanged(Action<ChipPlatform?> handler)
+        {
+            Action<ChipPlatform?> current = ohg3xNTPAS;
+            Action<ChipPlatform?> previous;
+            do
+            {
+                previous = current;
+                Action<ChipPlatform?> updated = (Action<ChipPlatform?>)Delegate.Remove(previous, handler);
+                current = Interlocked.CompareExchange(ref ohg3xNTPAS, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void AddLogMessageReceived(Action<string> handler)
+        {
+            Action<string> current = logMessageReceived;
+            Action<string> previous;
+            do
+            {
+                previous = current;
+                Action<string> updated = (Action<string>)Delegate.Combine(previous, handler);
+                current = Interlocked.CompareExchange(ref logMessageReceived, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void RemoveLogMessageReceived(Action<string> handler)
+        {
+            Action<string> current = logMessageReceived;
+            Action<string> previous;
+            do
+            {
+                previous = current;
+                Action<string> updated = (Action<string>)Delegate.Remove(previous, handler);
+                current = Interlocked.CompareExchange(ref logMessageReceived, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void AddErrorReceived(Action<string> handler)
+        {
+            Action<string> current = errorReceived;
+            Action<string> previous;
+            do
+            {
+                previous = current;
+                Action<string> updated = (Action<string>)Delegate.Combine(previous, handler);
+                current = Interlocked.CompareExchange(ref errorReceived, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void RemoveErrorReceived(Action<string> handler)
+        {
+            Action<string> current = errorReceived;
+            Action<string> previous;
+            do
+            {
+                previous = current;
+                Action<string> updated = (Action<string>)Delegate.Remove(previous, handler);
+                current = Interlocked.CompareExchange(ref errorReceived, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void AddPenStatusChanged(Action<PressureSensitivePenStatusEnum?> handler)
+        {
+            Action<PressureSensitivePenStatusEnum?> current = onPenStatusChanged;
+            Action<PressureSensitivePenStatusEnum?> previous;
+            do
+            {
+                previous = current;
+                Action<PressureSensitivePenStatusEnum?> updated = (Action<PressureSensitivePenStatusEnum?>)Delegate.Combine(previous, handler);
+                current = Interlocked.CompareExchange(ref onPenStatusChanged, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public void RemovePenStatusChanged(Action<PressureSensitivePenStatusEnum?> handler)
+        {
+            Action<PressureSensitivePenStatusEnum?> current = onPenStatusChanged;
+            Action<PressureSensitivePenStatusEnum?> previous;
+            do
+            {
+                previous = current;
+                Action<PressureSensitivePenStatusEnum?> updated = (Action<PressureSensitivePenStatusEnum?>)Delegate.Remove(previous, handler);
+                current = Interlocked.CompareExchange(ref onPenStatusChanged, updated, previous);
+            }
+            while (current != previous);
+        }
+
+        public FirmwareUpgrader(string deviceName)
+        {
+            // The receive, frame and sample buffers are allocated here once. Later code fills them
+            // in place instead of replacing them.
+            headerLimit = 50;
+            receiveBuffer = new byte[5000];
+            WYTMynk2th = "";
+            reportLength = 59;
+            rawSamples = new List<int>();
+            dILMS7qUCC = new List<int>();
+            pressures = new List<int>();
+            baselineSamples = new List<int>();
+            noiseSamples = new List<int>();
+            errorSamples = new List<int>();
+            frameCount2 = 40;
+            FmVModiOub = TimeSpan.FromSeconds(15.0);
+            readHandlers = new List<HIDDeviceAsyncReadHandler>();
+            readTimeout2 = TimeSpan.FromSeconds(1.0);
+            pollInterval = TimeSpan.FromSeconds(1.0);
+            lastSequence = -1;
+            headerByte = 226;
+            footerByte = 226;
+            commandCode = 230;
+            statusCode = 224;
+            flags = 229;
+            sequenceNumber = 225;
+            checksum = 228;
+            protocolVersion = 231;
+            touchCount = 16;
+            penState = 6;
+            minX = 60;
+            maxY = 64;
+            frameBuffer = new byte[64];
+            frameBufferBackup = new byte[64];
+            frameCount = 22;
+            lastY = 19;
+            logBuilder = new System.Text.StringBuilder();
+            responseBuilder = new System.Text.StringBuilder();
+            activeSignals = new List<int>();
+            calibrationCount = 120;
+            lastXValues = new int[500];
+            lastYValues = new int[500];
+            flag = false;
+            syncLock = new object();
+            // The state is set before the final initialisation call runs, so that call already
+            // sees a valid ChannelState.
+            SetState(new ScanBuffers.ChannelState());
+            CMixIje5aV();
+        }
+
+        private async Task<ExecutionResult> InitializeDeviceAsync()
+        {
+            // Each handler is removed before it is added, so a repeated call never subscribes
+            // twice. The handlers are detached again right after the scan, so they only fire
+            // during it.
+            HidScanUtil.Instance.OnDeviceArrival -= f7eFaiuk5p;
+            HidScanUtil.Instance.OnDeviceArrival += f7eFaiuk5p;
+            HidScanUtil.Instance.OnDeviceRemoval -= TeuFaav1WW;
+            HidScanUtil.Instance.OnDeviceRemoval += TeuFaav1WW;
+            HidScanUtil.Instance.OnScanFinished -= NB9fafdRHx;
+            HidScanUtil.Instance.OnScanFinished += NB9fafdRHx;
+            bool found = LLhfpDt1Lb();
+            HidScanUtil.Instance.OnDeviceArrival -= f7eFaiuk5p;
+            HidScanUtil.Instance.OnDeviceRemoval -= TeuFaav1WW;
+            HidScanUtil.Instance.OnScanFinished -= NB9fafdRHx;
+            if (!found)
+            {
+                DGgfz7w1mF();
+                LogException(DeviceEvents.DeviceEventKind.DeviceScan, StringResources.StringTable.Decode(42866), null);
+                // When no device is found and the pen option is set, the result of the alternative
+                // path replaces the plain failure.
+                if (DeviceEvents.ghYWPmTO5r_Sr8TGlg.hsG47b32Vd().PressureSensitivePen)
+                {
+                    return await HiKcCMOii();
+                }
+            }
+            return new ExecutionResult { Succeed = found };
+        }
+
+        public async Task<bool> ReconnectWithRetryAsync(int retryCount = 3, int retryInterval = 1000)
+        {
+            // This waits on a worker thread, polling every 1 ms until the device reports open.
+            // There is no timeout, so it waits indefinitely if the device never opens.
+            await Task.Factory.StartNew(delegate
+            {
+                while (!hidDevice.IsOpen)
+                {
+                    Thread.Sleep(1);
+                }
+            });
+            logger.Verbose(StringResources.StringTable.Decode(42874));
+            bool written = hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
+            logger.Verbose(written ? StringResources.StringTable.Decode(42896) : StringResources.StringTable.Decode(42845));
+            return written;
+        }
+
+        private async Task ClearBufferAsync2()
+        {
+            logger.Verbose(StringResources.StringTable.Decode(42907));
+            HIDDeviceAsyncReadHandler readHandler = new HIDDeviceAsyncReadHandler();
+            TaskCompletionSource<ExecutionResult> cws = new TaskCompletionSource<ExecutionResult>();
+            // Data, an exception and the timeout can race. TrySetResult lets only the first
+            // outcome stand and ignores the rest.
+            readHandler.NewDataReceivedHandler += delegate (object received)
+            {
+                byte[] array = (byte[])received;
+                logger.Verbose(StringResources.StringTable.Decode(42777) + BitConverter.ToString(array).Replace(StringResources.StringTable.Decode(42772), StringResources.StringTable.Decode(42764)));
+                cws.TrySetResult(new ExecutionResult
+                {
+                    Succeed = true,
+                    Data = array
+                });
+            };
+            readHandler.ExceptionHandler += delegate (Exception ex)
+            {
+                LDkfZD5bV0(StringResources.StringTable.Decode(42917), ex);
+                // An empty ExecutionResult is set here rather than an exception, so the await
+                // below never throws for a read error.
+                cws.TrySetResult(new ExecutionResult());
+            };
+            // If the read cannot start, the handler is never registered in readHandlers, so there
+            // is nothing to clean up.
+            ExecutionResult executionResult = hidDevice.ReadStart(readHandler, 100);
+            if (!executionResult.Succeed)
+            {
+                return;
+            }
+            readHandlers.Add(readHandler);
+            logger.Verbose(StringResources.StringTable.Decode(42929));
+            Task task = await Task.WhenAny(cws.Task, Task.Delay(readTimeout2));
+            // The callbacks are cleared before Stop, so a late callback cannot run on a handler
+            // that is shutting down.
+            readHandler.NewDataReceivedHandler = null;
+            readHandler.ExceptionHandler = null;
+            logger.Verbose(StringResources.StringTable.Decode(42976));
+            readHandler.Stop();
+            readHandlers.Remove(readHandler);
+            // On timeout the delay task wins, and the buffers keep their previous contents.
+            if (task != cws.Task)
+            {
+                return;
+            }
+            ExecutionResult result = cws.Task.Result;
+            if (result == null)
+            {
+                return;
+            }
+            byte[] data = result.Data;
+            if (data != null && data[0] == 6 && data[1] == 24)
+            {
+                // When byte 4 is 1, the primary data starts at offset 16. In every other case it
+                // starts at offset 5, and the backup data follows immediately after it.
+                if (data[4] == 1)
+                {
+                    Array.Copy(data, 16, frameBuffer, 0, HDCgUbDYAS());
+                    if (data[2] == 1)
+                    {
+                        Array.Copy(data, 5, frameBufferBackup, 0, LgrgzNu3Kr(18 + HDCgUbDYAS()));
+                    }
+                }
+                else
+                {
+                    int num = 5;
+                    Array.Copy(data, num, frameBuffer, 0, HDCgUbDYAS());
+                    num += HDCgUbDYAS();
+                    Array.Copy(data, num, frameBufferBackup, 0, LgrgzNu3Kr(3));
+                }
+                Py5jD1oEDI(frameBuffer, pollInterval);
+                Py5jD1oEDI(frameBufferBackup, pollInterval);
+            }
+        }
+
+        public async Task StartAsync()
+        {
+            // This uses the same open-wait as the reconnect path before sending the start command.
+            await Task.Factory.StartNew(delegate
+            {
+                while (!hidDevice.IsOpen)
+                {
+                    Thread.Sleep(1);
+                }
+            });
+            logger.Verbose(StringResources.StringTable.Decode(42871));
+            hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
+        }
+
+        public bool TrySendPing()
+        {
+            // A throwing write is turned into false and logged. A true result only means that no
+            // exception was raised.
+            try
+            {
+                hidDevice.Write(new byte[1] { 6 }, TimeSpan.FromMilliseconds(300.0));
+            }
+            catch (Exception ex)
+            {
+                LogException(DeviceEvents.DeviceEventKind.DeviceScan, StringResources.StringTable.Decode(42894), ex);
+                return false;
+            }
+            return true;
+        }
+
+        public async Task<ExecutionResult> SendInitializeCommandAsync()
+        {
+            ExecutionResult result = new ExecutionResult();
+            logger.Verbose(StringResources.StringTable.Decode(42938));
+            result.Succeed = hidDevice.Write(ZtwRX5lhDm());
+            // Follow-up state is reset only when the write succeeded.
+            if (result.Succeed)
+            {
+                JG5YnAHNqP(0, 0);
+            }
+            return result;
+        }
+
+        public async Task StopAsync()
+        {
+            logger.Verbose(StringResources.StringTable.Decode(42951));
+            await GZBWJUO9k5.MFkvf8Sa96();
+            XrIfxq8qcB0(StringResources.StringTable.Decode(43011));
+            QmAWDDdgpwW().Clear();
+            KR32VEfbeVL();
+        }
+
+        private async Task ReadLoopAsync(object token)
+        {
+            logger.Verbose(StringResources.StringTable.Decode(42988));
+            await Task.Run(delegate
+            {
+                ReadLoop2(token);
+            });
+        }
+
+        private void ReadLoop2(object state)
+        {
+            logger.Verbose(StringResources.StringTable.Decode(42916));
+            // The loop argument must be a boxed CancellationToken. Any other type throws on this
+            // cast.
+            CancellationToken cancellationToken = (CancellationToken)state;
+            TimeSpan timeSpan = TimeSpan.FromMilliseconds(100.0);
+            int num = 0;
+            // The loop ends on cancellation or after 21 consecutive failed reads. At 100 ms each,
+            // that is about 2.1 s with no data.
+            while (!cancellationToken.IsCancellationRequested && num <= 20)
+            {
+                ExecutionResult<byte[]> executionResult = hidDevice.Read(timeSpan);
+                if (executionResult.Succeed)
+                {
+                    // Any successful read resets the failure count, even when the frame is not
+                    // handled below.
+                    num = 0;
+                }
+                else
+                {
+                    num++;
+                    continue;
+                }
+                byte[] array = executionResult.Data.ToArray();
+                // Only frames starting with bytes 6 and 27 are assembled. All other frames are
+                // silently skipped.
+                if (array[0] == 6 && array[1] == 27)
+                {
+                    HandleReport(array);
+                }
+            }
+            logger.Debug(StringResources.StringTable.Decode(42936));
+        }
+
+        private async Task ProcessPacketsAsync(object token)
+        {
+            logger.Verbose(StringResources.StringTable.Decode(42949));
+            await Task.Run(delegate
+            {
+                WRXbftapQZ(token);
+            });
+        }
+
+        private void HandleReport(byte[] report)
+        {
+            int retry = 0;
+            int num = -1;
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = -1;
+            // Byte 2 is the report type, byte 3 the sequence number and byte 4 the payload byte
+            // count. The payload starts at byte 5.
+            num = report[2];
+            num2 = report[3];
+            num4 = report[4];
+            if (num == 0)
+            {
+                // The chunk total is computed only for type 0. For any other type num3 stays 0, so
+                // the check below always fails and the report is discarded. For example, with
+                // Timeout 10, Threshold 4, Stride 3 and Level 2, the total is 10 + 2*4 + 3 + 2*2 =
+                // 25 chunks.
+                num3 = GetState().Timeout + 2 * GetState().Threshold + GetState().Stride + 2 * GetState().Level;
+            }
+            if (num2 == 0)
+            {
+                // Sequence 0 always restarts assembly, so a fresh transfer can resynchronise after
+                // a lost chunk.
+                expectedSequence = 0;
+            }
+            // A chunk is stored only when it carries the expected sequence number, lies below the
+            // computed chunk total and that total is positive. A chunk out of order is dropped
+            // without advancing expectedSequence, so every later chunk is dropped too until a
+            // sequence-0 chunk restarts assembly.
+            if (expectedSequence == num2 && num2 < num3 && num3 > 0)
+            {
+                for (retry = 0; retry < num4; retry++)
+                {
+                    if (num == 0)
+                    {
+                        // Chunk n is written starting at n * GetTouchPointCount(). For example,
+                        // with 10 per chunk, chunk 2 fills indices 20 to 29 from report bytes 5
+                        // onwards.
+                        GetReportBuffer()[retry + num2 * GetTouchPointCount()] = report[5 + retry];
+                    }
+                }
+                expectedSequence++;
+            }
+        }
+    }
+}
