@@ -233,38 +233,38 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		switch (e)
 		{
 		case DeviceStatus.Loading:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2234));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2234));
 			panelRight.BackColor = Color.Orange;
 			break;
 		case DeviceStatus.Success:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2274));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2274));
 			panelRight.BackColor = Color.DarkGreen;
 			break;
 		case DeviceStatus.WriteFail:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2306));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2306));
 			panelRight.BackColor = Color.Orange;
 			break;
 		case DeviceStatus.GetTouchFail:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2342));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2342));
 			panelRight.BackColor = Color.Green;
 			// Only this status starts bannerTimer, so only this banner hides itself through
 			// HideStatusBanner. Every other status stays visible until something else hides it.
 			bannerTimer.Start();
 			break;
 		case DeviceStatus.Error:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2398));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2398));
 			panelRight.BackColor = Color.Red;
 			break;
 		case DeviceStatus.HidNotFound:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2446));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2446));
 			panelRight.BackColor = Color.DarkOrange;
 			break;
 		case DeviceStatus.TouchNotFound:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2496));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2496));
 			panelRight.BackColor = Color.Orange;
 			break;
 		case DeviceStatus.ProjectNotExist:
-			labelHeader1.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2520));
+			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2520));
 			panelRight.BackColor = Color.Orange;
 			break;
 		}
@@ -392,7 +392,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		else
 		{
 			flashingPoint.Visible = true;
-			buttonStep15.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2566));
+			buttonStep15.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2566));
 		}
 	}
 
@@ -405,7 +405,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 			return;
 		}
 		flashingPoint.Visible = false;
-		buttonStep15.Text = Startup.m1bCN8Ckoh().baPjvac8R(StringTable.Decode(2620));
+		buttonStep15.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2620));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

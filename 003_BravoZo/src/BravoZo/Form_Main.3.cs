@@ -37,55 +37,55 @@ namespace BravoZo
             switch (e)
             {
                 case DeviceControl.FirmwareUpgrader.TouchSample.Open:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3130)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3130)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.Signal:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3176)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3176)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.WaitCommand:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3224)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3224)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.GetMold:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3252)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3252)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.WaitMoldPlaced:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3292)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3292)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.MoveToPrePick:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(2520)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(2520)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.PickUp:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3324)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3324)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.Dispatch:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3372)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3372)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.Charge:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3406)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3406)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.GetRequest:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3442)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3442)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.GetFinish:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3476)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3476)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.PutRequest:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3512)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3512)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.PutFinish:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3558)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3558)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.PlaceMold:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3610)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3610)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.ReturnHome:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3664)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3664)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.Close:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3698)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3698)) + StringResources.StringTable.Decode(1504));
                     break;
                 case DeviceControl.FirmwareUpgrader.TouchSample.Error:
-                    logBox.AppendText(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3750)) + StringResources.StringTable.Decode(1504));
+                    logBox.AppendText(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3750)) + StringResources.StringTable.Decode(1504));
                     break;
                 default:
                     break;
@@ -113,13 +113,13 @@ namespace BravoZo
             if (e)
             {
                 StatusImage.Image = BravoZo.Properties.Resources.GetBitmap16();
-                ResultLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3884));
+                ResultLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3884));
                 ResultLabel.ForeColor = Color.Green;
             }
             else
             {
                 StatusImage.Image = BravoZo.Properties.Resources.GetFailureBitmap();
-                ResultLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3906));
+                ResultLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3906));
                 ResultLabel.ForeColor = Color.Red;
             }
         }
@@ -280,8 +280,8 @@ namespace BravoZo
             if (e)
             {
                 MessageBox.Show(
-                    DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3806)),
-                    DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(2934)),
+                    DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3806)),
+                    DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(2934)),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk);
             }
@@ -382,7 +382,7 @@ namespace BravoZo
             if (e)
             {
                 // 變更指撥開光文字
-                ScanButton.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3938));
+                ScanButton.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3938));
 
                 // 顯示模具移動進度
                 ScanPanel.Visible = true;
@@ -390,7 +390,7 @@ namespace BravoZo
             else
             {
                 // 變更指撥開光文字
-                ScanButton.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3964));
+                ScanButton.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3964));
 
                 // 隱藏模具移動進度
                 ScanPanel.Visible = false;
@@ -422,7 +422,7 @@ namespace BravoZo
             if (e == 0)
             {
                 SignalValueLabel.Visible = false;
-                ThresholdStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(3992));
+                ThresholdStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3992));
                 ThresholdStatusLabel.ForeColor = Color.Black;
                 SignalValueLabel.ForeColor = Color.Black;
                 return;
@@ -470,29 +470,29 @@ namespace BravoZo
 
             if (e)
             {
-                RunButton.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4052));
+                RunButton.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4052));
                 // Working stays true until an update with e false arrives.
                 RunButton.Working = true;
 
                 // Only the busy branch makes the label visible; the finished branches rely on it
                 // already being shown.
                 RunStatusLabel.Visible = true;
-                RunStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4052));
+                RunStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4052));
                 RunStatusLabel.ForeColor = Color.DarkOrange;
             }
             else
             {
-                RunButton.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4068));
+                RunButton.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4068));
                 RunButton.Working = false;
 
                 if (m)
                 {
-                    RunStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4094));
+                    RunStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4094));
                     RunStatusLabel.ForeColor = Color.Green;
                 }
                 else
                 {
-                    RunStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4124));
+                    RunStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4124));
                     RunStatusLabel.ForeColor = Color.Red;
                 }
             }
@@ -520,23 +520,23 @@ namespace BravoZo
                 switch (e)
                 {
                     case PressureSensitivePenStatusEnum.Connected:
-                        PenStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4152));
+                        PenStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4152));
                         PenStatusLabel.ForeColor = Color.Green;
                         break;
                     case PressureSensitivePenStatusEnum.Disconnected:
-                        PenStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4174));
+                        PenStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4174));
                         PenStatusLabel.ForeColor = Color.Red;
                         // A disconnect also clears the run result, so a result from an earlier pen
                         // is no longer shown.
                         RunStatusLabel.Text = string.Empty;
                         break;
                     case PressureSensitivePenStatusEnum.Shutdown:
-                        PenStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4202));
+                        PenStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4202));
                         PenStatusLabel.ForeColor = Color.Red;
                         break;
                     case PressureSensitivePenStatusEnum.Paring:
                         // Pairing shows the same translated text as the busy run state.
-                        PenStatusLabel.Text = DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(4052));
+                        PenStatusLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4052));
                         PenStatusLabel.ForeColor = Color.Orange;
                         break;
                     default:

@@ -31,18 +31,18 @@ namespace BravoZo
             {
                 this.labelValueF.Text = this.GetTester().GetChipInfo().PartId;
                 this.labelValueE.Text = this.GetTester().GetChipInfo().ProductCode + Res.RS1067 + this.GetTester().GetChipInfo().ProductSubCode;
-                this.labelValueD.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageResources().GetString(Res.RS1069);
+                this.labelValueD.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageParam().GetString(Res.RS1069);
                 this.labelValueC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
                 this.labelValueB.Text = this.GetTester().GetChipInfo().Note.ToString();
                 this.labelValueA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
                 this.labelSide39.Text = this.GetTester().GetChipInfo().PartId;
                 this.labelSide36.Text = this.GetTester().GetChipInfo().ProductCode + Res.RS1067 + this.GetTester().GetChipInfo().ProductSubCode;
-                this.labelSide29.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageResources().GetString(Res.RS1069);
+                this.labelSide29.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageParam().GetString(Res.RS1069);
                 this.labelSideC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
                 this.labelSide23.Text = this.GetTester().GetChipInfo().Note.ToString();
                 this.labelSideA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
                 this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBitmap27();
-                this.labelLogo.Text = Startup.GetLanguageResources().GetString(Res.RS1082);
+                this.labelLogo.Text = Startup.GetLanguageParam().GetString(Res.RS1082);
                 this.layoutSide11.Visible = true;
                 // The file name row and its two side sections appear only when the tester reports
                 // a loaded file; otherwise the name label is emptied so a stale name from an
@@ -95,7 +95,7 @@ namespace BravoZo
             this.labelSide43.Text = "";
             this.layoutSide17.Visible = false;
             this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBitmap28();
-            this.labelLogo.Text = Startup.GetLanguageResources().GetString(Res.RS1072);
+            this.labelLogo.Text = Startup.GetLanguageParam().GetString(Res.RS1072);
             this.layoutSide11.Visible = false;
             this.picStatusRight.Image = BravoZo.Properties.Resources.GetBitmap28();
             this.panelSide.Enabled = false;
@@ -160,7 +160,7 @@ namespace BravoZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateLanguageChecks(object sender, EventArgs e)
         {
-            if (Startup.GetLanguageResources().Language == Localization.LanguageResources.LanguageCode.ZH)
+            if (Startup.GetLanguageParam().Language == Localization.LanguageResources.LanguageCode.ZH)
             {
                 this.menuItemEnglish.Checked = false;
                 this.menuItemChinese.Checked = true;
@@ -258,7 +258,7 @@ namespace BravoZo
             list.Add(this.chartSecondary);
             foreach (Chart chart in list)
             {
-                toolTip.SetToolTip(chart, Startup.GetLanguageResources().GetString(Res.RS1078));
+                toolTip.SetToolTip(chart, Startup.GetLanguageParam().GetString(Res.RS1078));
             }
         }
 
@@ -327,7 +327,7 @@ namespace BravoZo
             // is refused with a message rather than letting File.Copy throw.
             if (!File.Exists(Startup.LogFilePath()))
             {
-                MessageBox.Show(Startup.GetLanguageResources().GetString(Res.RS1081), Startup.GetLanguageResources().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(Startup.GetLanguageParam().GetString(Res.RS1081), Startup.GetLanguageParam().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
@@ -336,7 +336,7 @@ namespace BravoZo
                 // Overwrite is true, so exporting twice into the same folder replaces the earlier
                 // copy under the same log file name.
                 File.Copy(Startup.LogFilePath(), Path.Combine(folderBrowserDialog.SelectedPath, Startup.GetLogFileName()), true);
-                MessageBox.Show(Startup.GetLanguageResources().GetString(Res.RS1084), Startup.GetLanguageResources().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(Startup.GetLanguageParam().GetString(Res.RS1084), Startup.GetLanguageParam().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 

@@ -44,7 +44,7 @@ namespace BravoZo
                 chart.ChartAreas[0].AxisY.Minimum = 0;
                 chart.ChartAreas[0].AxisX.Title = $"Sensor Index";
                 chart.ChartAreas[0].CursorX.IsUserEnabled = true;
-                toolTipMain.SetToolTip(chart, Startup.GetLocalizer().Translate($"Right click on the chart to change the product(EG. rose or lily)"));
+                toolTipMain.SetToolTip(chart, Startup.GetLanguageParam().Translate($"Right click on the chart to change the product(EG. rose or lily)"));
             }
 
             chartOne.ChartAreas[0].AxisY.Title = $"UD value";
@@ -146,7 +146,7 @@ namespace BravoZo
             // the current page and skips all shutdown steps below.
             if (currentTestMode == DeviceMode.SignalTest && GetTester().IsRecording())
             {
-                if (MessageBox.Show(Startup.GetLocalizer().Translate("Your device must be connected to the Dalvenix service in accordance with the manual to access the signal test page. "), Startup.GetLocalizer().Translate("Information"), MessageBoxButtons.OKCancel, MessageBoxIcon.Information) != DialogResult.OK)
+                if (MessageBox.Show(Startup.GetLanguageParam().Translate("Your device must be connected to the Dalvenix service in accordance with the manual to access the signal test page. "), Startup.GetLanguageParam().Translate("Information"), MessageBoxButtons.OKCancel, MessageBoxIcon.Information) != DialogResult.OK)
                 {
                     return;
                 }
@@ -242,7 +242,7 @@ namespace BravoZo
             // The same path is checked and then opened; if it is missing only a warning is shown.
             if (!File.Exists(GetAppDirectory()))
             {
-                MessageBox.Show(Startup.GetLocalizer().Translate("Cannot find the Dorteto_Threshold_Tool_Calc.xlsx file"), Startup.GetLocalizer().Translate("Information"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Startup.GetLanguageParam().Translate("Cannot find the Dorteto_Threshold_Tool_Calc.xlsx file"), Startup.GetLanguageParam().Translate("Information"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 

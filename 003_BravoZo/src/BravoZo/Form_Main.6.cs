@@ -207,7 +207,7 @@ namespace BravoZo
             // Without loaded firmware data nothing is flashed.
             if (firmwareData == null)
             {
-                MessageBox.Show(Startup.GetLanguage().Translate("Msg_Checkfwasfirstly"), Startup.GetLanguage().Translate("Title_Info"), MessageBoxButtons.OK,
+                MessageBox.Show(Startup.GetLanguageParam().Translate("Msg_Checkfwasfirstly"), Startup.GetLanguageParam().Translate("Title_Info"), MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
@@ -216,7 +216,7 @@ namespace BravoZo
             // flashing. Each mismatch below likewise needs OK, and Cancel ends the method.
             if (firmwareDetails == null)
             {
-                if (MessageBox.Show(Startup.GetLanguage().Translate(@"Downloading a FW different from that of the Device (the FW file does not exist in GARREREL FW file list; non-matched INI in particular) may sometimes result in Device malfunction. Do you still want to download the FW to the Device?") + StringTable.Decode(1504) + Startup.GetLanguage().Translate("_FW_Mayconti_"), Startup.GetLanguage().Translate("Title_Info"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) return;
+                if (MessageBox.Show(Startup.GetLanguageParam().Translate(@"Downloading a FW different from that of the Device (the FW file does not exist in GARREREL FW file list; non-matched INI in particular) may sometimes result in Device malfunction. Do you still want to download the FW to the Device?") + StringTable.Decode(1504) + Startup.GetLanguageParam().Translate("_FW_Mayconti_"), Startup.GetLanguageParam().Translate("Title_Info"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) return;
             }
             else
             {
@@ -226,7 +226,7 @@ namespace BravoZo
                 if (!GetTester().GetTpDevice().TouchDeviceModel.Equals(firmwareDetails.TouchDeviceModel.Substring(1, 2)))
                 {
                     Startup.LogInfo($@"Update Device model({GetTester().GetTpDevice().TouchDeviceModel}) does not match with FW file model({firmwareDetails.TouchDeviceModel.Substring(0, 2)}");
-                    if (MessageBox.Show(Startup.GetLanguage().Translate("Msg_Nomatchwith_") + StringTable.Decode(1504) + Startup.GetLanguage().Translate("_FW_Mayconti_"), Startup.GetLanguage().Translate("Title_Info"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) return;
+                    if (MessageBox.Show(Startup.GetLanguageParam().Translate("Msg_Nomatchwith_") + StringTable.Decode(1504) + Startup.GetLanguageParam().Translate("_FW_Mayconti_"), Startup.GetLanguageParam().Translate("Title_Info"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) return;
                     Startup.LogInfo("Message Box --> User press OK button to continue.");
                 }
 
@@ -238,7 +238,7 @@ namespace BravoZo
                 {
                     Startup.LogInfo($@"Update Device touchsize({GetTester().GetTpDevice().TouchSize}) does not match with FW file touchSize({touchSize})");
                     if (MessageBox.Show(
-                            Startup.GetLanguage().Translate("Msg_Nomatchwith_") + StringTable.Decode(1504) + Startup.GetLanguage().Translate("_FW_Mayconti_"), Startup.GetLanguage().Translate("Title_Info"),
+                            Startup.GetLanguageParam().Translate("Msg_Nomatchwith_") + StringTable.Decode(1504) + Startup.GetLanguageParam().Translate("_FW_Mayconti_"), Startup.GetLanguageParam().Translate("Title_Info"),
                             MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) !=
                         DialogResult.OK) return;
                     Startup.LogInfo("Message Box --> User press OK button to continue.");

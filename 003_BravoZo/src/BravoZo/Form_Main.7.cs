@@ -25,7 +25,7 @@ namespace BravoZo
             // Without a loaded image the user gets a warning and nothing is sent.
             if (firmwareImage == null)
             {
-                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(45890)), Startup.GetLanguage().Translate(StringTable.Decode(4456)), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(Startup.GetLanguageParam().Translate(StringTable.Decode(45890)), Startup.GetLanguageParam().Translate(StringTable.Decode(4456)), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             // The log is cleared first so it shows only output from this send.
@@ -53,7 +53,7 @@ namespace BravoZo
             catch (Exception ex)
             {
                 Startup.LogError(ex, StringTable.Decode(45960));
-                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(45986)) + ex.Message, Startup.GetLanguage().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Startup.GetLanguageParam().Translate(StringTable.Decode(45986)) + ex.Message, Startup.GetLanguageParam().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -66,7 +66,7 @@ namespace BravoZo
             catch (Exception ex)
             {
                 Startup.LogError(ex, StringTable.Decode(46050));
-                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(46096)) + ex.Message, Startup.GetLanguage().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Startup.GetLanguageParam().Translate(StringTable.Decode(46096)) + ex.Message, Startup.GetLanguageParam().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -79,7 +79,7 @@ namespace BravoZo
             catch (Exception ex)
             {
                 Startup.LogError(ex, StringTable.Decode(46150));
-                MessageBox.Show(Startup.GetLanguage().Translate(StringTable.Decode(46186)) + ex.Message, Startup.GetLanguage().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Startup.GetLanguageParam().Translate(StringTable.Decode(46186)) + ex.Message, Startup.GetLanguageParam().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -125,7 +125,7 @@ namespace BravoZo
             // its switch button disabled, so only the other two modes can be chosen.
             if (mode.Value == default(HIDTouchDevice.TouchMode))
             {
-                labelSide2.Text = Startup.GetLanguage().Translate(StringTable.Decode(46290));
+                labelSide2.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(46290));
                 buttonStep10.Enabled = false;
                 buttonStep12.Enabled = true;
                 buttonStep11.Enabled = true;

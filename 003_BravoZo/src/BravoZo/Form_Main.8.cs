@@ -50,7 +50,7 @@ namespace BravoZo
                 menuItemChinese.Checked = true;
                 menuItemEnglish.Checked = false;
 
-                Startup.m1bCN8Ckoh().Language = Localization.LanguageResources.LanguageCode.ZH;
+                Startup.GetLanguageParam().Language = Localization.LanguageResources.LanguageCode.ZH;
                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-Hans");
                 bool rightPanelVisible = panelRight.Visible;
 
@@ -85,11 +85,11 @@ namespace BravoZo
                 await RunTargetModuleAsync(this.currentTestMode);
                 if (GetTester().H7HsasbMQa())
                 {
-                    languageText = Startup.m1bCN8Ckoh().GetString("感測指令:0x0D, 0x04");
+                    languageText = Startup.GetLanguageParam().GetString("感測指令:0x0D, 0x04");
                 }
                 else
                 {
-                    languageText = Startup.m1bCN8Ckoh().GetString("感測指令:0x02, 0x06");
+                    languageText = Startup.GetLanguageParam().GetString("感測指令:0x02, 0x06");
                 }
                 buttonStep15.Text = languageText;
 
@@ -138,7 +138,7 @@ namespace BravoZo
                 menuItemEnglish.Checked = true;
                 menuItemChinese.Checked = false;
 
-                Startup.m1bCN8Ckoh().Language = Localization.LanguageResources.LanguageCode.EN;
+                Startup.GetLanguageParam().Language = Localization.LanguageResources.LanguageCode.EN;
                 Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
                 bool rightPanelVisible = panelRight.Visible;
 
@@ -274,7 +274,7 @@ namespace BravoZo
                 var executionResult = await GetTester().SGPfLTb5NU();
                 if (!executionResult.Succeed)
                 {
-                    MessageBox.Show(Startup.m1bCN8Ckoh().GetString("正版dll版本號不正常。"), Startup.m1bCN8Ckoh().GetString("訊息檢查"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Startup.GetLanguageParam().GetString("正版dll版本號不正常。"), Startup.GetLanguageParam().GetString("訊息檢查"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -284,7 +284,7 @@ namespace BravoZo
             var executionResult = await GetTester().YxUfbtBD4n();
             if (!executionResult.Succeed)
             {
-                MessageBox.Show(Startup.m1bCN8Ckoh().GetString("dll正常。"), Startup.m1bCN8Ckoh().GetString("訊息檢查"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Startup.GetLanguageParam().GetString("dll正常。"), Startup.GetLanguageParam().GetString("訊息檢查"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

@@ -525,9 +525,9 @@ namespace BravoZo
 
             // The window text and tooltip are translated again on every tick, so a language change
             // shows up without reopening the form.
-            this.Text = DetectionLauncher.Startup.GetLocalizer().Translate(StringResources.StringTable.Decode(1812));
+            this.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(1812));
 
-            toolTipWarning.SetToolTip(picBox_TitleBar_ExceptionWarning, DetectionLauncher.Startup.GetLocalizer().Translate(StringResources.StringTable.Decode(1842)));
+            toolTipWarning.SetToolTip(picBox_TitleBar_ExceptionWarning, DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(1842)));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

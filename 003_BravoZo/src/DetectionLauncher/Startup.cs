@@ -173,23 +173,23 @@ namespace DetectionLauncher
             if (BravoZo.Properties.Settings.Default.Language.Equals(StringTable.Decode(39110)))
             {
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.Decode(39110));
-                SetLanguageParam(Localization.LanguageResources.Create(m_AppName, Localization.LanguageResources.LanguageCode.EN));
+                SetLanguageParam(Localization.LanguageResources.GetInstance(m_AppName, Localization.LanguageResources.LanguageCode.EN));
             }
             else if (BravoZo.Properties.Settings.Default.Language.Equals(StringTable.Decode(39118)))
             {
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.Decode(39118));
-                SetLanguageParam(Localization.LanguageResources.Create(m_AppName, Localization.LanguageResources.LanguageCode.ZH));
+                SetLanguageParam(Localization.LanguageResources.GetInstance(m_AppName, Localization.LanguageResources.LanguageCode.ZH));
             }
             else
             {
                 if (Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.ToUpper().Contains("EN"))
                 {
-                    SetLanguageParam(Localization.LanguageResources.Create(m_AppName, Localization.LanguageResources.LanguageCode.ZH));
+                    SetLanguageParam(Localization.LanguageResources.GetInstance(m_AppName, Localization.LanguageResources.LanguageCode.ZH));
                     BravoZo.Properties.Settings.Default.Language = StringTable.Decode(39118);
                 }
                 else
                 {
-                    SetLanguageParam(Localization.LanguageResources.Create(m_AppName, Localization.LanguageResources.LanguageCode.EN));
+                    SetLanguageParam(Localization.LanguageResources.GetInstance(m_AppName, Localization.LanguageResources.LanguageCode.EN));
                     Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.Decode(39110));
                     BravoZo.Properties.Settings.Default.Language = StringTable.Decode(39110);
                 }

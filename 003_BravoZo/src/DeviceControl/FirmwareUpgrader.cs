@@ -265,29 +265,29 @@ namespace DeviceControl
                 // logBuilder in either direction, and every other tube goes to responseBuilder.
                 if (this.GetSmoothedSamples().Contains(this.GetRawSamples()[rp]) && this.GetFilteredSamples().Contains(this.GetRawSamples()[rp] + this.frameCount))
                 {
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42964)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42964)));
                     this.logBuilder.Append(board + 1);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42994)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42994)));
                     this.logBuilder.Append(position);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43038)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43038)));
                     this.logBuilder.AppendLine();
                 }
                 else if (this.GetFilteredSamples().Contains(this.GetRawSamples()[rp]) && this.GetSmoothedSamples().Contains(this.GetRawSamples()[rp] + this.frameCount))
                 {
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42964)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42964)));
                     this.logBuilder.Append(board + 1);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43082)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43082)));
                     this.logBuilder.Append(position);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43120)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43120)));
                     this.logBuilder.AppendLine();
                 }
                 else
                 {
-                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42964)));
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42964)));
                     this.responseBuilder.Append(board + 1);
-                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43158)));
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43158)));
                     this.responseBuilder.Append(position);
-                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43184)));
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43184)));
                     this.responseBuilder.AppendLine();
                 }
             }
@@ -309,29 +309,29 @@ namespace DeviceControl
                 // noise lists stand in for the middle, right and left lists.
                 if (this.GetErrorSamples().Contains(this.GetBaselineSamples()[rp]) && this.GetNoiseSamples().Contains(this.GetBaselineSamples()[rp] + this.frameCount))
                 {
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43214)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43214)));
                     this.logBuilder.Append(board + 1);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(42994)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42994)));
                     this.logBuilder.Append(position);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43038)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43038)));
                     this.logBuilder.AppendLine();
                 }
                 else if (this.GetNoiseSamples().Contains(this.GetBaselineSamples()[rp]) && this.GetErrorSamples().Contains(this.GetBaselineSamples()[rp] + this.frameCount))
                 {
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43214)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43214)));
                     this.logBuilder.Append(board + 1);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43082)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43082)));
                     this.logBuilder.Append(position);
-                    this.logBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43120)));
+                    this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43120)));
                     this.logBuilder.AppendLine();
                 }
                 else
                 {
-                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43214)));
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43214)));
                     this.responseBuilder.Append(board + 1);
-                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43158)));
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43158)));
                     this.responseBuilder.Append(position);
-                    this.responseBuilder.Append(DetectionLauncher.Startup.GetInstance().Translate(StringResources.StringTable.Decode(43184)));
+                    this.responseBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43184)));
                     this.responseBuilder.AppendLine();
                 }
             }

@@ -32,7 +32,7 @@ namespace DALRETIX.CodeKit.Utils
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static string HexArrayToString(IEnumerable<byte> data, bool useUpperCase = true, bool addHexPrefix = true, string interval = " ")
+        public static string HexArrayToString(this IEnumerable<byte> data, bool useUpperCase = true, bool addHexPrefix = true, string interval = " ")
         {
             StringBuilder strBuilder = new StringBuilder();
             int count = 0;

@@ -11,7 +11,7 @@ namespace DALRETIX.CodeKit.Utils
         /// <param name="recursive">递归获取内部异常</param>
         /// <param name="msg">附加消息</param>
         /// <returns>异常详细信息文本</returns>
-        public static string GetExceptionInfo(System.Exception ex, bool recursive, string msg = null)
+        public static string GetExceptionInfo(System.Exception ex, bool recursive = true, string msg = null)
         {
             System.Text.StringBuilder builder = new StringBuilder();
             if (!string.IsNullOrEmpty(msg))

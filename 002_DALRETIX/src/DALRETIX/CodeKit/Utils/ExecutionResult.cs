@@ -8,17 +8,22 @@ namespace DALRETIX.CodeKit.Utils
         /// <summary>
         /// 是否成功
         /// </summary>
-        public bool Succeed { get; }
+        public bool Succeed { get; set; }
         /// <summary>
         /// 消息
         /// </summary>
         public string Message { get; }
         /// <summary>
+        /// 数据
+        /// </summary>
+        public byte[] Data { get; set; }
+        public ExecutionResult() { }
+        /// <summary>
         /// 构造函数
         /// </summary>
         /// <param name="succeed"></param>
         /// <param name="message"></param>
-        public ExecutionResult(bool succeed, string message)
+        public ExecutionResult(bool succeed, string message = null)
         {
             this.Succeed = succeed;
             this.Message = message;
