@@ -182,7 +182,7 @@ namespace DetectionLauncher
             }
             else
             {
-                if (Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.ToUpper().Contains("EN"))
+                if (Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.ToUpper().Contains("ZH"))
                 {
                     SetLanguageParam(Localization.LanguageResources.GetInstance(m_AppName, Localization.LanguageResources.LanguageCode.ZH));
                     BravoZo.Properties.Settings.Default.Language = StringTable.Decode(39118);

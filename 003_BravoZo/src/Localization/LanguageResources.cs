@@ -95,6 +95,12 @@ namespace Localization
 			return _strings[key];
 		}
 
+		public string Translate(string key)
+		{
+			// Callers pass display sentences; one the file does not hold comes back unchanged.
+			return _strings.ContainsKey(key) ? _strings[key] : key;
+		}
+
 		private LanguageResources(string languageDirectory, LanguageCode language)
 		{
 			string text = Path.Combine(languageDirectory, language.ToString() + StringTable.Decode(22));
