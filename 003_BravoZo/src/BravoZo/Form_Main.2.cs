@@ -209,10 +209,10 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		LogEventMessage(DeviceEventKind.Info, StringTable.Decode(2162));
 		LogEventMessage(DeviceEventKind.DeviceScan, StringTable.Decode(2222));
-		// The sequence is marked as not running before InitializeAsync starts. Invoke returns the
+		// The sequence is marked as not running before StopAlarmAsync starts. Invoke returns the
 		// task without awaiting it, so this method does not wait for the scan to finish.
 		SetSequenceRunning(false);
-		Invoke(new Func<Task>(InitializeAsync));
+		Invoke(new Func<Task>(StopAlarmAsync));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

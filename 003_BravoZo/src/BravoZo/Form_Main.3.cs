@@ -186,6 +186,17 @@ namespace BravoZo
             }
         }
 
+        private void ShowWarningMessage(string e)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string>(ShowWarningMessage), e);
+                return;
+            }
+
+            MessageBox.Show(e, DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4456)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
         #endregion
 
         #region EventAggregator.Subscribe<PressureSensitivePenStatusEnum?>

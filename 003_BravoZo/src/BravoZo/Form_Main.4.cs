@@ -173,24 +173,13 @@ namespace BravoZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRefreshClick(object sender, EventArgs e)
         {
-            // The click handler only seeds the hand-built async state (State -1 means not yet
-            // started) and starts it; the real work and its awaits live in RefreshAsyncState. The
-            // save, backup and signal test handlers follow the same pattern.
-            RefreshAsyncState state = default(RefreshAsyncState);
-            state.Builder = AsyncVoidMethodBuilder.Create();
-            state.Owner = this;
-            state.State = -1;
-            state.Builder.Start(ref state);
+            this.PollConnectionAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnSaveClick(object sender, EventArgs e)
         {
-            SaveAsyncState state = default(SaveAsyncState);
-            state.Builder = AsyncVoidMethodBuilder.Create();
-            state.Owner = this;
-            state.State = -1;
-            state.Builder.Start(ref state);
+            this.FlashFirmware();
         }
 
         /// <summary>
@@ -343,11 +332,6 @@ namespace BravoZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnBackupClick(object sender, EventArgs e)
         {
-            BackupAsyncState state = default(BackupAsyncState);
-            state.Builder = AsyncVoidMethodBuilder.Create();
-            state.Owner = this;
-            state.State = -1;
-            state.Builder.Start(ref state);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -404,11 +388,7 @@ namespace BravoZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnSignalTestClick(object sender, EventArgs e)
         {
-            SignalAsyncState state = default(SignalAsyncState);
-            state.Builder = AsyncVoidMethodBuilder.Create();
-            state.Owner = this;
-            state.State = -1;
-            state.Builder.Start(ref state);
+            this.RefreshConnectionAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

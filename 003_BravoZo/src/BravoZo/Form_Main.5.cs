@@ -19,7 +19,7 @@ namespace BravoZo
 
         static Form_Main()
         {
-            Log = Serilog.Log.ForContext<Form_Main>();
+            log = Serilog.Log.ForContext<Form_Main>();
             devicePaths = new List<string>()
                 {"PhysicsReadRawData", "PhysicsGetPressureInfoReport", "PressureSensitiveandCalibrationPage", "QueryDeviceStatus", "RUNTOPActivatedFWModule", "PhysicsHavePressureProtocol"};
         }
@@ -76,7 +76,7 @@ namespace BravoZo
             GetTester().AddScanningStateChanged(SetScanningState);
             GetTester().AddSignalValueChanged(SetSignalValue);
             GetTester().AddRunResultChanged(SetRunResult);
-            GetTester().AddErrorReceived(ShowErrorMessage);
+            GetTester().AddErrorReceived(SetMessageText);
             GetTester().AddPenStatusChanged(SetPenStatus);
             GetTester().AddSetupFinished(FinishSetup);
             GetTester().AddReleaseRequested(WaitAndRelease);
@@ -100,7 +100,7 @@ namespace BravoZo
             }
             catch (Exception ex)
             {
-                Log.ErrorWithStacktrace(nameof(OnBeforeFormClosing), ex);
+                log.ErrorWithStacktrace(nameof(OnBeforeFormClosing), ex);
             }
         }
 
@@ -167,7 +167,7 @@ namespace BravoZo
                 }
                 catch (Exception e)
                 {
-                    Log.ErrorWithStacktrace(nameof(RunTargetModuleAsync), e);
+                    log.ErrorWithStacktrace(nameof(RunTargetModuleAsync), e);
                 }
 
                 // The timer is stopped even when StopAsync threw, so no further signal updates
@@ -256,7 +256,7 @@ namespace BravoZo
             }
             catch (Exception ex)
             {
-                Log.ErrorWithStacktrace(nameof(DebugButton_Click), ex);
+                log.ErrorWithStacktrace(nameof(DebugButton_Click), ex);
             }
         }
 

@@ -20,12 +20,15 @@ namespace BravoZo
     {
         private sealed partial class DeviceScanFlow
         {
+            internal Form_Main Owner;
+            internal Tuple<string, string> NotificationArgs;
+
             /// <summary>
             /// Applies the device and path from the notification to the tester, then reconnects
             /// unless a firmware upgrade is running on a connected device, so an upgrade in
             /// progress keeps its existing link.
             /// </summary>
-            internal async Task ApplyMessagePairAsync()
+            internal async Task RunClosureAsync()
             {
                 Owner.SetSequenceRunning(true);
                 Owner.LogEventMessage(DeviceEventKind.DeviceScan, StringTable.Decode(50558));
@@ -103,7 +106,7 @@ namespace BravoZo
                 {
                     // No scan starts while the NG sound flag is set; the flag is cleared at the
                     // end so the next startup can scan.
-                    if (!isNgSoundPlaying) await RunScanAsync();
+                    if (!isNgSoundPlaying) await RefreshTouchModeAsync();
                 }
             } else if (currentTestMode == DeviceMode.SignalTest)
             {
@@ -112,7 +115,7 @@ namespace BravoZo
                     var result = await GetTester().AutoFlashJs2Ic();
                     if (!result.Succeed)
                     {
-                        logger.Error("Flash JS2 IC error.");
+                        log.Error("Flash JS2 IC error.");
                         // On a failed or thrown flash the method returns early, so the signal
                         // timer never starts and the NG sound flag is left as it was.
                         return;
@@ -120,7 +123,7 @@ namespace BravoZo
                 }
                 catch (Exception ex)
                 {
-                    logger.ErrorWithStacktrace("Product Test failed", ex);
+                    log.ErrorWithStacktrace("Product Test failed", ex);
                     return;
                 }
 
@@ -128,6 +131,22 @@ namespace BravoZo
             }
 
             isNgSoundPlaying = false;
+        }
+
+        /// <summary>
+        /// Redraws the signal-test view at the tube test data UI update interval: the tester's
+        /// jitter text, and each chart over the index array RunStartupAsync sized for it.
+        /// </summary>
+        private void signalTimer_Tick(object sender, EventArgs e)
+        {
+            jitterLabel.Text = GetTester().Jitter;
+            Chart[] charts = { chartOne, chartSecondary, chartQuinary, chartFour, chartFive, chartSenary };
+            int[][] indexes = { chartOneValues, chartTwoValues, chartThreeValues, chartFourValues, chartFiveValues, chartSixValues };
+            for (var i = 0; i < charts.Length; i++)
+            {
+                charts[i].ChartAreas[0].AxisX.Maximum = indexes[i].Length;
+                charts[i].Invalidate();
+            }
         }
 
         private async void RunRefreshAsync()
@@ -173,12 +192,12 @@ namespace BravoZo
                 {
                     // Unlike startup, a failed flash result here is only logged and the signal
                     // timer still starts; only an exception stops it.
-                    logger.Error("Flash JS2 IC error.");
+                    log.Error("Flash JS2 IC error.");
                 }
             }
             catch (Exception ex)
             {
-                logger.ErrorWithStacktrace("Flash JS2 IC error.", ex);
+                log.ErrorWithStacktrace("Flash JS2 IC error.", ex);
                 return;
             }
             signalTimer.Start();
@@ -256,7 +275,7 @@ namespace BravoZo
             catch (Exception ex)
             {
                 // A flash failure is logged but not reported to the operator here.
-                logger.ErrorWithStacktrace("S2100B0 firmware update failure.", ex);
+                log.ErrorWithStacktrace("S2100B0 firmware update failure.", ex);
             }
         }
 

@@ -4,11 +4,8 @@ using System.Drawing.Imaging;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DetectionLauncher;
-using DALRETIX.CodeKit.HidUtils;
 using DALRETIX.CodeKit.Utils;
 using BravoZo.CSFiles;
-using BravoZo.CSFiles.Menu;
-using BravoZo.Enums;
 using BravoZo.Properties;
 using StringResources;
 
@@ -36,7 +33,7 @@ namespace BravoZo
             }
             catch (Exception ex)
             {
-                Extensions.ErrorWithStacktrace(Logger, StringTable.Decode(45924), ex);
+                Extensions.ErrorWithStacktrace(log, StringTable.Decode(45924), ex);
             }
         }
 
@@ -102,7 +99,7 @@ namespace BravoZo
                 // re-enabled and the label stays blank rather than showing a stale mode.
                 if (!result.Succeed)
                 {
-                    Logger.Error(StringTable.Decode(46228) + result.Message);
+                    log.Error(StringTable.Decode(46228) + result.Message);
                     labelSide2.Text = "";
                     buttonStep10.Enabled = true;
                     buttonStep12.Enabled = true;
@@ -113,7 +110,7 @@ namespace BravoZo
             }
             catch (Exception ex)
             {
-                Extensions.ErrorWithStacktrace(Logger, StringTable.Decode(46264), ex);
+                Extensions.ErrorWithStacktrace(log, StringTable.Decode(46264), ex);
                 labelSide2.Text = "";
                 buttonStep10.Enabled = true;
                 buttonStep12.Enabled = true;
@@ -146,22 +143,96 @@ namespace BravoZo
             }
         }
 
+        private async void buttonStep10_Click(object sender, EventArgs e)
+        {
+            await SwitchTouchModeAsync(GetTester().ResetDeviceAsync);
+        }
+
+        private async void buttonStep11_Click(object sender, EventArgs e)
+        {
+            await SwitchTouchModeAsync(GetTester().WriteSecondPacketAsync);
+        }
+
+        private async void buttonStep12_Click(object sender, EventArgs e)
+        {
+            await SwitchTouchModeAsync(GetTester().WriteThirdPacketAsync);
+        }
+
         /// <summary>
-        /// Each tick runs setup, calibration and cleanup in that order, each awaited to completion
-        /// before the next begins. Nothing runs while the side panel is hidden.
+        /// Sends one set-mode command (MultiTouch, PEN+ 2.0 or PEN 2.0), then reads the mode back.
+        /// </summary>
+        private async Task SwitchTouchModeAsync(Func<Task> setMode)
+        {
+            try
+            {
+                await setMode();
+            }
+            catch (Exception ex)
+            {
+                Extensions.ErrorWithStacktrace(log, nameof(SwitchTouchModeAsync), ex);
+            }
+            await RefreshTouchModeAsync();
+        }
+
+        private void ChooseFirmwareFile_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            if (dialog.ShowDialog() != DialogResult.OK)
+                return;
+            // A header that fails the check throws, and nothing is loaded.
+            try
+            {
+                firmwareDetails = Utils.GetFirmwareInfo(dialog.FileName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Startup.GetLanguageParam().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+            firmwareData = ReadFileBytes(dialog.FileName);
+            firmwarePathLabel.Text = dialog.FileName;
+            firmwareSizeLabel.Text = firmwareDetails.Size;
+            firmwareVersionLabel.Text = firmwareDetails.Version;
+        }
+
+        private void ChooseKOFile_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            if (dialog.ShowDialog() != DialogResult.OK)
+                return;
+            byte[] data = ReadFileBytes(dialog.FileName);
+            KOFileInfo info;
+            try
+            {
+                info = Utils.GetKOFileInfo(data);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Startup.GetLanguageParam().Translate(StringTable.Decode(46036)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+            firmwareImage = data;
+            koPathLabel.Text = dialog.FileName;
+            koVersionLabel.Text = info.Version;
+            ShowFileName(System.IO.Path.GetFileName(dialog.FileName));
+        }
+
+        /// <summary>
+        /// Each tick refreshes the status image, pen status and message in that order, each awaited
+        /// to completion before the next begins. Nothing runs while the side panel is hidden.
         /// </summary>
         private async void timerMonitor_Tick(object sender, EventArgs e)
         {
             if (!panelSide5.Visible)
                 return;
 
-            await RunSetupAsync();
+            await RefreshStatusImageAsync();
             // The 100 ms pauses space the stages apart; one tick spans at least 300 ms plus the
             // time of the three stages.
             await Task.Delay(100);
-            await RunCalibrationAsync();
+            await RefreshPenStatusAsync();
             await Task.Delay(100);
-            await RunCleanupAsync();
+            await RefreshMessageAsync();
             await Task.Delay(100);
         }
 

@@ -3,13 +3,10 @@ using System.IO.Ports;
 using System.Threading.Tasks;
 using System.Threading;
 using System.Windows.Forms;
-using static BravoZo.CSFiles.MessageHandler;
 using System.Windows.Forms.DataVisualization.Charting;
 using BravoZo.CSFiles;
 using System.Text;
 using System.Xml.Linq;
-using BravoZo.UI;
-using BravoZo.Detection_Classes;
 using System.Data;
 using DALRETIX.CodeKit.Utils;
 using BravoZo.Properties;
@@ -199,7 +196,7 @@ namespace BravoZo
         {
             if (panelSide.Visible)
             {
-                await RunScanAsync();
+                await RefreshTouchModeAsync();
             }
         }
 
@@ -250,7 +247,7 @@ namespace BravoZo
                 }
                 catch (Exception ex)
                 {
-                    CSFiles.Extensions.ErrorWithStacktrace(JRATX4Yrey, "doBreed()", ex);
+                    CSFiles.Extensions.ErrorWithStacktrace(log, "doBreed()", ex);
                 }
                 #endregion
             }

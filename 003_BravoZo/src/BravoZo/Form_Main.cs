@@ -387,6 +387,8 @@ namespace BravoZo
             // Everything after this line touches designer-created controls such as signalTimer and
             // menuItemEnableNgSound, so it must stay below InitializeComponent.
             this.InitializeComponent();
+            // AsyncConstructor needs the window handle: its tester and watcher callbacks Invoke onto it.
+            this.Shown += (sender, e) => this.AsyncConstructor();
 
             GetTester().SetFrameCount(Settings.Default.BrokenTubThreshold);
 
@@ -475,7 +477,7 @@ namespace BravoZo
 
                 // ContinueWith runs on a thread-pool thread, not the UI thread, unless a scheduler
                 // is given.
-                Task.Run(new Func<Task>(StartupAsync)).ContinueWith(OnShutdownCompleted);
+                Task.Run(new Func<Task>(ReleaseDeviceAsync)).ContinueWith(OnShutdownCompleted);
             }
         }
 
