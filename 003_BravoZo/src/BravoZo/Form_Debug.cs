@@ -263,7 +263,7 @@ namespace BravoZo
             this.textBox_BrokenTubThreshold.IntervalChar = string.Empty;
             this.textBox_BrokenTubThreshold.IntervalCharLocation = new System.Drawing.Point(0, 0);
             this.textBox_BrokenTubThreshold.Location = new System.Drawing.Point(272, 107);
-            this.textBox_BrokenTubThreshold.Mode = GARREREL_AutoTextBox.TextBoxInputMode.Number;
+            this.textBox_BrokenTubThreshold.Mode = GARREREL_AutoTextBox.TextBoxInputMode.NumberOnly;
             this.textBox_BrokenTubThreshold.Name = "textBox_BrokenTubThreshold";
             this.textBox_BrokenTubThreshold.Padding = 0;
             this.textBox_BrokenTubThreshold.Size = new System.Drawing.Size(100, 38);
@@ -290,7 +290,7 @@ namespace BravoZo
             this.textBox_UIUpdateInterval.IntervalChar = string.Empty;
             this.textBox_UIUpdateInterval.IntervalCharLocation = new System.Drawing.Point(0, 0);
             this.textBox_UIUpdateInterval.Location = new System.Drawing.Point(272, 43);
-            this.textBox_UIUpdateInterval.Mode = GARREREL_AutoTextBox.TextBoxInputMode.Number;
+            this.textBox_UIUpdateInterval.Mode = GARREREL_AutoTextBox.TextBoxInputMode.NumberOnly;
             this.textBox_UIUpdateInterval.Name = "textBox_UIUpdateInterval";
             this.textBox_UIUpdateInterval.Padding = 0;
             this.textBox_UIUpdateInterval.Size = new System.Drawing.Size(100, 38);
@@ -406,7 +406,7 @@ namespace BravoZo
             this.textBox_PenSignalLowerBound.IntervalChar = string.Empty;
             this.textBox_PenSignalLowerBound.IntervalCharLocation = new System.Drawing.Point(0, 0);
             this.textBox_PenSignalLowerBound.Location = new System.Drawing.Point(272, 162);
-            this.textBox_PenSignalLowerBound.Mode = GARREREL_AutoTextBox.TextBoxInputMode.Number;
+            this.textBox_PenSignalLowerBound.Mode = GARREREL_AutoTextBox.TextBoxInputMode.NumberOnly;
             this.textBox_PenSignalLowerBound.Name = "textBox_PenSignalLowerBound";
             this.textBox_PenSignalLowerBound.Padding = 0;
             this.textBox_PenSignalLowerBound.Size = new System.Drawing.Size(100, 38);

@@ -123,6 +123,9 @@ namespace BravoZo
             resources.ApplyResources(this.tableLayoutPanel_Main, "tableLayoutPanel_Main");
             this.tableLayoutPanel_Main.Controls.Add(this.keyTitlePanel, 0, 0);
             this.tableLayoutPanel_Main.Controls.Add(this.richTextBox_Msg, 0, 1);
+            this.tableLayoutPanel_Main.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel_Main.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
+            this.tableLayoutPanel_Main.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel_Main.Name = "tableLayoutPanel_Main";
             // 
             // keyTitlePanel

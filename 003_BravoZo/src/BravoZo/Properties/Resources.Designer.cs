@@ -306,5 +306,31 @@ namespace BravoZo.Properties {
             object obj = ResourceManager.GetObject("elrevel~", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
+        
+        /// <summary>
+        ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
+        /// </summary>
+        internal static System.Drawing.Bitmap GetFailureBitmap() {
+            object obj = ResourceManager.GetObject("Failure", resourceCulture);
+            return ((System.Drawing.Bitmap)(obj));
+        }
+        
+        /// <summary>
+        ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
+        /// </summary>
+        internal static System.Drawing.Bitmap GetResetBitmap() {
+            object obj = ResourceManager.GetObject("Reset", resourceCulture);
+            return ((System.Drawing.Bitmap)(obj));
+        }
+        
+        /// <summary>
+        ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
+        /// </summary>
+        internal static System.Drawing.Bitmap Disconnected {
+            get {
+                object obj = ResourceManager.GetObject("Disconnected", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
