@@ -2028,8 +2028,8 @@ namespace BravoZo
             this.foldPanel.Name = "foldPanel";
             this.foldPanel.Size = new System.Drawing.Size(220, 760);
             this.foldPanel.TabIndex = 1;
-            this.foldPanel.SizeChanged += new System.EventHandler(this.ShowCollapsedIcon);
-            this.foldPanel.SizeChanged += new System.EventHandler(this.ShowExpandedLayout);
+            this.foldPanel.FoldStateChanged += new System.EventHandler(this.ShowCollapsedIcon);
+            this.foldPanel.FoldStateChanged += new System.EventHandler(this.ShowExpandedLayout);
             // 
             // dockPanel
             // 
