@@ -22,7 +22,7 @@ namespace DeviceControl
     internal partial class FirmwareUpgrader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task BeginProbe()
+        public Task ProbePenAsync()
         {
             // Probing is skipped unless device state exists, the device is type two, the pen is up
             // and the device is not calibrated.
@@ -97,7 +97,7 @@ namespace DeviceControl
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xE9 }, HandleSerialNumber));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAE }, HandleTouchMode));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x21 }, HandleStreamToggle));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x22 }, HandleResponseAsync));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x22 }, OnKTProtect2Response));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x1F }, HandleValueReport));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x20 }, HandleFlagClear));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x23 }, HandleVersionReport));

@@ -85,13 +85,13 @@ namespace DeviceControl
                     // slots it skips keep whatever the reused buffer held from the page before.
                     if (index + (page * 56) < DataLength)
                     {
-                        data[7 + index] = firmwareData[index + page * 56];
+                        data[7 + index] = pendingData[index + page * 56];
                     }
                 }
 
                 try
                 {
-                    var startBurnTcon = await SendWithTimeoutAsync(data, readTimeout2, pollInterval, null);
+                    var startBurnTcon = await SendCommandAsync(data, readTimeout2, pollInterval, null);
                     if (!startBurnTcon.Succeed)
                     {
                         logger.Error("STR_Firmware_burn_failed");

@@ -67,12 +67,12 @@ namespace DeviceControl
                 {
                     if (j + i * 56 < DataLength)
                     {
-                        msg[7 + j] = image_buff[j + i * 56];
+                        msg[7 + j] = pendingData[j + i * 56];
                     }
                 }
                 try
                 {
-                    var result = await SendWithTimeoutAsync(msg, readTimeout2, pollInterval, null);
+                    var result = await SendCommandAsync(msg, readTimeout2, pollInterval, null);
                     if (!result.Succeed)
                     {
                         logger.Error("发送固件数据指令失败");
@@ -114,7 +114,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "查询固件升级状态");
 
             // 发送查询状态指令
-            var result = await SendWithTimeoutAsync(ByteTable.Sequence17, readTimeout2, pollInterval, null);
+            var result = await SendCommandAsync(ByteTable.Sequence17, readTimeout2, pollInterval, null);
             
             if (!result.Succeed)
             {
@@ -165,7 +165,7 @@ namespace DeviceControl
 
             try
             {
-                var result = await QueryDeviceAsync(GetFirmwareVersion(), TimeSpan.FromSeconds(15));
+                var result = await QueryDevicePathAsync(GetFirmwareVersion(), TimeSpan.FromSeconds(15));
                 if (!result.Succeed)
                 {
                     logger.Error("重连设备失败");
@@ -227,7 +227,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "发送复位指令");
             try
             {
-                var result = await SendWithTimeoutAsync(ByteTable.Sequence12, readTimeout2, pollInterval, null);
+                var result = await SendCommandAsync(ByteTable.Sequence12, readTimeout2, pollInterval, null);
                 if (result.Succeed)
                 {
                     return new ExecutionResult(true, string.Empty);

@@ -38,7 +38,7 @@ namespace DeviceControl
 			command.Add((byte)(chunkCount % 256));
 			command.Add((byte)(chunkCount / 256));
 			RaiseLog(DeviceEventKind.FirmwareUpgrade, StringTable.Decode(49010));
-			ExecutionResult<IEnumerable<byte>> response = await SendWithTimeoutAsync(command, readTimeout2, TimeSpan.FromSeconds(3.0), null);
+			ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, readTimeout2, TimeSpan.FromSeconds(3.0), null);
 			if (response.Succeed)
 			{
 				// Success returns at once, so the two-second delay below only happens on failure.
@@ -65,7 +65,7 @@ namespace DeviceControl
 			RaiseLog(DeviceEventKind.FirmwareUpgrade, StringTable.Decode(49030));
 			try
 			{
-				ExecutionResult<IEnumerable<byte>> response = await SendWithTimeoutAsync(command, readTimeout2, pollInterval, null);
+				ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, readTimeout2, pollInterval, null);
 				if (!response.Succeed)
 				{
 					logger.Error(StringTable.Decode(49070));
@@ -98,7 +98,7 @@ namespace DeviceControl
 			}
 		}
 
-		private async Task WriteSecondPacketAsync()
+		public async Task WriteSecondPacketAsync()
 		{
 			if (!Connected)
 			{
@@ -114,7 +114,7 @@ namespace DeviceControl
 			}
 		}
 
-		private async Task WriteThirdPacketAsync()
+		public async Task WriteThirdPacketAsync()
 		{
 			if (!Connected)
 			{
@@ -130,7 +130,7 @@ namespace DeviceControl
 			}
 		}
 
-		private async Task<ExecutionResult<HIDTouchDevice.TouchMode?>> GetTouchModeAsync()
+		public async Task<ExecutionResult<HIDTouchDevice.TouchMode?>> GetTouchModeAsync()
 		{
 			logger.Information(StringTable.Decode(49194));
 			// The completion source is replaced under the lock before the query is written, so the
@@ -184,7 +184,7 @@ namespace DeviceControl
 				try
 				{
 					logger.Information(StringTable.Decode(49408));
-					await StopTouchAsync();
+					await StopTouchModeAsync();
 				}
 				catch (Exception ex)
 				{

@@ -32,7 +32,7 @@ namespace DeviceControl
 			return new ExecutionResult(succeed: true);
 		}
 
-		public async Task SwithchKTProtect2OffAsync()
+		public async Task StopTouchModeAsync()
 		{
 			if (!IsTouchActive())
 			{
@@ -48,7 +48,7 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task CancelAsync()
+		public async Task RunOpenAsync()
 		{
 			CancellationTokenSource cancellationSource = null;
 			// ReadLoopDisabled is true only while StartMonitorAsync runs, so with no monitor

@@ -199,7 +199,7 @@ namespace DeviceControl
         /// </summary>
         public async Task OpenAndUpgradeAsync()
         {
-            onCalibrated?.Invoke();
+            onStopped?.Invoke();
             if (Connected)
             {
                 RaiseLog(DeviceEventKind.FirmwareUpgrade, "[HidFirmwareUpgrader]   Upgrade device:" + GetDeviceName() + " !");

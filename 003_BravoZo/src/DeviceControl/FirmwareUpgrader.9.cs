@@ -15,7 +15,7 @@ namespace DeviceControl
         /// starting with the expected prefix ends the loop early; only exhausting the attempts
         /// reaches the final error log.
         /// </summary>
-        private async Task TestLightLoopAsync()
+        private async Task RunProbeAsync()
         {
             int attempts = 0;
 
@@ -29,7 +29,7 @@ namespace DeviceControl
 
                 // A fresh completion source per attempt, so a reply can only complete the current
                 // attempt's wait.
-                _responseTcs = new TaskCompletionSource<string>();
+                getFirmwareVersionTask = new TaskCompletionSource<string>();
 
                 try
                 {
@@ -44,11 +44,11 @@ namespace DeviceControl
 
                 // Waits with no timeout of its own; the loop stalls here until something completes
                 // or cancels this source.
-                await _responseTcs.Task;
+                await getFirmwareVersionTask.Task;
 
-                if (_responseTcs.Task.Status == TaskStatus.RanToCompletion)
+                if (getFirmwareVersionTask.Task.Status == TaskStatus.RanToCompletion)
                 {
-                    string response = _responseTcs.Task.Result;
+                    string response = getFirmwareVersionTask.Task.Result;
 
                     // A reply without the expected prefix is taken as the product name and ends
                     // the loop.

@@ -8,7 +8,6 @@ using DALRETIX.CodeKit.Utils;
 using GARREREL.TouchDeviceTools.Core.HID;
 using BravoZo;
 using Serilog;
-using static BravoZo.Enums;
 
 namespace DeviceControl
 {
@@ -361,174 +360,73 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task RunPollingLoopAsync(TimeSpan timeout)
         {
-            // Each of the async wrappers below builds its state machine, sets the owner and any
-            // arguments, and starts it with state -1. The returned task finishes when the state
-            // machine finishes.
-            FirmwareUpgrader.TimeoutStateMachine m = default(FirmwareUpgrader.TimeoutStateMachine);
-            m.Builder = AsyncTaskMethodBuilder.Create();
-            m.Owner = this;
-            m.timeout = timeout;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return WaitForHeaderAsync(timeout);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task WriteDataAsync(byte[] data)
+        public Task SendFile(byte[] data)
         {
-            FirmwareUpgrader.TransmitStateMachine m = default(FirmwareUpgrader.TransmitStateMachine);
-            m.Builder = AsyncTaskMethodBuilder.Create();
-            m.Owner = this;
-            m.data = data;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return TransmitAsync(data);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task WriteBufferAsync(byte[] data)
+        public Task FlashS2100B0Fw(byte[] data)
         {
-            FirmwareUpgrader.TransmitRawStateMachine m = default(FirmwareUpgrader.TransmitRawStateMachine);
-            m.Builder = AsyncTaskMethodBuilder.Create();
-            m.Owner = this;
-            m.data = data;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return TransmitRawAsync(data);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> RunCommandAsync()
         {
-            FirmwareUpgrader.ReadResponseStateMachine2 m = default(FirmwareUpgrader.ReadResponseStateMachine2);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return BurnFirmwareAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> QueryStatusAsync()
         {
-            FirmwareUpgrader.RunStepsStateMachine m = default(FirmwareUpgrader.RunStepsStateMachine);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return ExecuteAndVerifyAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Task<ExecutionResult> SendChunksAsync()
+        private Task<ExecutionResult> WriteFirmwareDataAsync()
         {
-            FirmwareUpgrader.ChunkSenderStateMachine m = default(FirmwareUpgrader.ChunkSenderStateMachine);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return SendFirmwareDataAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> ReadSerialAsync()
         {
-            FirmwareUpgrader.VersionChecker m = default(FirmwareUpgrader.VersionChecker);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return QueryUpgradeStatusAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Task<ExecutionResult> ReadFirmwareAsync()
+        public Task<ExecutionResult> ReadFirmwareAsync()
         {
-            FirmwareUpgrader.DeviceConnector m = default(FirmwareUpgrader.DeviceConnector);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return RestartDeviceAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> ReadConfigAsync()
         {
-            FirmwareUpgrader.ResetCommandSender m = default(FirmwareUpgrader.ResetCommandSender);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return SendResetCommandAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> UpgradeAsync(int upgradeMode)
         {
-            FirmwareUpgrader.UpgradeFirmwareStateMachine m = default(FirmwareUpgrader.UpgradeFirmwareStateMachine);
-            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.owner = this;
-            m.upgradeMode = upgradeMode;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
+            return UpgradeFirmwareAsync(upgradeMode);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> RebootAsync(int nFwNeedReboot)
         {
-            FirmwareUpgrader.SendUpgradeCommandStateMachine m = default(FirmwareUpgrader.SendUpgradeCommandStateMachine);
-            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.owner = this;
-            m.nFwNeedReboot = nFwNeedReboot;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
+            return SendUpgradeCommandAsync(nFwNeedReboot);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task ResetDeviceAsync()
         {
-            FirmwareUpgrader.WriteFirstPacketStateMachine m = default(FirmwareUpgrader.WriteFirstPacketStateMachine);
-            m.builder = AsyncTaskMethodBuilder.Create();
-            m.owner = this;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task WriteSecondPacketAsync()
-        {
-            FirmwareUpgrader.WriteSecondPacketStateMachine m = default(FirmwareUpgrader.WriteSecondPacketStateMachine);
-            m.builder = AsyncTaskMethodBuilder.Create();
-            m.owner = this;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task WriteThirdPacketAsync()
-        {
-            FirmwareUpgrader.WriteThirdPacketStateMachine m = default(FirmwareUpgrader.WriteThirdPacketStateMachine);
-            m.builder = AsyncTaskMethodBuilder.Create();
-            m.owner = this;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult<Nullable<HIDTouchDevice.TouchMode>>> GetTouchModeAsync()
-        {
-            FirmwareUpgrader.GetTouchModeStateMachine m = default(FirmwareUpgrader.GetTouchModeStateMachine);
-            m.builder = AsyncTaskMethodBuilder<ExecutionResult<Nullable<HIDTouchDevice.TouchMode>>>.Create();
-            m.owner = this;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
+            return WriteFirstPacketAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -546,45 +444,25 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> GetDeviceInfoAsync()
         {
-            FirmwareUpgrader.SetModeStateMachine m = default(FirmwareUpgrader.SetModeStateMachine);
-            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.owner = this;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
+            return SetModeAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> GetCalibrationAsync()
         {
-            FirmwareUpgrader.InitializeDeviceStateMachine m = default(FirmwareUpgrader.InitializeDeviceStateMachine);
-            m.builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.owner = this;
-            m.state = -1;
-            m.builder.Start(ref m);
-            return m.builder.Task;
+            return InitializeDeviceAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> GetResolutionAsync()
         {
-            FirmwareUpgrader.SendCommandStateMachine m = default(FirmwareUpgrader.SendCommandStateMachine);
-            m.Builder = AsyncTaskMethodBuilder<ExecutionResult>.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return SwithchKTProtect2OnAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task WriteSettingsAsync()
         {
-            FirmwareUpgrader.WriteStateMachine m = default(FirmwareUpgrader.WriteStateMachine);
-            m.Builder = AsyncTaskMethodBuilder.Create();
-            m.Owner = this;
-            m.State = -1;
-            m.Builder.Start(ref m);
-            return m.Builder.Task;
+            return StopTouchModeAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -185,37 +185,25 @@ namespace DeviceControl
             CMixIje5aV();
         }
 
-        private async Task<ExecutionResult> InitializeDeviceAsync()
+        public async Task<bool> ReconnectAsync(int retryCount = 3, int retryInterval = 1000)
         {
-            // Each handler is removed before it is added, so a repeated call never subscribes
-            // twice. The handlers are detached again right after the scan, so they only fire
-            // during it.
-            HidScanUtil.Instance.OnDeviceArrival -= f7eFaiuk5p;
-            HidScanUtil.Instance.OnDeviceArrival += f7eFaiuk5p;
-            HidScanUtil.Instance.OnDeviceRemoval -= TeuFaav1WW;
-            HidScanUtil.Instance.OnDeviceRemoval += TeuFaav1WW;
-            HidScanUtil.Instance.OnScanFinished -= NB9fafdRHx;
-            HidScanUtil.Instance.OnScanFinished += NB9fafdRHx;
-            bool found = LLhfpDt1Lb();
-            HidScanUtil.Instance.OnDeviceArrival -= f7eFaiuk5p;
-            HidScanUtil.Instance.OnDeviceRemoval -= TeuFaav1WW;
-            HidScanUtil.Instance.OnScanFinished -= NB9fafdRHx;
-            if (!found)
+            // The device is opened at the path last set, up to retryCount times, retryInterval ms apart.
+            for (int attempt = 0; attempt < retryCount; attempt++)
             {
-                DGgfz7w1mF();
-                LogException(DeviceEvents.DeviceEventKind.DeviceScan, StringResources.StringTable.Decode(42866), null);
-                // When no device is found and the pen option is set, the result of the alternative
-                // path replaces the plain failure.
-                if (DeviceEvents.ghYWPmTO5r_Sr8TGlg.hsG47b32Vd().PressureSensitivePen)
+                try
                 {
-                    return await HiKcCMOii();
+                    await RunOpenAsync();
+                    hidDevice?.Close();
+                    hidDevice = HIDDevice.Open(GetDeviceName());
+                    StartReadLoop();
+                    break;
+                }
+                catch (Exception ex)
+                {
+                    LogException(DeviceEvents.DeviceEventKind.DeviceScan, GetDeviceName(), ex);
+                    await Task.Delay(retryInterval);
                 }
             }
-            return new ExecutionResult { Succeed = found };
-        }
-
-        public async Task<bool> ReconnectWithRetryAsync(int retryCount = 3, int retryInterval = 1000)
-        {
             // This waits on a worker thread, polling every 1 ms until the device reports open.
             // There is no timeout, so it waits indefinitely if the device never opens.
             await Task.Factory.StartNew(delegate
@@ -228,6 +216,11 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42874));
             bool written = hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
             logger.Verbose(written ? StringResources.StringTable.Decode(42896) : StringResources.StringTable.Decode(42845));
+            connectionResultChanged?.Invoke(written);
+            if (written)
+            {
+                startupRequested?.Invoke();
+            }
             return written;
         }
 
@@ -321,7 +314,7 @@ namespace DeviceControl
             hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
         }
 
-        public bool TrySendPing()
+        public bool IsConnected()
         {
             // A throwing write is turned into false and logged. A true result only means that no
             // exception was raised.

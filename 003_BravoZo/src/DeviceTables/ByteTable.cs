@@ -32,6 +32,7 @@ namespace DeviceTables
         public static readonly byte[] Sequence17 = new byte[] { 6, 230 };
         public static readonly byte[] Sequence18 = new byte[] { 6, 224 };
         public static readonly byte[] Sequence19 = new byte[] { 6, 225 };
+        public static readonly byte[] UpgradeCommand = Sequence19;
         public static readonly byte[] Sequence20 = new byte[] { 6, 33 };
         public static readonly byte[] Sequence21 = new byte[] { 6, 34 };
         public static readonly byte[] Sequence22 = new byte[] { 6, 31 };

@@ -43,6 +43,29 @@ namespace DeviceWatching
 
         public int PollInterval { get; set; }
 
+        public void Initialize(int pollInterval)
+        {
+            PollInterval = pollInterval;
+        }
+
+        public void AddNewProcessWindowDetected(Action<Tuple<string, string>> handler)
+        {
+            DeviceFound += handler;
+        }
+
+        public void Launch()
+        {
+            Start();
+        }
+
+        /// <summary>
+        /// After a run the device list is checked again, as on a device change.
+        /// </summary>
+        public void Release()
+        {
+            OnDevicesChanged();
+        }
+
         public void Start()
         {
             // A running loop is kept as is; a new thread starts only if none is alive or a stop
@@ -60,7 +83,7 @@ namespace DeviceWatching
             _thread.Start();
         }
 
-        public void Stop()
+        public void nnH6zrQTTd()
         {
             // Abort may not take effect at once, so it repeats until the thread has ended.
             while (_thread != null && _thread.IsAlive)
@@ -70,7 +93,7 @@ namespace DeviceWatching
             }
         }
 
-        public void RequestCheck()
+        public void OnDevicesChanged()
         {
             if (_checkTimer.Enabled)
             {

@@ -6,6 +6,8 @@ namespace HIDTouchDevice
 	public enum ChipPlatform
 	{
 		GD32,
-		STM32
+		STM32,
+		PLATFORM_MSC,
+		PLATFORM_HID
 	}
 }

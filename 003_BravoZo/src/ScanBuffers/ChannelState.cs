@@ -35,6 +35,22 @@ namespace ScanBuffers
         public int Level;
         public int Stride;
         public int Phase;
+        public string DevicePath;
+        public int XBoardCount;
+        public int[] XBoardTubeCounts;
+        public int YBoardCount;
+        public int[] YBoardTubeCounts;
+
+        /// <summary>
+        /// The six tube groups of a frame, in report order; HandleReport sums them as
+        /// Timeout + 2 * Threshold + Stride + 2 * Level.
+        /// </summary>
+        public int XMiddleTubeCount => Timeout;
+        public int XLeftTubeCount => Threshold;
+        public int XRightTubeCount => Threshold;
+        public int YMiddleTubeCount => Stride;
+        public int YLeftTubeCount => Level;
+        public int YRightTubeCount => Level;
 
         public ChannelState()
         {

@@ -18,6 +18,20 @@ namespace BravoZo.CSFiles {
         public Action<IEnumerable<byte>> Handler => _handler;
 
         /// <summary>
+        /// Callbacks of a read started with HIDDevice.ReadStart; Stop ends that read.
+        /// </summary>
+        public Action<object> NewDataReceivedHandler;
+        public Action<Exception> ExceptionHandler;
+        public bool Stopped { get; private set; }
+
+        public HIDDeviceAsyncReadHandler() {
+        }
+
+        public void Stop() {
+            Stopped = true;
+        }
+
+        /// <summary>
         /// Keeps both references as given without copying them or checking them for null.
         /// </summary>
         public HIDDeviceAsyncReadHandler(IEnumerable<byte> matchBytes, Action<IEnumerable<byte>> handler) {

@@ -1,5 +1,3 @@
-using GARREREL.TouchDeviceTools.Core.Protocol;
-
 namespace GARREREL.TouchDeviceTools.Core.HID
 {
     // HID 设备标识信息,包含设备属性和能力。

@@ -129,6 +129,36 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		#region Methods
 
 		#region Public methods
+		public bool IsOpen => ReadHandle != IntPtr.Zero && WriteHandle != IntPtr.Zero;
+
+		/// <summary>
+		/// Reads on a worker thread, each read waiting up to intervalMs, and hands every report to
+		/// the handler until the handler is stopped.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ExecutionResult ReadStart(BravoZo.CSFiles.HIDDeviceAsyncReadHandler handler, int intervalMs)
+		{
+			Task.Run(() =>
+			{
+				while (!handler.Stopped)
+				{
+					try
+					{
+						ExecutionResult<byte[]> result = Read(TimeSpan.FromMilliseconds(intervalMs));
+						if (result.Succeed)
+						{
+							handler.NewDataReceivedHandler?.Invoke(result.Data);
+						}
+					}
+					catch (Exception ex)
+					{
+						handler.ExceptionHandler?.Invoke(ex);
+					}
+				}
+			});
+			return new ExecutionResult(true);
+		}
+
 		#region Open
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static HIDDevice Open(string path)
@@ -221,7 +251,7 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Write(byte[] data, TimeSpan? timeout = null)
+		public bool Write(byte[] data, TimeSpan? timeout = null)
 		{
 			if (this.DeviceInfo.Capabilities.OutputReportByteLength <= 0)
 			{
@@ -291,6 +321,7 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 				}
 			}
 
+			return true;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Task WriteAsync(byte[] data, TimeSpan? timeout = null)
