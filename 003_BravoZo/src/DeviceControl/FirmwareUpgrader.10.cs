@@ -139,7 +139,6 @@ namespace DeviceControl
 
         private string deviceFilter;
         private string deviceName;
-        private string modelName;
         private string serialNumber;
         private string productName;
         private string lastError;
@@ -154,5 +153,198 @@ namespace DeviceControl
         private bool touchActive;
         private ChipPlatform? chipPlatform;
         private PressureSensitivePenStatusEnum? penStatus;
+
+        // Subscribers; the Add… and Remove… methods below and in FormMassage.Event.cs change them.
+        private Action<bool?> connectionChanged;
+        private Action<ChipPlatform?> ohg3xNTPAS;
+        private Action<string> logMessageReceived;
+        private Action<string> errorReceived;
+        private Action<PressureSensitivePenStatusEnum?> onPenStatusChanged;
+        private event Action<TouchSample> onTouchReceived;
+        private event Action<bool> onConnectedChanged;
+        private event Action<bool> onDrawingChanged;
+        private event Action onStopped;
+        private event Action onReset;
+        private event Action<int> ValueReceived;
+        private event Action RecordingStarted;
+        private event Action RecordingStopped;
+        private event Action startupRequested;
+        private event Action<string> statusErrorReceived;
+        private event Action<string> fileNameChanged;
+        private event Action<string> warningReceived;
+        private event Action waitingStarted;
+        private event Action busyStarted;
+        private event Action busyFinished;
+        private event Action setupFinished;
+        private event Action<bool> scanningStateChanged;
+        private event Action<bool> releaseRequested;
+        public event Action DeviceDisconnected;
+
+        public void AddRefreshRequested(Action handler) => onStopped += handler;
+        public void AddStatusErrorReceived(Action<string> handler) => statusErrorReceived += handler;
+        public void AddStartupRequested(Action handler) => startupRequested += handler;
+        public void AddFileNameChanged(Action<string> handler) => fileNameChanged += handler;
+        public void AddWaitingStarted(Action handler) => waitingStarted += handler;
+        public void AddProgressStarted(Action handler) => RecordingStarted += handler;
+        public void AddProgressFinished(Action handler) => RecordingStopped += handler;
+        public void AddBusyStarted(Action handler) => busyStarted += handler;
+        public void AddBusyFinished(Action handler) => busyFinished += handler;
+        public void AddConnectionResultChanged(Action<bool> handler) => onConnectedChanged += handler;
+        public void AddScanningStateChanged(Action<bool> handler) => scanningStateChanged += handler;
+        public void AddSignalValueChanged(Action<int> handler) => ValueReceived += handler;
+        public void AddRunResultChanged(Action<bool?> handler) => connectionChanged += handler;
+        public void AddSetupFinished(Action handler) => setupFinished += handler;
+        public void AddReleaseRequested(Action<bool> handler) => releaseRequested += handler;
+        public void AddTouchSampleReceived(Action<TouchSample> handler) => onTouchReceived += handler;
+        public void AddWarningReceived(Action<string> handler) => warningReceived += handler;
+        public void AddResetRequested(Action handler) => onReset += handler;
+        public void AddCompleted(Action<bool> handler) => onDrawingChanged += handler;
+        public void SetLogHandler(Action<string> handler) => LogSink = handler;
+        public void SetResultHandler(Action<bool?> handler) => resultHandler = handler;
+
+        public bool Connected => hidDevice != null && hidDevice.IsOpen;
+        public bool CheckConnected() => Connected;
+
+        internal ScanBuffers.ChannelState GetState() => state;
+        private void SetState(ScanBuffers.ChannelState value) => state = value;
+        public ChipInfo GetChipInfo() => chipInfo;
+        public TpDevice GetTpDevice() => tpDevice;
+
+        private byte[] GetReportBuffer() => receiveBuffer;
+        private int GetTouchPointCount() => touchCount;
+        private int[] GetXCoordinates() => xCoordinates;
+        private int[] GetYCoordinates() => yCoordinates;
+        private int[] GetPressureValues() => pressureValues;
+        private int[] GetWidthValues() => widthValues;
+        private int[] GetHeightValues() => heightValues;
+        private int[] GetTimestamps() => timestamps;
+        private List<int> GetRawSamples() => rawSamples;
+        private List<int> GetFilteredSamples() => dILMS7qUCC;
+        private List<int> GetSmoothedSamples() => pressures;
+        private List<int> GetBaselineSamples() => baselineSamples;
+        private List<int> GetNoiseSamples() => noiseSamples;
+        private List<int> GetErrorSamples() => errorSamples;
+
+        /// <summary>
+        /// The weak-tube threshold: a tube reading below it is NG.
+        /// </summary>
+        public int GetBrokenTubThreshold() => frameCount2;
+        public void SetBrokenTubThreshold(int value) => frameCount2 = value;
+        private int GetFrameCount() => GetBrokenTubThreshold();
+        public void SetFrameCount(int value) => SetBrokenTubThreshold(value);
+
+        public bool IsRecording() => Recorder != null && Recorder.Recording;
+        public bool H7HsasbMQa() => IsRecording();
+        public void ey8f4I9j1B() => StopRecording();
+
+        /// <summary>
+        /// The signal test runs PollAsync over the assembled frames until StopTest.
+        /// </summary>
+        public void StartTest()
+        {
+            pollCancellation = new CancellationTokenSource();
+            Task.Factory.StartNew(PollAsync, (object)pollCancellation.Token, TaskCreationOptions.LongRunning);
+        }
+
+        public void StopTest() => pollCancellation?.Cancel();
+        public bool IsRunning() => pollCancellation != null && !pollCancellation.IsCancellationRequested;
+
+        private void SetTestResult(bool passed)
+        {
+            lastResult = passed;
+            resultHandler?.Invoke(passed);
+        }
+
+        public bool? GetLastResult() => lastResult;
+
+        private void SetLastError(string text)
+        {
+            lastError = text;
+            errorReceived?.Invoke(text);
+        }
+
+        private void SetLastMessage(string text)
+        {
+            lastMessage = text;
+            warningReceived?.Invoke(text);
+        }
+
+        private bool IsPenDown() => penDown;
+
+        private void SetPenDown(bool value)
+        {
+            penDown = value;
+            scanningStateChanged?.Invoke(value);
+        }
+
+        private bool IsCalibrated() => transmitting;
+
+        private void SetCalibrated(bool value)
+        {
+            transmitting = value;
+            if (value)
+                busyStarted?.Invoke();
+            else
+                busyFinished?.Invoke();
+        }
+
+        private void SetLinkState(bool? value) => linkState = value;
+        private void SetReady(bool value) => ready = value;
+        public bool IsTouchActive() => touchActive;
+        private void SetTouchActive(bool value) => touchActive = value;
+        private void SetSerialNumber(string value) => serialNumber = value;
+        private void SetModelName(string value) => tpDevice.TouchDeviceModel = value;
+        private string GetModelName() => tpDevice.TouchDeviceModel;
+        private void SetProductName(string value) => productName = value;
+        /// <summary>
+        /// The version the probe read (0xE9); after a restart the device path contains it.
+        /// </summary>
+        private string GetFirmwareVersion() => productName;
+        public void SetDevice(string filter) => deviceFilter = filter;
+        private void SetDeviceName(string path) => deviceName = path;
+        private string GetDeviceName() => deviceName;
+
+        public void SetDevicePath(string path)
+        {
+            SetDeviceName(path);
+            GetState().DevicePath = path;
+        }
+
+        private void SetChipPlatform(ChipPlatform value)
+        {
+            chipPlatform = value;
+            ohg3xNTPAS?.Invoke(value);
+        }
+
+        private ChipPlatform? GetChipPlatform() => chipPlatform;
+        public ChipPlatform? Fq8sv4S2iv() => GetChipPlatform();
+
+        private void SetPenStatus(PressureSensitivePenStatusEnum? value)
+        {
+            penStatus = value;
+            onPenStatusChanged?.Invoke(value);
+        }
+
+        private PressureSensitivePenStatusEnum? GetPenStatus() => penStatus;
+
+        private void SetFlag(bool? value)
+        {
+            protectFlag = value;
+            connectionChanged?.Invoke(value);
+        }
+
+        /// <summary>
+        /// Pause between keep-alive reports (ms). Nothing names a report rate, so the poll interval
+        /// is used.
+        /// </summary>
+        private int GetReportRate() => (int)pollInterval.TotalMilliseconds;
+        private Task ReadLoop(object token) => StartMonitorAsync((CancellationToken)token);
+
+        public bool IsFileLoaded() => fileName != null;
+        public string GetFileName() => fileName;
+        public Task RefreshPenStatusAsync() => SetPenStatusAsync();
+        public Task RefreshMessageAsync() => ClearBufferAsync();
+        private void LDkfZD5bV0(string message, Exception ex) => logger.ErrorWithStacktrace(message, ex);
+        private void Py5jD1oEDI(byte[] buffer, TimeSpan timeout) => hidDevice.Write(buffer, timeout);
     }
 }

@@ -88,7 +88,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void initHidReadAsyncHandlerHashMap()
+        private void CMixIje5aV()
         {
             // Each handler is keyed by a two-byte report prefix; the first byte is 6 for all of
             // them and the second selects the report type.

@@ -119,7 +119,7 @@ namespace DeviceControl
                 int total = PageCount / 10;
                 if (((page + 1) % total) == 0)
                 {
-                    onMessage?.Invoke(((page + 1) / total * 10) + "%");
+                    logMessageReceived?.Invoke(((page + 1) / total * 10) + "%");
                 }
             }
 

@@ -98,7 +98,7 @@ namespace DeviceControl
                 var s =   PageCount/ 10;
                 if ((i + 1) % s == 0)
                 {
-                    onMessage?.Invoke(((i + 1) / s * 10).ToString());
+                    logMessageReceived?.Invoke(((i + 1) / s * 10).ToString());
                 }
             }
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "升级文件数据已发送完成,等待更新device2.bin中...");

@@ -142,7 +142,7 @@ namespace DeviceControl
         /// reported through onConnectedChanged; a failed open is reported through onDrawingChanged
         /// instead.
         /// </summary>
-        public async Task StartUpgradeAsync()
+        public async Task RunCloseAsync()
         {
             onStopped?.Invoke();
             if (Connected)
@@ -197,7 +197,7 @@ namespace DeviceControl
         /// Same open sequence as StartUpgradeAsync, but runs RunCommandAsync and reports the result
         /// through onDrawingChanged. Exceptions from the command are not caught here.
         /// </summary>
-        public async Task OpenAndUpgradeAsync()
+        public async Task RunReopenAsync()
         {
             onStopped?.Invoke();
             if (Connected)

@@ -448,7 +448,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> GetCalibrationAsync()
+        public Task<ExecutionResult> RefreshStatusImageAsync()
         {
             return InitializeDeviceAsync();
         }

@@ -216,7 +216,7 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42874));
             bool written = hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
             logger.Verbose(written ? StringResources.StringTable.Decode(42896) : StringResources.StringTable.Decode(42845));
-            connectionResultChanged?.Invoke(written);
+            onConnectedChanged?.Invoke(written);
             if (written)
             {
                 startupRequested?.Invoke();
