@@ -194,7 +194,7 @@ namespace BravoZo
                 return;
             }
 
-            MessageBox.Show(e, DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(4456)), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            detailBox.Text = e;
         }
 
         #endregion

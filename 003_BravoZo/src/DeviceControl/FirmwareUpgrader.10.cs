@@ -1,3 +1,4 @@
+using DALRETIX.CodeKit.Utils;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -344,6 +345,11 @@ namespace DeviceControl
         public string GetFileName() => fileName;
         public Task RefreshPenStatusAsync() => SetPenStatusAsync();
         public Task RefreshMessageAsync() => ClearBufferAsync();
+        // Nothing in the code says how the DLL version is verified, so it stays unverified.
+        public bool YVosErKvSd() => false;
+        public Task NGkf0Zunad() => Task.CompletedTask;
+        public Task<ExecutionResult> SGPfLTb5NU() => Task.FromResult(new ExecutionResult(false));
+        public Task<ExecutionResult> YxUfbtBD4n() => Task.FromResult(new ExecutionResult(false));
         private void LDkfZD5bV0(string message, Exception ex) => logger.ErrorWithStacktrace(message, ex);
         private void Py5jD1oEDI(byte[] buffer, TimeSpan timeout) => hidDevice.Write(buffer, timeout);
     }

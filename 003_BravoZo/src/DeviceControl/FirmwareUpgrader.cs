@@ -442,7 +442,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> GetDeviceInfoAsync()
+        public Task<ExecutionResult> uiTf52UoPO()
         {
             return SetModeAsync();
         }

@@ -224,82 +224,6 @@ namespace DeviceControl
             return written;
         }
 
-        private async Task ClearBufferAsync2()
-        {
-            logger.Verbose(StringResources.StringTable.Decode(42907));
-            HIDDeviceAsyncReadHandler readHandler = new HIDDeviceAsyncReadHandler();
-            TaskCompletionSource<ExecutionResult> cws = new TaskCompletionSource<ExecutionResult>();
-            // Data, an exception and the timeout can race. TrySetResult lets only the first
-            // outcome stand and ignores the rest.
-            readHandler.NewDataReceivedHandler += delegate (object received)
-            {
-                byte[] array = (byte[])received;
-                logger.Verbose(StringResources.StringTable.Decode(42777) + BitConverter.ToString(array).Replace(StringResources.StringTable.Decode(42772), StringResources.StringTable.Decode(42764)));
-                cws.TrySetResult(new ExecutionResult
-                {
-                    Succeed = true,
-                    Data = array
-                });
-            };
-            readHandler.ExceptionHandler += delegate (Exception ex)
-            {
-                LDkfZD5bV0(StringResources.StringTable.Decode(42917), ex);
-                // An empty ExecutionResult is set here rather than an exception, so the await
-                // below never throws for a read error.
-                cws.TrySetResult(new ExecutionResult());
-            };
-            // If the read cannot start, the handler is never registered in readHandlers, so there
-            // is nothing to clean up.
-            ExecutionResult executionResult = hidDevice.ReadStart(readHandler, 100);
-            if (!executionResult.Succeed)
-            {
-                return;
-            }
-            readHandlers.Add(readHandler);
-            logger.Verbose(StringResources.StringTable.Decode(42929));
-            Task task = await Task.WhenAny(cws.Task, Task.Delay(readTimeout2));
-            // The callbacks are cleared before Stop, so a late callback cannot run on a handler
-            // that is shutting down.
-            readHandler.NewDataReceivedHandler = null;
-            readHandler.ExceptionHandler = null;
-            logger.Verbose(StringResources.StringTable.Decode(42976));
-            readHandler.Stop();
-            readHandlers.Remove(readHandler);
-            // On timeout the delay task wins, and the buffers keep their previous contents.
-            if (task != cws.Task)
-            {
-                return;
-            }
-            ExecutionResult result = cws.Task.Result;
-            if (result == null)
-            {
-                return;
-            }
-            byte[] data = result.Data;
-            if (data != null && data[0] == 6 && data[1] == 24)
-            {
-                // When byte 4 is 1, the primary data starts at offset 16. In every other case it
-                // starts at offset 5, and the backup data follows immediately after it.
-                if (data[4] == 1)
-                {
-                    Array.Copy(data, 16, frameBuffer, 0, HDCgUbDYAS());
-                    if (data[2] == 1)
-                    {
-                        Array.Copy(data, 5, frameBufferBackup, 0, LgrgzNu3Kr(18 + HDCgUbDYAS()));
-                    }
-                }
-                else
-                {
-                    int num = 5;
-                    Array.Copy(data, num, frameBuffer, 0, HDCgUbDYAS());
-                    num += HDCgUbDYAS();
-                    Array.Copy(data, num, frameBufferBackup, 0, LgrgzNu3Kr(3));
-                }
-                Py5jD1oEDI(frameBuffer, pollInterval);
-                Py5jD1oEDI(frameBufferBackup, pollInterval);
-            }
-        }
-
         public async Task StartAsync()
         {
             // This uses the same open-wait as the reconnect path before sending the start command.
@@ -330,26 +254,13 @@ namespace DeviceControl
             return true;
         }
 
-        public async Task<ExecutionResult> SendInitializeCommandAsync()
-        {
-            ExecutionResult result = new ExecutionResult();
-            logger.Verbose(StringResources.StringTable.Decode(42938));
-            result.Succeed = hidDevice.Write(ZtwRX5lhDm());
-            // Follow-up state is reset only when the write succeeded.
-            if (result.Succeed)
-            {
-                JG5YnAHNqP(0, 0);
-            }
-            return result;
-        }
-
         public async Task StopAsync()
         {
             logger.Verbose(StringResources.StringTable.Decode(42951));
-            await GZBWJUO9k5.MFkvf8Sa96();
-            XrIfxq8qcB0(StringResources.StringTable.Decode(43011));
-            QmAWDDdgpwW().Clear();
-            KR32VEfbeVL();
+            await NBNfn6WGxa();
+            SetLastMessage(StringResources.StringTable.Decode(43011));
+            GetRawSamples().Clear();
+            StopTest();
         }
 
         private async Task ReadLoopAsync(object token)
