@@ -246,7 +246,7 @@ namespace BravoZo
                 StatusImage.Image = Resources.Disconnected;
                 return;
             }
-            await GetTester().RefreshStatusImageAsync();
+            await GetTester().GetResolutionAsync();
         }
 
         /// <summary>

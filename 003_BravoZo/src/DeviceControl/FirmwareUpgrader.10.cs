@@ -293,7 +293,12 @@ namespace DeviceControl
         private void SetReady(bool value) => ready = value;
         public bool IsTouchActive() => touchActive;
         private void SetTouchActive(bool value) => touchActive = value;
-        private void SetSerialNumber(string value) => serialNumber = value;
+        private void SetSerialNumber(string value)
+        {
+            serialNumber = value;
+            errorReceived?.Invoke(value);
+        }
+
         private void SetModelName(string value) => tpDevice.TouchDeviceModel = value;
         private string GetModelName() => tpDevice.TouchDeviceModel;
         private void SetProductName(string value) => productName = value;
