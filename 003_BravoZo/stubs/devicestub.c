@@ -192,6 +192,8 @@ static void command(const unsigned char *b, int n)
 		unsigned char r[63] = {0x18};
 		for (int i = 0; i < cfg.nlayout; i++) r[1 + i] = cfg.layout[i];
 		send_report(r, 1 + cfg.nlayout);
+		REPLY(0xAB, cfg.platform); /* the unsolicited chip platform and model follow the connect */
+		REPLY(0xAC, cfg.model[0], cfg.model[1]);
 		break;
 	}
 	case 0xE6: REPLY(0xE6, cfg.status); break;

@@ -2,7 +2,9 @@ namespace BravoZo
 {
 	/// <summary>
 	/// States shown by Form_Main's status banner; ApplyStatus gives text and colour to the first
-	/// eight and only sizes and shows the banner for the rest.
+	/// eight. The callers name some of them otherwise: device found (Scanning) is Loading, connected
+	/// (FlowControl) is Success, device lost (FirmwareUpgrade) is HidNotFound, a failed run (Failed)
+	/// is WriteFail. Firmware only sizes and shows the banner.
 	/// </summary>
 	public enum DeviceStatus
 	{
@@ -14,10 +16,10 @@ namespace BravoZo
 		HidNotFound,
 		TouchNotFound,
 		ProjectNotExist,
-		Failed,
-		Scanning,
-		FlowControl,
 		Firmware,
-		FirmwareUpgrade
+		Failed = WriteFail,
+		Scanning = Loading,
+		FlowControl = Success,
+		FirmwareUpgrade = HidNotFound
 	}
 }

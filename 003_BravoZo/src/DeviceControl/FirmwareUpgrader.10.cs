@@ -293,7 +293,15 @@ namespace DeviceControl
         private void SetReady(bool value) => ready = value;
         public bool IsTouchActive() => touchActive;
         private void SetTouchActive(bool value) => touchActive = value;
-        private void SetSerialNumber(string value) => serialNumber = value;
+        /// <summary>
+        /// The serial number (0x23) goes to the pen page's message label (Form_Main.SetMessageText);
+        /// null, set while a query is pending, clears it.
+        /// </summary>
+        private void SetSerialNumber(string value)
+        {
+            serialNumber = value;
+            errorReceived?.Invoke(value);
+        }
         private void SetModelName(string value) => tpDevice.TouchDeviceModel = value;
         private string GetModelName() => tpDevice.TouchDeviceModel;
         private void SetProductName(string value) => productName = value;
