@@ -202,7 +202,7 @@ static void command(const unsigned char *b, int n)
 			fclose(f);
 		}
 		/* fall through */
-	case 0xE2: case 0xE5:
+	case 0xE1: case 0xE2: case 0xE5:
 		if (cfg.ack) send_report(b + 1, n - 1);
 		break;
 	case 0xE0: /* restart: old handles die, the device is away for restart_ms */

@@ -193,6 +193,7 @@ namespace BravoZo
             firmwarePathLabel.Text = dialog.FileName;
             firmwareSizeLabel.Text = firmwareDetails.Size;
             firmwareVersionLabel.Text = firmwareDetails.Version;
+            actionLayout.Visible = true;
         }
 
         private void ChooseKOFile_Click(object sender, EventArgs e)
@@ -215,6 +216,7 @@ namespace BravoZo
             koPathLabel.Text = dialog.FileName;
             koVersionLabel.Text = info.Version;
             ShowFileName(System.IO.Path.GetFileName(dialog.FileName));
+            actionLayout.Visible = true;
         }
 
         /// <summary>
