@@ -415,6 +415,19 @@ namespace BravoZo
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRecordClick(object sender, EventArgs e)
+        {
+            // The record button (buttonStep15, whose text follows the recording state) toggles the
+            // recording of NG tube data.
+            if (this.GetTester().IsRecording())
+            {
+                this.GetTester().StopRecording();
+                return;
+            }
+            this.GetTester().StartRecording();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)

@@ -201,6 +201,8 @@ namespace BravoZo
                 return;
             }
             signalTimer.Start();
+            // The signal test button also starts or stops the test over the frames now streaming.
+            OnStartStopClick(this, EventArgs.Empty);
         }
 
 

@@ -1315,6 +1315,7 @@ namespace BravoZo
             this.buttonStep15.Dock = System.Windows.Forms.DockStyle.Fill;
             this.buttonStep15.Name = "buttonStep15";
             this.buttonStep15.TabIndex = 1;
+            this.buttonStep15.Click += new System.EventHandler(this.OnRecordClick);
             // 
             // flashingPoint
             // 

@@ -243,6 +243,7 @@ namespace DeviceControl
         /// </summary>
         public void StartTest()
         {
+            lastResult = null;
             pollCancellation = new CancellationTokenSource();
             Task.Factory.StartNew(PollAsync, (object)pollCancellation.Token, TaskCreationOptions.LongRunning);
         }
@@ -250,8 +251,13 @@ namespace DeviceControl
         public void StopTest() => pollCancellation?.Cancel();
         public bool IsRunning() => pollCancellation != null && !pollCancellation.IsCancellationRequested;
 
+        /// <summary>
+        /// Passes on a change only (a new test starts with none): the window restarts its looping
+        /// alarm for each fail it is told of, and a frame is judged every 100 ms.
+        /// </summary>
         private void SetTestResult(bool passed)
         {
+            if (lastResult == passed) return;
             lastResult = passed;
             resultHandler?.Invoke(passed);
         }

@@ -93,7 +93,7 @@ namespace HIDTouchDevice
             // AppendLine, which writes Environment.NewLine instead.
             var bytes = Encoding.UTF8.GetBytes(this.GetString(data) + "\r\n");
             if (this.stream == null)
-            { this.stream = new FileStream(Path.Combine(this.fileStoredDirectoryPath, $"data{this.recordStartTime}.txt"), FileMode.Create, FileAccess.Write); }
+            { this.stream = new FileStream(Path.Combine(this.fileStoredDirectoryPath, $"data{this.recordStartTime:yyyyMMddHHmmss}.txt"), FileMode.Create, FileAccess.Write); }
             this.stream.Write(bytes, 0, bytes.Length);
             // Flushing after every write keeps samples on disk even if Stop is never called, at
             // the cost of one flush per sample.
@@ -115,7 +115,7 @@ namespace HIDTouchDevice
             dataList.ToList().ForEach(e => builder.AppendLine(this.GetString(e)));
             var bytes = Encoding.UTF8.GetBytes(builder.ToString());
             if (this.stream == null)
-            { this.stream = new FileStream(Path.Combine(this.fileStoredDirectoryPath, $"data{this.recordStartTime}.txt"), FileMode.Create, FileAccess.Write); }
+            { this.stream = new FileStream(Path.Combine(this.fileStoredDirectoryPath, $"data{this.recordStartTime:yyyyMMddHHmmss}.txt"), FileMode.Create, FileAccess.Write); }
             // The whole batch is encoded first and written with one call, followed by a single
             // flush.
             this.stream.Write(bytes, 0, bytes.Length);

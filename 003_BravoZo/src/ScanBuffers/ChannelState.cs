@@ -104,6 +104,15 @@ namespace ScanBuffers
             // Head and Tail both start at 0.
             this.Head = 0;
             this.Tail = 0;
+
+            // Nothing reports the tube layout; the only tube counts the code names are Form_Main's
+            // 22 per row (X) and 19 per column (Y), the tester's frameCount 22 and lastY 19. Each
+            // group of an axis has that count, on one board.
+            this.Timeout = this.Threshold = 22;
+            this.Stride = this.Level = 19;
+            this.XBoardCount = this.YBoardCount = 1;
+            this.XBoardTubeCounts = new int[] { 22 };
+            this.YBoardTubeCounts = new int[] { 19 };
         }
     }
 }
