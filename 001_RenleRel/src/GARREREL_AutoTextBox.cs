@@ -585,7 +585,7 @@ namespace RenleRel
             {
                 return;
             }
-            if (isIgnoreIntervalChar)
+            if (isIgnoreIntervalChar && IntervalChar.Length > 0)
             {
                 str = str.Replace(IntervalChar, "");
             }

@@ -2023,6 +2023,7 @@ namespace BravoZo
             this.foldPanel.Controls.Add(this.layoutSide);
             this.foldPanel.Controls.Add(this.buttonStep9);
             this.foldPanel.Dock = System.Windows.Forms.DockStyle.Left;
+            this.foldPanel.MinimumSize = new System.Drawing.Size(40, 0);
             this.foldPanel.Name = "foldPanel";
             this.foldPanel.Size = new System.Drawing.Size(220, 760);
             this.foldPanel.TabIndex = 1;
@@ -2152,7 +2153,8 @@ namespace BravoZo
             this.label_TitleBar_Title.Location = new System.Drawing.Point(45, 8);
             this.label_TitleBar_Title.Name = "label_TitleBar_Title";
             this.label_TitleBar_Title.TabIndex = 1;
-            this.label_TitleBar_Title.MouseClick += new System.Windows.Forms.MouseEventHandler(this.HandleTitleClick);
+            this.label_TitleBar_Title.Text = "BravoZo";
+            this.label_TitleBar_Title.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HandleTitleClick);
             this.label_TitleBar_Title.TextChanged += new System.EventHandler(this.SyncTitleText);
             // 
             // label_TitleBar_AppVersion
@@ -2163,7 +2165,7 @@ namespace BravoZo
             this.label_TitleBar_AppVersion.Location = new System.Drawing.Point(160, 8);
             this.label_TitleBar_AppVersion.Name = "label_TitleBar_AppVersion";
             this.label_TitleBar_AppVersion.TabIndex = 2;
-            this.label_TitleBar_AppVersion.MouseClick += new System.Windows.Forms.MouseEventHandler(this.HandleVersionClick);
+            this.label_TitleBar_AppVersion.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HandleVersionClick);
             // 
             // layoutTitleBar
             // 
@@ -2185,7 +2187,6 @@ namespace BravoZo
             this.layoutTitleBar.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.layoutTitleBar.Size = new System.Drawing.Size(200, 40);
             this.layoutTitleBar.TabIndex = 3;
-            this.layoutTitleBar.Paint += new System.Windows.Forms.PaintEventHandler(this.OnTitleBarPaint);
             // 
             // picBox_TitleBar_ExceptionWarning
             // 
