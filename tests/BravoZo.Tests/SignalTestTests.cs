@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -141,8 +142,12 @@ namespace BravoZo.Tests
                 mode.SetValue(form, Enum.Parse(mode.FieldType, signalPage ? "SignalTest" : "DeviceInfo"));
                 form.EnableNGSound = sound;
                 var alarm = Field<SoundPlayer>(form, "alarmPlayer");
+                // The program loads its alarm by a hidden name, so it has no stream here; Mono's
+                // player never stops spinning on a missing stream, so the test gives it the NG sound.
+                alarm.Stream = Properties.Resources.Sound_NG;
                 var stopped = typeof(SoundPlayer).GetField("stopped", Any);
-                if (alarmBefore) alarm.PlayLooping(); else alarm.Stop();
+                // Mono's looping player misses a Stop that comes before its start has settled.
+                if (alarmBefore) { alarm.PlayLooping(); Thread.Sleep(200); } else alarm.Stop();
                 try
                 {
                     Call(form, "OnTestCompleted", result);
@@ -150,6 +155,7 @@ namespace BravoZo.Tests
                 }
                 finally
                 {
+                    Thread.Sleep(200);
                     alarm.Stop();
                 }
 
