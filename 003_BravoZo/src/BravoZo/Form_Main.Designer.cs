@@ -1881,7 +1881,6 @@ namespace BravoZo
             this.RunButton.Name = "RunButton";
             this.RunButton.TabIndex = 0;
             this.RunButton.Text = "Run";
-            this.RunButton.Click += new System.EventHandler(this.OnStartStopClick);
             // 
             // RunStatusLabel
             // 

@@ -448,7 +448,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> RefreshStatusImageAsync()
+        public Task<ExecutionResult> GetCalibrationAsync()
         {
             return InitializeDeviceAsync();
         }
