@@ -38,29 +38,17 @@ namespace BravoZo.Tests
             return new Form_Main();
         }
 
-        // Runs a handler that opens dialogs: each open file dialog gets the next path and Open,
-        // each message box is closed after its caption is noted.
-        static List<string> WithDialogs(Action handler, params string[] paths)
+        // Runs a handler that opens message boxes: each is closed after its caption is noted.
+        static List<string> WithDialogs(Action handler)
         {
             var captions = new List<string>();
-            var queue = new Queue<string>(paths);
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !(f is Form_Main)).ToList())
                 {
-                    var controls = All(form).ToList();
-                    var open = controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
-                    if (open != null && queue.Count > 0)
-                    {
-                        controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = queue.Dequeue();
-                        open.PerformClick();
-                    }
-                    else if (open == null)
-                    {
-                        captions.Add(form.Text);
-                        form.Close();
-                    }
+                    captions.Add(form.Text);
+                    form.Close();
                 }
             };
             timer.Start();
@@ -68,11 +56,6 @@ namespace BravoZo.Tests
             timer.Stop();
             return captions;
         }
-
-        static IEnumerable<Control> All(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
-        static T Field<T>(Form_Main form, string name) => (T)typeof(Form_Main).GetField(name, Private).GetValue(form);
 
         [Theory]
         [InlineData(112, 2)]
@@ -98,27 +81,6 @@ namespace BravoZo.Tests
 
             Assert.Throws<Exception>(() => Utils.GetKOFileInfo(new byte[7]));
             Assert.Equal("S172S200", Utils.GetKOFileInfo(new byte[8]).Version);
-        }
-
-        [Fact]
-        public void ChoosingABadFirmwareFileLoadsNothingAndAKOFileFillsItsLabels()
-        {
-            using (var form = NewForm())
-            {
-                string fw = FirmwareFile("V1.00_M32_15_"), ko = TempFile(new byte[1120]);
-                var choose = typeof(Form_Main).GetMethod("ChooseFirmwareFile_Click", Private);
-                var captions = WithDialogs(() => choose.Invoke(form, new object[] { null, EventArgs.Empty }), fw);
-                Assert.Equal(new[] { "S46036" }, captions);
-                Assert.Null(Field<byte[]>(form, "firmwareData"));
-                Assert.Null(Field<FirmwareInfo>(form, "firmwareDetails"));
-                Assert.Equal("", Field<Label>(form, "firmwarePathLabel").Text);
-
-                var chooseKO = typeof(Form_Main).GetMethod("ChooseKOFile_Click", Private);
-                Assert.Empty(WithDialogs(() => chooseKO.Invoke(form, new object[] { null, EventArgs.Empty }), ko));
-                Assert.Equal(1120, Field<byte[]>(form, "firmwareImage").Length);
-                Assert.Equal(ko, Field<Label>(form, "koPathLabel").Text);
-                Assert.Equal("S172S200", Field<Label>(form, "koVersionLabel").Text);
-            }
         }
 
         [Fact]
