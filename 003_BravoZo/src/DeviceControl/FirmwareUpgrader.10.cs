@@ -364,7 +364,5 @@ namespace DeviceControl
         public Task NGkf0Zunad() => Task.CompletedTask;
         public Task<ExecutionResult> SGPfLTb5NU() => Task.FromResult(new ExecutionResult(false));
         public Task<ExecutionResult> YxUfbtBD4n() => Task.FromResult(new ExecutionResult(false));
-        private void LDkfZD5bV0(string message, Exception ex) => logger.ErrorWithStacktrace(message, ex);
-        private void Py5jD1oEDI(byte[] buffer, TimeSpan timeout) => hidDevice.Write(buffer, timeout);
     }
 }
