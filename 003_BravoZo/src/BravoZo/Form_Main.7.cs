@@ -54,6 +54,18 @@ namespace BravoZo
             }
         }
 
+        private async void RunButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                await GetTester().GetCalibrationAsync();
+            }
+            catch (Exception ex)
+            {
+                Extensions.ErrorWithStacktrace(log, "GetCalibrationAsync()", ex);
+            }
+        }
+
         private async void ReadFirmware_Click(object sender, EventArgs e)
         {
             try

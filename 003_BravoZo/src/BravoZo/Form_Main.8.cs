@@ -82,11 +82,11 @@ namespace BravoZo
                 await RunTargetModuleAsync(this.currentTestMode);
                 if (GetTester().H7HsasbMQa())
                 {
-                    languageText = Startup.GetLanguageParam().GetString("感測指令:0x0D, 0x04");
+                    languageText = Startup.GetLanguageParam().Translate("感測指令:0x0D, 0x04");
                 }
                 else
                 {
-                    languageText = Startup.GetLanguageParam().GetString("感測指令:0x02, 0x06");
+                    languageText = Startup.GetLanguageParam().Translate("感測指令:0x02, 0x06");
                 }
                 buttonStep15.Text = languageText;
 

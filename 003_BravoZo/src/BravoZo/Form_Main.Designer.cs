@@ -1330,6 +1330,7 @@ namespace BravoZo
             this.buttonStep16.Name = "buttonStep16";
             this.buttonStep16.TabIndex = 3;
             this.buttonStep16.Text = "DLL Version";
+            this.buttonStep16.Click += new System.EventHandler(this.DllVersion_Click);
             // 
             // buttonStep17
             // 
@@ -1337,6 +1338,7 @@ namespace BravoZo
             this.buttonStep17.Name = "buttonStep17";
             this.buttonStep17.TabIndex = 4;
             this.buttonStep17.Text = "Debug Info";
+            this.buttonStep17.Click += new System.EventHandler(this.DebugInfo_Click);
             // 
             // panelSide2
             // 
@@ -1881,6 +1883,7 @@ namespace BravoZo
             this.RunButton.Name = "RunButton";
             this.RunButton.TabIndex = 0;
             this.RunButton.Text = "Run";
+            this.RunButton.Click += new System.EventHandler(this.RunButton_Click);
             // 
             // RunStatusLabel
             // 
