@@ -151,6 +151,8 @@ namespace BravoZo.Tests
                 try
                 {
                     Call(form, "OnTestCompleted", result);
+                    // Its looping thread marks the player started only once it runs.
+                    Thread.Sleep(200);
                     Assert.Equal(alarmAfter, !(bool)stopped.GetValue(alarm));
                 }
                 finally
