@@ -569,7 +569,7 @@ namespace RenleRel
                 }
                 else
                 {
-                    SetWindowLong(this.Handle, GWL_STYLE, WS_DISABLED + GetWindowLong(this.Handle, GWL_STYLE));
+                    SetWindowLong(this.Handle, GWL_STYLE, WS_DISABLED | GetWindowLong(this.Handle, GWL_STYLE));
                 }
             }
         }
@@ -613,10 +613,10 @@ namespace RenleRel
             }
             else
             {
-                // Focus goes to the box holding the last char: 5 chars with length 2 give box (5 -
-                // 1) / 2 = 2, with the caret at its end.
-                txbList[(str.Length - 1) / TextBoxMaxLength].Focus();
-                txbList[(str.Length - 1) / TextBoxMaxLength].SelectionStart = txbList[(str.Length - 1) / TextBoxMaxLength].TextLength;
+                // Focus goes to the box holding the last char kept: 5 chars with length 2 give box
+                // (5 - 1) / 2 = 2, with the caret at its end.
+                txbList[(totalCharAmount - 1) / TextBoxMaxLength].Focus();
+                txbList[(totalCharAmount - 1) / TextBoxMaxLength].SelectionStart = txbList[(totalCharAmount - 1) / TextBoxMaxLength].TextLength;
             }
         }
 
@@ -660,15 +660,15 @@ namespace RenleRel
 
             if(currentTXB.SelectionLength != 0)
             {
-                currentTXB.Text = currentTXB.Text.Replace(currentTXB.SelectedText, "");
+                currentTXB.Text = currentTXB.Text.Remove(currentTXB.SelectionStart, currentTXB.SelectionLength);
                 currentTXB.SelectionLength = 0;
             }
 
-            // Room is counted from the caret to TextBoxMaxLength in the current box, plus the free
-            // room of the following boxes, stopping after the first box that is not empty. With
-            // length 2, caret at 1, the next box empty and the one after holding one char, the
-            // room is 1 + 2 + 1 = 4.
-            int leftSpace = TextBoxMaxLength - currentTXB.SelectionStart;
+            // Room is the free room of the current box (chars are appended at its end), plus the
+            // free room of the following boxes, stopping after the first box that is not empty. With
+            // length 2, one char in the current box, the next box empty and the one after holding
+            // one char, the room is 1 + 2 + 1 = 4.
+            int leftSpace = TextBoxMaxLength - currentTXB.TextLength;
             for(int i = txbList.IndexOf(currentTXB) + 1; i < txbList.Count; i++)
             {
                 int freeChar = TextBoxMaxLength - txbList[i].TextLength;
@@ -995,6 +995,7 @@ namespace RenleRel
                 for (int i = 0; i < txbList.Count; i++)
                 {
                     this.Controls.Remove(txbList[i]);
+                    txbList[i].Dispose();
                 }
                 txbList.Clear();
             }
@@ -1026,6 +1027,7 @@ namespace RenleRel
                 for (int i = 0; i < labelList.Count; i++)
                 {
                     this.Controls.Remove(labelList[i]);
+                    labelList[i].Dispose();
                 }
                 labelList.Clear();
             }

@@ -72,6 +72,9 @@ namespace BravoZo.Tests
             PathUtils.CopyDirectory(src, dest);
             Assert.Equal("1", File.ReadAllText(Path.Combine(dest, "top.txt")));
             Assert.Equal("2", File.ReadAllText(Path.Combine(dest, "a", "b", "deep.txt")));
+            // a folder with files only, into a folder that does not exist yet
+            PathUtils.CopyDirectory(Path.Combine(src, "a", "b"), Path.Combine(root, "flat"));
+            Assert.Equal("2", File.ReadAllText(Path.Combine(root, "flat", "deep.txt")));
             Directory.Delete(root, true);
         }
 

@@ -30,6 +30,25 @@ namespace BravoZo.Tests
         }
 
         [Fact]
+        public void AutoTextBoxDropsTextBeyondItsBoxes()
+        {
+            var box = new GARREREL_AutoTextBox();
+            using (var form = new Form())
+            {
+                form.Controls.Add(box);
+                form.Show();
+                TextBox[] boxes = box.Controls.OfType<TextBox>().ToArray();
+                box.SetText("AABBCCDDEEFFGG");
+                Assert.Equal("AABBCCDDEEFF", string.Concat(boxes.Select(t => t.Text)));
+                // paste into the full last box with the caret at its start
+                boxes[5].Focus();
+                boxes[5].Select(0, 0);
+                box.InsertText("12");
+                Assert.Equal("FF", boxes[5].Text);
+            }
+        }
+
+        [Fact]
         public void SlidingPanelFoldsUnfoldsAndRaisesOncePerChange()
         {
             var panel = new GARREREL_SlidingPanel { MinimumSize = new Size(40, 0), Width = 200 };

@@ -50,9 +50,11 @@ namespace DALRETIX.CodeKit.Utils
         /// <param name="tickCount">tick count</param>
         public void StartCountDown(int interval, int tickCount)
         {
-            if (null != _timer && _timer.Enabled)
+            if (null != _timer)
             {
                 _timer.Stop();
+                _timer.Elapsed -= TimerElapsed;
+                _timer.Dispose();
             }
             _timer = new Timer(interval);
             _timer.Elapsed += TimerElapsed;

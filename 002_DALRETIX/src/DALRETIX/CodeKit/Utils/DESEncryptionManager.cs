@@ -19,9 +19,9 @@ namespace DALRETIX.CodeKit.Utils
         {
             Encode = _encoding;
             byte[] keyContent = Encode.GetBytes(key);
-            if (keyContent.Length == 0 || keyContent.Length % 16 != 0)
+            if (keyContent.Length == 0 || keyContent.Length % 16 != 0 || keyContent.Length > 32)
             {
-                throw new System.ArgumentException("密钥无效,密钥长度需为16的整数倍,且不为空");
+                throw new System.ArgumentException("密钥无效,密钥长度需为16或32字节");
             }
             this.Key = key;
             m_rijndael = new RijndaelManaged()

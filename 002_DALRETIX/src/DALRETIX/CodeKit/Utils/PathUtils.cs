@@ -42,6 +42,7 @@ namespace DALRETIX.CodeKit.Utils
         /// <param name="destDirPath"></param>
         public static void CopyDirectory(String sourceDirPath, String destDirPath)
         {
+            Directory.CreateDirectory(destDirPath);
             foreach (string directoryPath in Directory.GetDirectories(sourceDirPath))
             {
                 //取得将子目录的目录名称
