@@ -132,7 +132,7 @@ namespace BravoZo.Tests
         [InlineData(true, true, true, true, false, "PASS")]
         [InlineData(false, true, true, false, true, "NG")]
         [InlineData(false, true, false, true, true, "NG")]
-        [InlineData(false, false, true, false, false, null)]
+        [InlineData(false, false, true, false, false, "NG")]
         [InlineData(null, true, true, true, false, "NG")]
         public void OnTestCompletedSetsThePictureAndTheAlarm(bool? result, bool signalPage, bool sound, bool alarmBefore, bool alarmAfter, string picture)
         {
@@ -162,10 +162,7 @@ namespace BravoZo.Tests
                 }
 
                 var image = (Bitmap)Field<PictureBox>(form, "pictureResult").Image;
-                if (picture == null)
-                    Assert.Null(image);
-                else
-                    Assert.Equal(((Bitmap)Properties.Resources.ResourceManager.GetObject(picture)).GetPixel(0, 0), image.GetPixel(0, 0));
+                Assert.Equal(((Bitmap)Properties.Resources.ResourceManager.GetObject(picture)).GetPixel(0, 0), image.GetPixel(0, 0));
             }
         }
     }

@@ -131,6 +131,26 @@ namespace BravoZo.Tests
         }
 
         [Fact]
+        public void SettingsDialogSaveWithANumberPastInt32AppliesAndSavesNothing()
+        {
+            using (Form_Main form = NewWindow())
+            using (var dialog = new Form_Debug())
+            {
+                dialog.Show(form);
+                Settings.Default.Reload();
+                int[] saved = { Settings.Default.TubeTestDataUIUpdateInterval, Settings.Default.BrokenTubThreshold, Settings.Default.PressureSensitivePenSignalValueLowerBound };
+                int[] running = { form.signalTimer.Interval, form.GetTester().GetBrokenTubThreshold(), form.PressureSensitivePenSignalLowerBound };
+                Get<GARREREL_AutoTextBox>(dialog, "textBox_UIUpdateInterval").SetText((running[0] + 1).ToString());
+                Get<GARREREL_AutoTextBox>(dialog, "textBox_BrokenTubThreshold").SetText("9999999999");
+                DismissingMessageBoxes(() => Call(dialog, "button_Ps_Click", null, EventArgs.Empty));
+                Settings.Default.Reload();
+                Assert.Equal(running, new[] { form.signalTimer.Interval, form.GetTester().GetBrokenTubThreshold(), form.PressureSensitivePenSignalLowerBound });
+                Assert.Equal(saved, new[] { Settings.Default.TubeTestDataUIUpdateInterval, Settings.Default.BrokenTubThreshold, Settings.Default.PressureSensitivePenSignalValueLowerBound });
+                Assert.False(dialog.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void CloseRunsTheShutdownStepOnceAndRefusesASecondCloseMeanwhile()
         {
             Form_Main form = NewWindow();

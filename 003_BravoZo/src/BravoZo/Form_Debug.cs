@@ -104,13 +104,18 @@ namespace BravoZo
 
         private void button_Ps_Click( object sender, EventArgs e )
         {
+            // An empty box, a number past Int32 range or a refresh interval of zero keeps the
+            // dialog open with nothing applied or saved.
+            if (!int.TryParse( textBox_UIUpdateInterval.Text, out int uiUpdateInterval ) || uiUpdateInterval <= 0
+                || !int.TryParse( textBox_BrokenTubThreshold.Text, out _ ) || !int.TryParse( textBox_PenSignalLowerBound.Text, out _ ))
+            {
+                return;
+            }
+
             // 保存，仅在本次运行期间保留更改
             // Save to runtime memory only for the current runtime
             form_Main.signalTimer.Interval = int.Parse( textBox_UIUpdateInterval.Text ); // Tube test data UI update interval
-            // Each value goes to the running main window and to the settings. int.Parse throws
-            // FormatException on an empty box and OverflowException past Int32 range; a 10-digit
-            // entry such as 9999999999 overflows. A throw partway leaves earlier fields applied
-            // and nothing saved.
+            // Each value goes to the running main window and to the settings.
             Properties.Settings.Default.TubeTestDataUIUpdateInterval = int.Parse( textBox_UIUpdateInterval.Text );// Store in the configuration file
 
             // 破卷子数量阈值

@@ -28,7 +28,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		// The maximized size is limited to the working area of the screen that holds the form, so
 		// the borderless window does not cover the taskbar.
 		Screen screen = Screen.FromControl(this);
-		base.MaximizedBounds = new Rectangle(0, 0, screen.WorkingArea.Width, screen.WorkingArea.Height);
+		base.MaximizedBounds = new Rectangle(screen.WorkingArea.X - screen.Bounds.X, screen.WorkingArea.Y - screen.Bounds.Y, screen.WorkingArea.Width, screen.WorkingArea.Height);
 		base.WindowState = FormWindowState.Maximized;
 	}
 
@@ -54,7 +54,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 		// This uses the same working-area limit as ToggleWindowState.
 		Screen screen = Screen.FromControl(this);
-		base.MaximizedBounds = new Rectangle(0, 0, screen.WorkingArea.Width, screen.WorkingArea.Height);
+		base.MaximizedBounds = new Rectangle(screen.WorkingArea.X - screen.Bounds.X, screen.WorkingArea.Y - screen.Bounds.Y, screen.WorkingArea.Width, screen.WorkingArea.Height);
 		base.WindowState = FormWindowState.Maximized;
 	}
 
@@ -131,6 +131,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 			retryCount = 0;
 			Form_Debug form_Debug = new Form_Debug();
 			((Form)form_Debug).ShowDialog(this);
+			form_Debug.Dispose();
 			return;
 		}
 		timer_HitReg_FormTitle.Start();

@@ -327,6 +327,7 @@ namespace BravoZo
                 File.Copy(Startup.LogFilePath(), Path.Combine(folderBrowserDialog.SelectedPath, Startup.GetLogFileName()), true);
                 MessageBox.Show(Startup.GetLanguageParam().GetString(Res.RS1084), Startup.GetLanguageParam().GetString(Res.RS1083), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            folderBrowserDialog.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -350,6 +351,7 @@ namespace BravoZo
                 Point point = new Point(0, 0);
                 Point point2 = new Point(this.chartLayoutPanel.Width, point.Y);
                 e.Graphics.DrawLine(pen, point, point2);
+                pen.Dispose();
             }
         }
 

@@ -432,12 +432,13 @@ namespace BravoZo
                         this.alarmPlayer.Stop();
                         this.pictureResult.Image = Resources.PASS;
                     }
-                    else if (this.currentTestMode == DeviceMode.SignalTest)
+                    else
                     {
-                        if (this.EnableNGSound)
+                        if (this.EnableNGSound && this.currentTestMode == DeviceMode.SignalTest)
                         {
                             // PlayLooping keeps playing until a later pass or null result calls
-                            // Stop.
+                            // Stop; it rings only in signal-test mode, but the NG image is shown
+                            // in every mode.
                             this.alarmPlayer.PlayLooping();
                         }
 
@@ -548,9 +549,9 @@ namespace BravoZo
                 // normal captioned window.
                 if (Control.MousePosition.Y == 0)
                 {
-                    // The maximized size is set to the working area's size, so the taskbar stays
-                    // visible. The origin is 0,0 rather than the working area's own location.
-                    this.MaximizedBounds = new Rectangle(0, 0, Screen.FromControl(this).WorkingArea.Width, Screen.FromControl(this).WorkingArea.Height);
+                    // The maximized bounds are set to the working area, so the taskbar stays
+                    // visible.
+                    this.MaximizedBounds = new Rectangle(Screen.FromControl(this).WorkingArea.X - Screen.FromControl(this).Bounds.X, Screen.FromControl(this).WorkingArea.Y - Screen.FromControl(this).Bounds.Y, Screen.FromControl(this).WorkingArea.Width, Screen.FromControl(this).WorkingArea.Height);
                     this.WindowState = FormWindowState.Maximized;
                 }
             }

@@ -20,8 +20,9 @@ namespace GARREREL.UI
             {
                 if (value == _foreColor) return;
                 _foreColor = value;
-                // A new brush replaces the old one without disposing it, and painting picks up the
+                // A new brush replaces the old one, which is disposed, and painting picks up the
                 // new color right away.
+                _brush.Dispose();
                 _brush = new SolidBrush(value);
                 Invalidate();
             }
@@ -123,6 +124,11 @@ namespace GARREREL.UI
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _timerControl.Dispose();
+                _brush.Dispose();
             }
             base.Dispose(disposing);
         }
