@@ -87,7 +87,7 @@ namespace BravoZo
                 if (MousePosition.Y == 0)
                 {
                     Screen screen = Screen.FromControl(this);
-                    this.MaximizedBounds = new Rectangle(0, 0, screen.WorkingArea.Width, screen.WorkingArea.Height);
+                    this.MaximizedBounds = new Rectangle(screen.WorkingArea.X - screen.Bounds.X, screen.WorkingArea.Y - screen.Bounds.Y, screen.WorkingArea.Width, screen.WorkingArea.Height);
 
                     WindowState = FormWindowState.Maximized;
                 }
