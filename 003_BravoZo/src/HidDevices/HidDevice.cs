@@ -61,7 +61,7 @@ namespace HidDevices
         [DllImport("hid.dll", EntryPoint = "HidD_GetPreparsedData", CharSet = CharSet.Unicode, SetLastError = true)]
         static extern bool HidD_GetPreparsedData(SafeFileHandle p0, ref IntPtr p1);
         [DllImport("hid.dll", EntryPoint = "HidD_FreePreparsedData", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern bool HidD_FreePreparsedData(ref IntPtr p0);
+        static extern bool HidD_FreePreparsedData(IntPtr p0);
         [DllImport("hid.dll", EntryPoint = "HidP_GetCaps", CharSet = CharSet.Unicode, SetLastError = true)]
         static extern Int32 HidP_GetCaps(IntPtr p0, ref HidCapabilities p1);
         [DllImport("hid.dll", EntryPoint = "HidD_GetAttributes", CharSet = CharSet.Unicode, SetLastError = true)]
@@ -166,9 +166,13 @@ namespace HidDevices
                     break;
                 }
                 uint requiredSize = 0;
-                // The fixed 256-character path buffer is passed as the available size. The
-                // required size is read but not used, so a longer path is not retried.
-                SetupDiGetDeviceInterfaceDetail(deviceInfoSet, ref interfaceData, ref interfaceDetail, 256, out requiredSize, ref deviceInfoData);
+                // The byte size of the struct with its 256-character path is passed as the
+                // available size. The required size is read but not used, so a longer path is
+                // not retried and that device is skipped.
+                if (!SetupDiGetDeviceInterfaceDetail(deviceInfoSet, ref interfaceData, ref interfaceDetail, (uint)Marshal.SizeOf(interfaceDetail), out requiredSize, ref deviceInfoData))
+                {
+                    continue;
+                }
                 string devicePath = interfaceDetail.DevicePath;
                 // Read and write access with shared read and write (1|2) lets other programs keep
                 // the device open at the same time. Disposition 3 is OPEN_EXISTING, and flags 0
@@ -201,7 +205,7 @@ namespace HidDevices
                         manufacturer = Marshal.PtrToStringAuto(buffer);
                     }
                     Marshal.FreeHGlobal(buffer);
-                    HidD_FreePreparsedData(ref preparsedData);
+                    HidD_FreePreparsedData(preparsedData);
                     HidDeviceInfo info = new HidDeviceInfo();
                     info.DevicePath = devicePath;
                     info.ManufacturerString = manufacturer;
@@ -217,6 +221,7 @@ namespace HidDevices
                     Array.Resize(ref devices, newLength);
                     devices[newLength - 1] = info;
                 }
+                handle.Close();
             }
             // The device information set must be destroyed after the loop because every detail
             // call above reads from it.
@@ -233,7 +238,7 @@ namespace HidDevices
             HidDeviceInfo[] devices = EnumerateDevices();
             for (int index = 0; index < devices.Length; index++)
             {
-                if (devices[index].VendorId == ((ushort)vendorId) && devices[index].ProductId == ((ushort)productId) && devices[index].Revision == ((ushort)version))
+                if (devices[index].VendorId == ((ushort)vendorId) && devices[index].ProductId == ((ushort)productId) && devices[index].VersionNumber == ((ushort)version))
                 {
                     Open(devices[index].DevicePath, useAsyncRead);
                 }
@@ -248,7 +253,10 @@ namespace HidDevices
         public HidDevice(string path, bool useAsyncRead)
         {
             Open(path, useAsyncRead);
-            IsDeviceOpen();
+            if (!IsDeviceOpen())
+            {
+                throw new System.IO.IOException(path);
+            }
         }
         protected HidDevice()
         {
@@ -260,8 +268,9 @@ namespace HidDevices
         protected void Open(string path, bool useAsyncRead)
         {
             // The device is marked closed first, so an early return below leaves it reported as
-            // not open.
+            // not open. Handles and streams of an earlier open are closed before they are replaced.
             SetDeviceOpen(false);
+            CloseHandles();
             readHandle = CreateFile(path, 0x80000000U | 0x40000000, 0x00000001 | 0x00000002, IntPtr.Zero, 3, 0, IntPtr.Zero);
             writeHandle = CreateFile(path, 0x80000000U | 0x40000000, 0x00000001 | 0x00000002, IntPtr.Zero, 3, 0, IntPtr.Zero);
             IntPtr preparsedData = new IntPtr();
@@ -286,11 +295,12 @@ namespace HidDevices
                 manufacturer = Marshal.PtrToStringAuto(buffer);
             }
             Marshal.FreeHGlobal(buffer);
-            HidD_FreePreparsedData(ref preparsedData);
+            HidD_FreePreparsedData(preparsedData);
             // Only the read handle is checked. The device info and both streams are set up only
-            // after this check passes.
+            // after this check passes; if it fails, the write handle is closed.
             if (readHandle.IsInvalid)
             {
+                writeHandle.Close();
                 return;
             }
             SetDeviceOpen(true);
@@ -304,9 +314,10 @@ namespace HidDevices
             CurrentInfo.InputReportByteLength = capabilities.InputReportByteLength;
             CurrentInfo.OutputReportByteLength = capabilities.OutputReportByteLength;
             // Both streams are built with isAsync false because the handles were opened without
-            // overlapped I/O.
-            readStream = new System.IO.FileStream(readHandle, System.IO.FileAccess.ReadWrite, (int)capabilities.OutputReportByteLength, false);
-            writeStream = new System.IO.FileStream(writeHandle, System.IO.FileAccess.ReadWrite, (int)capabilities.InputReportByteLength, false);
+            // overlapped I/O. Each buffer is one report of its own direction (at least one byte),
+            // so a whole report goes straight through instead of waiting in the buffer.
+            readStream = new System.IO.FileStream(readHandle, System.IO.FileAccess.ReadWrite, Math.Max(1, (int)capabilities.InputReportByteLength), false);
+            writeStream = new System.IO.FileStream(writeHandle, System.IO.FileAccess.ReadWrite, Math.Max(1, (int)capabilities.OutputReportByteLength), false);
             asyncRead = useAsyncRead;
             if (useAsyncRead)
             {
@@ -423,13 +434,20 @@ namespace HidDevices
         void OnReadCompleted(IAsyncResult result)
         {
             // EndRead must be called for every BeginRead. If the device has gone away, it throws
-            // here and the read loop stops.
-            readStream.EndRead(result);
+            // here and the read loop stops; the exception is caught so it does not end the process.
+            try
+            {
+                readStream.EndRead(result);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            Byte[] report = (Byte[])ReadBuffer.Clone();
             if (readStream.CanRead)
             {
                 // The next read is started before listeners are called, and it reuses the same
-                // buffer. A listener that keeps the array may see it changed by the next report,
-                // so it should copy the bytes it needs.
+                // buffer, so the listeners get a copy of this report.
                 readStream.BeginRead(ReadBuffer, 0, ReadBuffer.Length, OnReadCompleted, ReadBuffer);
             }
             else
@@ -439,7 +457,7 @@ namespace HidDevices
             ReportReceivedHandler handler = reportReceived;
             if (handler != null)
             {
-                handler(ReadBuffer);
+                handler(report);
             }
         }
         /// <summary>
