@@ -96,5 +96,27 @@ namespace BravoZo.Tests
                 Assert.Equal(0, form.GetTester().DataLength);
             }
         }
+
+        [Fact]
+        public void FileUnderTenPagesIsSentAndFlashedWhole()
+        {
+            // The device stand-in, at a path that no watcher filter matches, so no window finds it.
+            string path = @"\\?\hid#vid_1a86&pid_e2e3#FirmwareTests", image = TempFile(new byte[0]);
+            Environment.SetEnvironmentVariable("BRAVOZO_DEVICE", TempFile(Encoding.ASCII.GetBytes(
+                "path = " + path + "\nimage = " + image + "\nupgrade_ack = 1\nupgrade_status = 1\n")));
+            var tester = new FirmwareUpgrader("PhysicsReadRawData");
+            tester.SetDevicePath(path);
+            var results = new List<bool>();
+            tester.AddConnectionResultChanged(results.Add);
+            tester.AddCompleted(results.Add);
+            // Three pages, under the ten that progress counts in: sent as a KO file, then flashed.
+            byte[] data = Enumerable.Range(0, 150).Select(i => (byte)i).ToArray();
+            tester.SendFile(data).Wait();
+            Assert.Equal(data, File.ReadAllBytes(image).Take(150));
+            File.WriteAllBytes(image, new byte[0]);
+            tester.FlashS2100B0Fw(data).Wait();
+            Assert.Equal(data, File.ReadAllBytes(image).Take(150));
+            Assert.Equal(new[] { true, true }, results);
+        }
     }
 }

@@ -340,9 +340,8 @@ namespace DeviceControl
             }
             catch (Exception ex)
             {
-                // GetState() is called again here; if it was what threw, this call can throw out
-                // of the catch.
-                DetectionLauncher.Startup.LogError(ex, StringResources.StringTable.Decode(43872) + GetState().DevicePath + StringResources.StringTable.Decode(43892));
+                // GetState() is called again here and may still be null.
+                DetectionLauncher.Startup.LogError(ex, StringResources.StringTable.Decode(43872) + GetState()?.DevicePath + StringResources.StringTable.Decode(43892));
             }
             return false;
         }
@@ -358,7 +357,7 @@ namespace DeviceControl
             }
             catch (Exception ex)
             {
-                DetectionLauncher.Startup.LogError(ex, StringResources.StringTable.Decode(43872) + GetState().DevicePath + StringResources.StringTable.Decode(43892));
+                DetectionLauncher.Startup.LogError(ex, StringResources.StringTable.Decode(43872) + GetState()?.DevicePath + StringResources.StringTable.Decode(43892));
             }
             return false;
         }
@@ -394,9 +393,10 @@ namespace DeviceControl
             // A negative mark is treated as "not set" and gives 0 instead of a distance.
             if (0 > unixTime)
                 return 0;
-            // Math.Abs hides which side is later, so a mark taken before midnight and read after
-            // it yields the distance back across the day instead of the real elapsed time.
-            return Math.Abs(GetMillisecondsOfDay() - unixTime);
+            // A mark taken before midnight and read after it is ahead of the clock, so a day is
+            // added back.
+            int elapsed = GetMillisecondsOfDay() - unixTime;
+            return elapsed < 0 ? elapsed + 86400000 : elapsed;
         }
 
         /// <summary>
@@ -411,7 +411,8 @@ namespace DeviceControl
             if (0 > timeSaveInUnixMs)
                 return 0;
 
-            return Math.Abs(GetMillisecondsOfDay() - timeSaveInUnixMs);
+            int elapsed = GetMillisecondsOfDay() - timeSaveInUnixMs;
+            return elapsed < 0 ? elapsed + 86400000 : elapsed;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -115,9 +115,10 @@ namespace DeviceControl
                 }
 
                 // Progress goes out once per tenth of the pages. With PageCount 250, total is 25,
-                // so messages fire after pages 25, 50, …, 250 as "10%" through "100%".
+                // so messages fire after pages 25, 50, …, 250 as "10%" through "100%". Under ten
+                // pages there is no tenth to report, and none goes out.
                 int total = PageCount / 10;
-                if (((page + 1) % total) == 0)
+                if (total > 0 && ((page + 1) % total) == 0)
                 {
                     logMessageReceived?.Invoke(((page + 1) / total * 10) + "%");
                 }

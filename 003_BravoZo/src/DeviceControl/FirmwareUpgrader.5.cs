@@ -91,12 +91,11 @@ namespace DeviceControl
                     return new ExecutionResult(false, "发送固件数据失败");
                 }
 
-                // The progress step is PageCount / 10. With fewer than 10 pages this is 0 and the
-                // modulo throws DivideByZeroException. That exception is outside the try block, so
-                // it escapes this method. With 250 pages, s is 25 and progress is reported as 10,
+                // The progress step is PageCount / 10. With fewer than 10 pages this is 0 and no
+                // progress is reported. With 250 pages, s is 25 and progress is reported as 10,
                 // 20 ... 100.
                 var s =   PageCount/ 10;
-                if ((i + 1) % s == 0)
+                if (s > 0 && (i + 1) % s == 0)
                 {
                     logMessageReceived?.Invoke(((i + 1) / s * 10).ToString());
                 }

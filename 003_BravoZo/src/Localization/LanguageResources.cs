@@ -57,7 +57,6 @@ namespace Localization
 					{
 						throw new ArgumentException(StringTable.Decode(34));
 					}
-					SetLoadedFilePath(text);
 					try
 					{
 						LoadStrings(text);
@@ -66,7 +65,8 @@ namespace Localization
 					{
 						throw new Exception(StringTable.Decode(62), innerException);
 					}
-					// The language changes only after the load succeeds.
+					// The language and its file path change only after the load succeeds.
+					SetLoadedFilePath(text);
 					_language = value;
 				}
 			}
@@ -129,10 +129,13 @@ namespace Localization
 			{
 				_strings = new Dictionary<string, string>();
 			}
+			// The file is parsed before the current strings are cleared, so a malformed file leaves
+			// them as they were.
+			XElement root = XElement.Load(filePath);
 			_strings.Clear();
 			// Each child element of the root becomes one entry, keyed by element name; a repeated
 			// name keeps the last value.
-			foreach (XElement xElement in XElement.Load(filePath).Elements())
+			foreach (XElement xElement in root.Elements())
 			{
 				_strings[xElement.Name.ToString()] = xElement.Value;
 			}
