@@ -319,7 +319,7 @@ int WriteFile(intptr_t h, const unsigned char *b, uint32_t n, uint32_t *written,
 	int ok = s && s->f.gen == gen && present();
 	if (ok) command(b, (int)n);
 	if (written) *written = ok ? n : 0;
-	if (e) { e->signaled = ok; e->failed = !ok; e->count = ok ? (int)n : 0; }
+	if (e && s) { e->signaled = ok; e->failed = !ok; e->count = ok ? (int)n : 0; } /* no handle: event untouched */
 	pthread_cond_broadcast(&cv);
 	pthread_mutex_unlock(&mu);
 	return ok;
@@ -345,6 +345,9 @@ int ReadFile(intptr_t h, unsigned char *buf, uint32_t len, uint32_t *got, void *
 		e->count = take(&s->f, buf, (int)len);
 		if (got) *got = e->count;
 		e->signaled = ok = 1;
+	} else if (s && s->f.gen != gen) { /* the device is gone: fails at once, nothing pends */
+		if (e) e->signaled = 0;
+		errno = 1167;
 	} else if (e) {
 		e->signaled = e->count = 0;
 		e->failed = !s;
@@ -385,7 +388,7 @@ int GetOverlappedResult(intptr_t h, void *ov, uint32_t *n, int wait)
 	Event *e = ov_event(ov);
 	*n = e ? (uint32_t)e->count : 0;
 	pthread_mutex_unlock(&mu);
-	return e != NULL;
+	return e && e->count > 0; /* nothing transferred: the operation failed or never started */
 }
 
 int CancelIoEx(intptr_t h, void *ov)

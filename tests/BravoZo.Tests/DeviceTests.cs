@@ -4,10 +4,12 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using BravoZo.CSFiles;
 using DeviceControl;
+using GARREREL.TouchDeviceTools.Core.HID;
 using HIDTouchDevice;
 using Xunit;
 
@@ -15,7 +17,8 @@ namespace BravoZo.Tests
 {
     /// <summary>
     /// Jobs 3 and 4: the device's reports reach the tester's handlers and the main window's banner
-    /// and device info. Reports are the bytes a device would send; no device library is used.
+    /// and device info. Reports are the bytes a device would send; only the HID layer's own cases
+    /// go through the device stand-in.
     /// </summary>
     public class DeviceTests
     {
@@ -171,6 +174,56 @@ namespace BravoZo.Tests
                 mode.SetValue(form, Enum.Parse(mode.FieldType, "FirmwareUpgrade"));
                 lost();
                 Assert.Equal("S2274", Get<Label>(form, "labelHeader1").Text);
+            }
+        }
+
+        // The device stand-in, at a path no watcher filter matches (so no window of the other tests
+        // connects to it) and found as the enumerator finds it: after a restart it has a new path.
+        static HIDDevice OpenDevice()
+        {
+            if (Environment.GetEnvironmentVariable("BRAVOZO_DEVICE") == null)
+            {
+                string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.tests");
+                File.WriteAllText(file, @"path = \\?\hid#vid_1a86&pid_e2e3#tests");
+                Environment.SetEnvironmentVariable("BRAVOZO_DEVICE", file);
+            }
+            HIDDevicePath found = null;
+            SpinWait.SpinUntil(() => (found = HIDDeviceEnumerator.EnumerateDevicePath().FirstOrDefault()) != null, 10000);
+            return HIDDevice.Open(found.Path);
+        }
+
+        [Fact]
+        public async Task ReadWithoutTimeoutFromARemovedDeviceFailsInsteadOfHanging()
+        {
+            using (HIDDevice device = OpenDevice())
+            {
+                device.Write(new byte[] { 6, 0xE0 }, TimeSpan.FromMilliseconds(300)); // restart: the device leaves
+                Task read = Task.Run(() => device.Read());
+                Assert.Same(read, await Task.WhenAny(read, Task.Delay(5000)));
+                Assert.True(read.IsFaulted);
+            }
+        }
+
+        [Fact]
+        public void CloseThenDisposeLeavesADeviceOpenedSinceWorking()
+        {
+            HIDDevice first = OpenDevice();
+            first.Close();
+            using (HIDDevice second = OpenDevice())
+            {
+                first.Dispose();
+                second.Write(new byte[] { 6, 0xAE }, TimeSpan.FromMilliseconds(300));
+                Assert.Equal(new byte[] { 6, 0xAE }, second.Read(TimeSpan.FromSeconds(1)).Data.Take(2));
+            }
+        }
+
+        [Fact]
+        public void WriteThatFailsThrowsInsteadOfReportingSuccess()
+        {
+            using (HIDDevice device = OpenDevice())
+            {
+                device.Close();
+                Assert.ThrowsAny<Exception>(() => device.Write(new byte[] { 6, 0xAE }, TimeSpan.FromMilliseconds(300)));
             }
         }
     }

@@ -174,6 +174,10 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			// Access 0 allows attributes and capabilities to be queried without read or write
 			// access. The handle is closed before returning.
 			IntPtr h = __CreateFile(devicePath.Path, DeviceMode.NonOverlapped, 0, ShareMode.ShareRead | ShareMode.ShareWrite);
+			if (h.ToInt32() == -1)
+			{
+				throw new HIDDeviceException(devicePath.Path, StringResources.StringTable.Decode(44792));
+			}
 			HidDeviceAttributes attributes = GetAttributes(h);
 			HidDeviceCapabilities capabilities = GetCapabilities(h);
 			NativeMethods.CloseHandle(h);
@@ -241,11 +245,13 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			if (this.ReadHandle != IntPtr.Zero)
 			{
 				NativeMethods.CloseHandle(this.ReadHandle);
+				this.ReadHandle = IntPtr.Zero;
 			}
 
 			if (this.WriteHandle != IntPtr.Zero)
 			{
 				NativeMethods.CloseHandle(this.WriteHandle);
+				this.WriteHandle = IntPtr.Zero;
 			}
 
 		}
@@ -281,6 +287,9 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 				lpOverlapped.OffsetHigh = 0;
 				lpOverlapped.EventHandle = NativeMethods.CreateEvent(
 					ref securityAttributes, Convert.ToInt32(false), Convert.ToInt32(true), "");
+				// The device may read the buffer after WriteFile returns, so it stays pinned until
+				// the write has ended.
+				GCHandle pinnedBuffer = GCHandle.Alloc(writeBuffer, GCHandleType.Pinned);
 
 				try
 				{
@@ -289,12 +298,19 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 					switch (result)
 					{
 						case Win32Constants.WAIT_OBJECT_0:
+							// The event only says the write has ended; its outcome comes from the
+							// overlapped result.
+							if (!NativeMethods.GetOverlappedResult(this.WriteHandle, ref lpOverlapped, out bytesWritten, false))
+							{
+								throw new Exception(StringResources.StringTable.Decode(44600));
+							}
 							break;
 
 						case Win32Constants.WAIT_TIMEOUT:
-							// The pending write is cancelled before throwing so it cannot complete
-							// after this method has returned.
+							// The pending write is cancelled, and the cancellation waited for, before
+							// throwing so it cannot complete after this method has returned.
 							NativeMethods.CancelIoEx(this.WriteHandle, ref lpOverlapped);
+							NativeMethods.GetOverlappedResult(this.WriteHandle, ref lpOverlapped, out bytesWritten, true);
 							throw new Exception(StringResources.StringTable.Decode(44488));
 
 						case Win32Constants.WAIT_FAILED:
@@ -307,8 +323,9 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 				finally
 				{
 					// Runs on every path, including the throws above, so no event handle is left
-					// open.
+					// open and no buffer pinned.
 					NativeMethods.CloseHandle(lpOverlapped.EventHandle);
+					pinnedBuffer.Free();
 				}
 			}
 			else
@@ -368,23 +385,29 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 					{
 						if (!NativeMethods.ReadFile(this.ReadHandle, pBuffer, (uint)data.Length, out bytesRead, ref lpOverlapped))
 						{
-							uint result = NativeMethods.WaitForSingleObject(lpOverlapped.EventHandle, dwMilliseconds);
+							// Only a pending read signals the event later; a read that failed at once
+							// (e.g. the device was removed) counts as a failed wait.
+							uint result = Marshal.GetLastWin32Error() == Win32Constants.ERROR_IO_PENDING
+								? NativeMethods.WaitForSingleObject(lpOverlapped.EventHandle, dwMilliseconds)
+								: Win32Constants.WAIT_FAILED;
 							switch (result)
 							{
 								case Win32Constants.WAIT_OBJECT_0:
-									bResult = true;
 									msg = StringResources.StringTable.Decode(44650);
 									// Gets the number of bytes actually read, which limits the
-									// copy further down.
-									NativeMethods.GetOverlappedResult(this.ReadHandle, ref lpOverlapped, out bytesRead, false);
+									// copy further down; a read that ended in an error fails.
+									bResult = NativeMethods.GetOverlappedResult(this.ReadHandle, ref lpOverlapped, out bytesRead, false);
 									break;
 
 								case Win32Constants.WAIT_TIMEOUT:
 									bResult = false;
 									msg = StringResources.StringTable.Decode(44668);
 									// On timeout the read is cancelled and data stays an all-zero
-									// array of the full report length.
+									// array of the full report length. The cancellation is waited
+									// for, so the system is done with the buffer and the overlapped
+									// before the finally block frees them.
 									NativeMethods.CancelIoEx(this.ReadHandle, ref lpOverlapped);
+									NativeMethods.GetOverlappedResult(this.ReadHandle, ref lpOverlapped, out bytesRead, true);
 									break;
 
 								case Win32Constants.WAIT_FAILED:
@@ -471,6 +494,7 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			
 			if (((IntPtr)WriteHandle).ToInt32() == -1)
 			{
+				NativeMethods.CloseHandle(ReadHandle);
 				throw new HIDDeviceException(devicePath, StringResources.StringTable.Decode(44814));
 			}
 		}
@@ -511,6 +535,7 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			public const uint WAIT_OBJECT_0 = 0;
 			public const uint WAIT_TIMEOUT = 258;
 			public const uint WAIT_FAILED = 0xFFFFFFFF;
+			public const int ERROR_IO_PENDING = 997;
 			public const uint GENERIC_READ = 0x80000000;
 			public const uint GENERIC_WRITE = 0x40000000;
 		}

@@ -37,30 +37,37 @@ namespace GARREREL.TouchDeviceTools.Core.HID
             // -1 is the invalid handle value; when the call fails, nothing is yielded.
             if ((deviceInfoSet.ToInt64() != -1L))
             {
-                NativeMethods.DeviceInfoData deviceInfoData = CreateDeviceInfoData();
-                int i = 0;
-                while (NativeMethods.SetupDiEnumDeviceInfo(deviceInfoSet, i, ref deviceInfoData))
+                // The list is released however the caller's loop ends: at the last device, on a
+                // break or early stop, or when its body throws.
+                try
                 {
-                    i++;
-                    NativeMethods.DeviceInterfaceData interfaceData = new NativeMethods.DeviceInterfaceData();
-                    interfaceData.Size = Marshal.SizeOf(interfaceData);
-
-                    int j = 0;
-                    // One device can expose several interfaces, and each one yields its own path.
-                    while (NativeMethods.SetupDiEnumDeviceInterfaces(deviceInfoSet, ref deviceInfoData, ref classGuid, j, ref interfaceData))
+                    NativeMethods.DeviceInfoData deviceInfoData = CreateDeviceInfoData();
+                    int i = 0;
+                    while (NativeMethods.SetupDiEnumDeviceInfo(deviceInfoSet, i, ref deviceInfoData))
                     {
-                        j++;
+                        i++;
+                        NativeMethods.DeviceInterfaceData interfaceData = new NativeMethods.DeviceInterfaceData();
+                        interfaceData.Size = Marshal.SizeOf(interfaceData);
 
-                        // This can be null when the detail call fails; HIDDevicePath then reports
-                        // VID and PID as -1.
-                        string devicePath = GetDevicePath(deviceInfoSet, interfaceData);
+                        int j = 0;
+                        // One device can expose several interfaces, and each one yields its own path.
+                        while (NativeMethods.SetupDiEnumDeviceInterfaces(deviceInfoSet, ref deviceInfoData, ref classGuid, j, ref interfaceData))
+                        {
+                            j++;
 
-                        // yield return the device
-                        yield return new HIDDevicePath(devicePath);
+                            // This can be null when the detail call fails; HIDDevicePath then reports
+                            // VID and PID as -1.
+                            string devicePath = GetDevicePath(deviceInfoSet, interfaceData);
+
+                            // yield return the device
+                            yield return new HIDDevicePath(devicePath);
+                        }
                     }
                 }
-
-                NativeMethods.SetupDiDestroyDeviceInfoList(deviceInfoSet);
+                finally
+                {
+                    NativeMethods.SetupDiDestroyDeviceInfoList(deviceInfoSet);
+                }
             }
         }
 
