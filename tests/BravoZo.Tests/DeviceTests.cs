@@ -177,20 +177,25 @@ namespace BravoZo.Tests
             }
         }
 
-        // The device stand-in, at a path no watcher filter matches (so no window of the other tests
-        // connects to it) and found as the enumerator finds it: after a restart it has a new path.
-        static HIDDevice OpenDevice()
+        internal static readonly string DeviceImage = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.image");
+
+        // The device stand-in (it reads its file once per run), at a path no watcher filter matches
+        // (so no window of the other tests connects to it) and found as the enumerator finds it:
+        // after a restart it has a new path.
+        internal static string FindDevice()
         {
             if (Environment.GetEnvironmentVariable("BRAVOZO_DEVICE") == null)
             {
                 string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.tests");
-                File.WriteAllText(file, @"path = \\?\hid#vid_1a86&pid_e2e3#tests");
+                File.WriteAllText(file, @"path = \\?\hid#vid_1a86&pid_e2e3#tests" + "\nimage = " + DeviceImage + "\nupgrade_ack = 1\nupgrade_status = 1\n");
                 Environment.SetEnvironmentVariable("BRAVOZO_DEVICE", file);
             }
             HIDDevicePath found = null;
             SpinWait.SpinUntil(() => (found = HIDDeviceEnumerator.EnumerateDevicePath().FirstOrDefault()) != null, 10000);
-            return HIDDevice.Open(found.Path);
+            return found.Path;
         }
+
+        static HIDDevice OpenDevice() => HIDDevice.Open(FindDevice());
 
         [Fact]
         public async Task ReadWithoutTimeoutFromARemovedDeviceFailsInsteadOfHanging()

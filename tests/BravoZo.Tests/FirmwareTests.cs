@@ -100,12 +100,9 @@ namespace BravoZo.Tests
         [Fact]
         public void FileUnderTenPagesIsSentAndFlashedWhole()
         {
-            // The device stand-in, at a path that no watcher filter matches, so no window finds it.
-            string path = @"\\?\hid#vid_1a86&pid_e2e3#FirmwareTests", image = TempFile(new byte[0]);
-            Environment.SetEnvironmentVariable("BRAVOZO_DEVICE", TempFile(Encoding.ASCII.GetBytes(
-                "path = " + path + "\nimage = " + image + "\nupgrade_ack = 1\nupgrade_status = 1\n")));
+            string image = DeviceTests.DeviceImage;
             var tester = new FirmwareUpgrader("PhysicsReadRawData");
-            tester.SetDevicePath(path);
+            tester.SetDevicePath(DeviceTests.FindDevice());
             var results = new List<bool>();
             tester.AddConnectionResultChanged(results.Add);
             tester.AddCompleted(results.Add);

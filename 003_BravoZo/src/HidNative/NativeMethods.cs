@@ -52,7 +52,7 @@ namespace HidNative
         /// SetLastError is not set on this import, so Marshal.GetLastWin32Error after a failed
         /// write cannot be relied on.
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "WriteFile", CharSet = CharSet.Unicode)]
+        [DllImport("kernel32.dll", EntryPoint = "WriteFile", CharSet = CharSet.Unicode, SetLastError = true)]
         internal static extern bool WriteFile(IntPtr hFile, byte[] buffer, uint numberOfBytesToWrite, out uint numberOfBytesWritten, [In] ref System.Threading.NativeOverlapped overlapped);
 
         [DllImport("setupapi.dll", CharSet = CharSet.Unicode, EntryPoint = "SetupDiEnumDeviceInfo")]

@@ -293,8 +293,10 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 
 				try
 				{
-					NativeMethods.WriteFile(this.WriteHandle, writeBuffer, (uint)writeBuffer.Length, out bytesWritten, ref lpOverlapped);
-					uint result = NativeMethods.WaitForSingleObject(lpOverlapped.EventHandle, dwMilliseconds);
+					// As with a read, a write that failed at once (not pending) counts as a failed wait.
+					uint result = NativeMethods.WriteFile(this.WriteHandle, writeBuffer, (uint)writeBuffer.Length, out bytesWritten, ref lpOverlapped) || Marshal.GetLastWin32Error() == Win32Constants.ERROR_IO_PENDING
+						? NativeMethods.WaitForSingleObject(lpOverlapped.EventHandle, dwMilliseconds)
+						: Win32Constants.WAIT_FAILED;
 					switch (result)
 					{
 						case Win32Constants.WAIT_OBJECT_0:
