@@ -551,7 +551,8 @@ namespace BravoZo
                 {
                     // The maximized bounds are set to the working area, so the taskbar stays
                     // visible.
-                    this.MaximizedBounds = new Rectangle(Screen.FromControl(this).WorkingArea.X - Screen.FromControl(this).Bounds.X, Screen.FromControl(this).WorkingArea.Y - Screen.FromControl(this).Bounds.Y, Screen.FromControl(this).WorkingArea.Width, Screen.FromControl(this).WorkingArea.Height);
+                    Screen screen = Screen.FromControl(this);
+                    this.MaximizedBounds = new Rectangle(screen.WorkingArea.X - screen.Bounds.X, screen.WorkingArea.Y - screen.Bounds.Y, screen.WorkingArea.Width, screen.WorkingArea.Height);
                     this.WindowState = FormWindowState.Maximized;
                 }
             }
