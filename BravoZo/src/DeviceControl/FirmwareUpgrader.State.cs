@@ -155,7 +155,7 @@ namespace DeviceControl
         private ChipPlatform? chipPlatform;
         private PressureSensitivePenStatusEnum? penStatus;
 
-        // Subscribers; the Add… and Remove… methods below and in FormMassage.Event.cs change them.
+        // Subscribers; the Add… and Remove… methods below and in FirmwareUpgrader.Events.cs change them.
         private Action<bool?> connectionChanged;
         private Action<ChipPlatform?> ohg3xNTPAS;
         private Action<string> logMessageReceived;
