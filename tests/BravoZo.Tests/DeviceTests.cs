@@ -62,12 +62,12 @@ namespace BravoZo.Tests
                 FirmwareUpgrader tester = form.GetTester();
                 tester.AddChipPlatformChanged((Action<ChipPlatform?>)Delegate.CreateDelegate(typeof(Action<ChipPlatform?>), form, "ShowChipInfo"));
                 Receive(tester, 6, 0xAB);
-                Assert.Null(tester.Fq8sv4S2iv());
+                Assert.Null(tester.GetChipPlatform());
                 Receive(tester, 6, 0xAB, 1);
-                Assert.Equal(ChipPlatform.PLATFORM_MSC, tester.Fq8sv4S2iv());
+                Assert.Equal(ChipPlatform.PLATFORM_MSC, tester.GetChipPlatform());
                 Assert.Equal("PLATFORM_MSC", Get<Label>(form, "chipPlatformLabel").Text);
                 Receive(tester, 6, 0xAB, 2);
-                Assert.Equal(ChipPlatform.PLATFORM_HID, tester.Fq8sv4S2iv());
+                Assert.Equal(ChipPlatform.PLATFORM_HID, tester.GetChipPlatform());
                 Assert.Equal("PLATFORM_HID", Get<Label>(form, "labelSide43").Text);
             }
         }

@@ -12,7 +12,7 @@ namespace BravoZo
         private GARREREL_ProgressButton TargetModuleSelectButton_FirmwareUpgrade;
         private GARREREL_ProgressButton TargetModuleSelectButton_TouchDeviceSettings;
         private GARREREL_ProgressButton TargetModuleSelectButton_PressureSensitivePenSettings;
-        private System.Windows.Forms.PictureBox JOENNA1x9L;
+        private System.Windows.Forms.PictureBox pictureBoxFolded;
         private System.Windows.Forms.Label labelSideA;
         private System.Windows.Forms.Label labelSideC;
         private System.Windows.Forms.PictureBox picStatusRight;
@@ -78,7 +78,7 @@ namespace BravoZo
             this.labelStatus = new System.Windows.Forms.Label();
             this.panelLeft = new System.Windows.Forms.Panel();
             this.panelDetails = new System.Windows.Forms.Panel();
-            this.JOENNA1x9L = new System.Windows.Forms.PictureBox();
+            this.pictureBoxFolded = new System.Windows.Forms.PictureBox();
             this.chartLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.chartQuinary = new Chart();
             this.chartOne = new Chart();
@@ -330,7 +330,7 @@ namespace BravoZo
             this.menu_App.SuspendLayout();
             this.menuChart.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picStatusLeft)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.JOENNA1x9L)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxFolded)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureDetails)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureResult)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.fileIcon)).BeginInit();
@@ -708,7 +708,7 @@ namespace BravoZo
             // 
             // panelDetails
             // 
-            this.panelDetails.Controls.Add(this.JOENNA1x9L);
+            this.panelDetails.Controls.Add(this.pictureBoxFolded);
             this.panelDetails.Controls.Add(this.chartLayoutPanel);
             this.panelDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelDetails.Name = "panelDetails";
@@ -716,15 +716,15 @@ namespace BravoZo
             this.panelDetails.Paint += new System.Windows.Forms.PaintEventHandler(this.DrawDividerLine);
             this.panelDetails.SizeChanged += new System.EventHandler(this.RepaintShadow);
             // 
-            // JOENNA1x9L
+            // pictureBoxFolded
             // 
-            this.JOENNA1x9L.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.JOENNA1x9L.Image = Properties.Resources.GetBitmap14();
-            this.JOENNA1x9L.Name = "JOENNA1x9L";
-            this.JOENNA1x9L.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
-            this.JOENNA1x9L.TabIndex = 0;
-            this.JOENNA1x9L.Visible = false;
-            this.JOENNA1x9L.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ToggleFold);
+            this.pictureBoxFolded.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pictureBoxFolded.Image = Properties.Resources.GetBitmap14();
+            this.pictureBoxFolded.Name = "pictureBoxFolded";
+            this.pictureBoxFolded.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.pictureBoxFolded.TabIndex = 0;
+            this.pictureBoxFolded.Visible = false;
+            this.pictureBoxFolded.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ToggleFold);
             // 
             // chartLayoutPanel
             // 
@@ -2491,7 +2491,7 @@ namespace BravoZo
             this.panelRight.PerformLayout();
             this.contentPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picStatusLeft)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.JOENNA1x9L)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxFolded)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureDetails)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureResult)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.fileIcon)).EndInit();

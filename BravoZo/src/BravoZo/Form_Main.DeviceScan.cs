@@ -112,7 +112,7 @@ namespace BravoZo
             {
                 try
                 {
-                    var result = await GetTester().AutoFlashJs2Ic();
+                    var result = await GetTester().ConnectAsync();
                     if (!result.Succeed)
                     {
                         log.Error("Flash JS2 IC error.");
@@ -187,7 +187,7 @@ namespace BravoZo
             }
             try
             {
-                var result = await GetTester().AutoFlashJs2Ic();
+                var result = await GetTester().ConnectAsync();
                 if (!result.Succeed)
                 {
                     // Unlike startup, a failed flash result here is only logged and the signal

@@ -80,7 +80,7 @@ namespace BravoZo
                 // The module for the current mode is run again so its texts come out in the new
                 // language, and it is awaited before the sensing-command button text is chosen.
                 await RunTargetModuleAsync(this.currentTestMode);
-                if (GetTester().H7HsasbMQa())
+                if (GetTester().IsRecording())
                 {
                     languageText = Startup.GetLanguageParam().Translate("感測指令:0x0D, 0x04");
                 }
@@ -105,13 +105,13 @@ namespace BravoZo
                 foldPanel.IsFolded = wasFolded;
                 if (foldPanel.IsFolded)
                 {
-                    this.JOENNA1x9L.Visible = true;
+                    this.pictureBoxFolded.Visible = true;
                     this.chartLayoutPanel.Visible = false;
                 }
                 else
                 {
 
-                    this.JOENNA1x9L.Visible = false;
+                    this.pictureBoxFolded.Visible = false;
                     this.chartLayoutPanel.Visible = true;
                 }
             }
@@ -162,7 +162,7 @@ namespace BravoZo
 
                 if (foldPanel.IsFolded)
                 {
-                    this.JOENNA1x9L.Visible = true;
+                    this.pictureBoxFolded.Visible = true;
                 }
 
                 Settings.Default.Language = "en-US";
@@ -176,13 +176,13 @@ namespace BravoZo
                 foldPanel.IsFolded = wasFolded;
                 if (foldPanel.IsFolded)
                 {
-                    this.JOENNA1x9L.Visible = true;
+                    this.pictureBoxFolded.Visible = true;
                     this.chartLayoutPanel.Visible = false;
                 }
                 else
                 {
 
-                    this.JOENNA1x9L.Visible = false;
+                    this.pictureBoxFolded.Visible = false;
                     this.chartLayoutPanel.Visible = true;
                 }
             }
@@ -208,7 +208,7 @@ namespace BravoZo
         {
             if (panelStatus.Visible)
             {
-                await GetTester()?.uiTf52UoPO();
+                await GetTester()?.QueryReadyAsync();
             }
         }
 
@@ -220,8 +220,8 @@ namespace BravoZo
         {
             try
             {
-                GetSequencer().nnH6zrQTTd();
-                await GetTester().NBNfn6WGxa();
+                GetSequencer().Stop();
+                await GetTester().DisconnectAsync();
                 Startup.LogInfo("doBreed()");
             }
             catch
@@ -243,7 +243,7 @@ namespace BravoZo
                 #region DoBreed
                 try
                 {
-                    await GetTester().NBNfn6WGxa();
+                    await GetTester().DisconnectAsync();
                 }
                 catch (Exception ex)
                 {

@@ -88,7 +88,7 @@ namespace BravoZo
             // The sequencer is initialized before its handlers are added and before Launch, so no
             // window or device-loss event is raised before it has a handler.
             GetSequencer().Initialize(200);
-            GetSequencer().AddNewProcessWindowDetected(ShowMessagePair);
+            GetSequencer().AddDeviceFound(ShowMessagePair);
             GetSequencer().DeviceLost += StartDeviceScan;
             GetSequencer().Launch();
         }

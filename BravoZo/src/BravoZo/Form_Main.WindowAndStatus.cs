@@ -168,7 +168,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		if (foldPanel.IsFolded)
 		{
 			chartLayoutPanel.Visible = false;
-			JOENNA1x9L.Visible = true;
+			pictureBoxFolded.Visible = true;
 		}
 	}
 
@@ -177,7 +177,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		if (!foldPanel.IsFolded)
 		{
-			JOENNA1x9L.Visible = false;
+			pictureBoxFolded.Visible = false;
 			chartLayoutPanel.Visible = true;
 		}
 	}
@@ -325,9 +325,9 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 			signalTimer.Stop();
 			alarmPlayer.Stop();
 		}
-		if (GetTester().H7HsasbMQa())
+		if (GetTester().IsRecording())
 		{
-			GetTester().ey8f4I9j1B();
+			GetTester().StopRecording();
 		}
 		((Control)buttonStep9).Visible = true;
 	}
@@ -458,7 +458,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		{
 			chipPlatformLabel.Text = e.Value.ToString();
 			chipInfoLayout.Visible = true;
-			labelSide43.Text = GetTester().Fq8sv4S2iv().Value.ToString();
+			labelSide43.Text = GetTester().GetChipPlatform().Value.ToString();
 			layoutSide17.Visible = true;
 		}
 		else

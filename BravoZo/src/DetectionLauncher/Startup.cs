@@ -21,7 +21,7 @@ namespace DetectionLauncher
     {
         static BravoZo.Form_Main form_Main;//主界面
         static string m_ProjectPath;
-        static Localization.LanguageResources CHCOlyV8VH;
+        static Localization.LanguageResources m_LanguageParam;
 
         private static readonly string m_LogFileName = StringTable.Decode(40510);
 
@@ -75,13 +75,13 @@ namespace DetectionLauncher
         //获取中英切换语言参数
         internal static Localization.LanguageResources GetLanguageParam()
         {
-            return CHCOlyV8VH;
+            return m_LanguageParam;
         }
 
         //设置中英切换语言参数
         private static void SetLanguageParam(Localization.LanguageResources param)
         {
-            CHCOlyV8VH = param;
+            m_LanguageParam = param;
         }
 
         //获取配置文件路径

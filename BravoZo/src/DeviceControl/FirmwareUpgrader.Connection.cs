@@ -16,7 +16,7 @@ namespace DeviceControl
         /// <summary>
         /// 连接设备
         /// </summary>
-        public async Task<ExecutionResult> AutoFlashJs2Ic()
+        public async Task<ExecutionResult> ConnectAsync()
         {
 
             // Calling this while already connected returns success without reopening or starting a
@@ -72,7 +72,7 @@ namespace DeviceControl
         /// <summary>
         /// 断开设备
         /// </summary>
-        public async Task NBNfn6WGxa()
+        public async Task DisconnectAsync()
         {
 
             if (IsPenDown())
@@ -113,7 +113,7 @@ namespace DeviceControl
         /// </summary>
         /// <param name="_token"></param>
         /// <returns></returns>
-        private async Task WRXbftapQZ(object _token)
+        private async Task SendKeepAliveAsync(object _token)
         {
 
             logger.Verbose(StringTable.Decode(47368));

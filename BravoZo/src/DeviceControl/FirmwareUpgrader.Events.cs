@@ -33,26 +33,26 @@ namespace DeviceControl
         {
             // This is the same compare-and-swap retry as the removal methods, so concurrent
             // subscribers are never lost.
-            Action<ChipPlatform?> current = ohg3xNTPAS;
+            Action<ChipPlatform?> current = chipPlatformChanged;
             Action<ChipPlatform?> previous;
             do
             {
                 previous = current;
                 Action<ChipPlatform?> updated = (Action<ChipPlatform?>)Delegate.Combine(previous, handler);
-                current = Interlocked.CompareExchange(ref ohg3xNTPAS, updated, previous);
+                current = Interlocked.CompareExchange(ref chipPlatformChanged, updated, previous);
             }
             while (current != previous);
         }
 
         public void RemoveChipPlatformChanged(Action<ChipPlatform?> handler)
         {
-            Action<ChipPlatform?> current = ohg3xNTPAS;
+            Action<ChipPlatform?> current = chipPlatformChanged;
             Action<ChipPlatform?> previous;
             do
             {
                 previous = current;
                 Action<ChipPlatform?> updated = (Action<ChipPlatform?>)Delegate.Remove(previous, handler);
-                current = Interlocked.CompareExchange(ref ohg3xNTPAS, updated, previous);
+                current = Interlocked.CompareExchange(ref chipPlatformChanged, updated, previous);
             }
             while (current != previous);
         }
@@ -141,16 +141,15 @@ namespace DeviceControl
             // in place instead of replacing them.
             headerLimit = 50;
             receiveBuffer = new byte[5000];
-            WYTMynk2th = "";
             reportLength = 59;
             rawSamples = new List<int>();
-            dILMS7qUCC = new List<int>();
+            filteredSamples = new List<int>();
             pressures = new List<int>();
             baselineSamples = new List<int>();
             noiseSamples = new List<int>();
             errorSamples = new List<int>();
             frameCount2 = 40;
-            FmVModiOub = TimeSpan.FromSeconds(15.0);
+            restartTimeout = TimeSpan.FromSeconds(15.0);
             readHandlers = new List<HIDDeviceAsyncReadHandler>();
             readTimeout2 = TimeSpan.FromSeconds(1.0);
             pollInterval = TimeSpan.FromSeconds(1.0);
@@ -182,7 +181,7 @@ namespace DeviceControl
             // The state is set before the final initialisation call runs, so that call already
             // sees a valid ChannelState.
             SetState(new ScanBuffers.ChannelState());
-            CMixIje5aV();
+            RegisterReadHandlers();
         }
 
         public async Task<bool> ReconnectAsync(int retryCount = 3, int retryInterval = 1000)
@@ -257,7 +256,7 @@ namespace DeviceControl
         public async Task StopAsync()
         {
             logger.Verbose(StringResources.StringTable.Decode(42951));
-            await NBNfn6WGxa();
+            await DisconnectAsync();
             SetLastMessage(StringResources.StringTable.Decode(43011));
             GetRawSamples().Clear();
             StopTest();
@@ -312,7 +311,7 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42949));
             await Task.Run(delegate
             {
-                WRXbftapQZ(token);
+                SendKeepAliveAsync(token);
             });
         }
 

@@ -164,7 +164,7 @@ namespace DeviceControl
 
             try
             {
-                var result = await QueryDevicePathAsync(GetFirmwareVersion(), TimeSpan.FromSeconds(15));
+                var result = await QueryDevicePathAsync(GetFirmwareVersion(), restartTimeout);
                 if (!result.Succeed)
                 {
                     logger.Error("重连设备失败");

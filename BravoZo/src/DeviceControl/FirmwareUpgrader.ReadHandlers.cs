@@ -88,19 +88,19 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CMixIje5aV()
+        private void RegisterReadHandlers()
         {
             // Each handler is keyed by a two-byte report prefix; the first byte is 6 for all of
             // them and the second selects the report type.
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAB }, HandleChipPlatform));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAC }, HandleFirmwareVersion));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xE9 }, HandleSerialNumber));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAC }, HandleModel));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xE9 }, HandleFirmwareVersion));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAE }, HandleTouchMode));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x21 }, HandleStreamToggle));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x21 }, HandleReady));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x22 }, OnKTProtect2Response));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x1F }, HandleValueReport));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x20 }, HandleFlagClear));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x23 }, HandleVersionReport));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x1F }, HandlePenSignal));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x20 }, HandleTouchInactive));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x23 }, HandleSerialNumber));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x24 }, HandlePenStatus));
         }
 
@@ -123,7 +123,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleFirmwareVersion(IEnumerable<byte> e)
+        private void HandleModel(IEnumerable<byte> e)
         {
             var x = e.ToList();
             #region return: 校验字节数量是否正常
@@ -137,7 +137,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleSerialNumber(IEnumerable<byte> e)
+        private void HandleFirmwareVersion(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
             var x = e.ToList();
@@ -208,7 +208,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleStreamToggle(IEnumerable<byte> e)
+        private void HandleReady(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
             var x = e.ToList();
@@ -229,7 +229,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleValueReport(IEnumerable<byte> e)
+        private void HandlePenSignal(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
             var x = e.ToList();
@@ -249,7 +249,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleFlagClear(IEnumerable<byte> e)
+        private void HandleTouchInactive(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
             var x = e.ToList();
@@ -264,7 +264,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleVersionReport(IEnumerable<byte> e)
+        private void HandleSerialNumber(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
             var x = e.ToList();
@@ -276,8 +276,7 @@ namespace DeviceControl
                 return;
             }
             #endregion
-            // Built from bytes 2 to 4 and stored as the serial number, although the report is
-            // routed as a version report.
+            // Built from bytes 2 to 4 and stored as the serial number.
             string serialNumber = string.Format(StringResources.StringTable.Decode(43642), x[2], x[3], x[4]);
             logger.Information(StringResources.StringTable.Decode(43668) + serialNumber + StringResources.StringTable.Decode(43714));
             SetSerialNumber(serialNumber);

@@ -71,16 +71,15 @@ namespace DeviceControl
         // Set in the constructor.
         private int headerLimit;
         private byte[] receiveBuffer;
-        private string WYTMynk2th;
         private int reportLength;
         private List<int> rawSamples;
-        private List<int> dILMS7qUCC;
+        private List<int> filteredSamples;
         private List<int> pressures;
         private List<int> baselineSamples;
         private List<int> noiseSamples;
         private List<int> errorSamples;
         private int frameCount2;
-        private TimeSpan FmVModiOub;
+        private TimeSpan restartTimeout;
         private List<HIDDeviceAsyncReadHandler> readHandlers;
         private TimeSpan readTimeout2;
         private TimeSpan pollInterval;
@@ -157,7 +156,7 @@ namespace DeviceControl
 
         // Subscribers; the Add… and Remove… methods below and in FirmwareUpgrader.Events.cs change them.
         private Action<bool?> connectionChanged;
-        private Action<ChipPlatform?> ohg3xNTPAS;
+        private Action<ChipPlatform?> chipPlatformChanged;
         private Action<string> logMessageReceived;
         private Action<string> errorReceived;
         private Action<PressureSensitivePenStatusEnum?> onPenStatusChanged;
@@ -220,7 +219,7 @@ namespace DeviceControl
         private int[] GetHeightValues() => heightValues;
         private int[] GetTimestamps() => timestamps;
         private List<int> GetRawSamples() => rawSamples;
-        private List<int> GetFilteredSamples() => dILMS7qUCC;
+        private List<int> GetFilteredSamples() => filteredSamples;
         private List<int> GetSmoothedSamples() => pressures;
         private List<int> GetBaselineSamples() => baselineSamples;
         private List<int> GetNoiseSamples() => noiseSamples;
@@ -235,8 +234,6 @@ namespace DeviceControl
         public void SetFrameCount(int value) => SetBrokenTubThreshold(value);
 
         public bool IsRecording() => Recorder != null && Recorder.Recording;
-        public bool H7HsasbMQa() => IsRecording();
-        public void ey8f4I9j1B() => StopRecording();
 
         /// <summary>
         /// The signal test runs PollAsync over the assembled frames until StopTest.
@@ -328,11 +325,10 @@ namespace DeviceControl
         private void SetChipPlatform(ChipPlatform value)
         {
             chipPlatform = value;
-            ohg3xNTPAS?.Invoke(value);
+            chipPlatformChanged?.Invoke(value);
         }
 
-        private ChipPlatform? GetChipPlatform() => chipPlatform;
-        public ChipPlatform? Fq8sv4S2iv() => GetChipPlatform();
+        public ChipPlatform? GetChipPlatform() => chipPlatform;
 
         private void SetPenStatus(PressureSensitivePenStatusEnum? value)
         {

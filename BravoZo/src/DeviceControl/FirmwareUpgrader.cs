@@ -442,7 +442,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> uiTf52UoPO()
+        public Task<ExecutionResult> QueryReadyAsync()
         {
             return SetModeAsync();
         }

@@ -48,7 +48,7 @@ namespace DeviceWatching
             PollInterval = pollInterval;
         }
 
-        public void AddNewProcessWindowDetected(Action<Tuple<string, string>> handler)
+        public void AddDeviceFound(Action<Tuple<string, string>> handler)
         {
             DeviceFound += handler;
         }
@@ -83,7 +83,7 @@ namespace DeviceWatching
             _thread.Start();
         }
 
-        public void nnH6zrQTTd()
+        public void Stop()
         {
             // Abort may not take effect at once, so it repeats until the thread has ended.
             while (_thread != null && _thread.IsAlive)
