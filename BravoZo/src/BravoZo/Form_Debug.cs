@@ -320,7 +320,7 @@ namespace BravoZo
             // 
             this.button_Close.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.button_Close.BackColor = System.Drawing.Color.Transparent;
-            this.button_Close.ButtonImage = Properties.Resources.GetBitmap02();
+            this.button_Close.ButtonImage = Properties.Resources.GetAcceptButtonBitmap();
             this.button_Close.ImageLocation = new System.Drawing.Point(13, 8);
             this.button_Close.ImageSize = new System.Drawing.Size(15, 15);
             this.button_Close.Location = new System.Drawing.Point(660, 0);
@@ -364,7 +364,7 @@ namespace BravoZo
             this.button_Ps.BorderColor = System.Drawing.Color.FromArgb(46, 104, 239);
             this.button_Ps.BorderWidth = 2F;
             this.button_Ps.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 12F);
-            this.button_Ps.Icon = Properties.Resources.GetBitmap25();
+            this.button_Ps.Icon = Properties.Resources.GetSaveIconBitmap();
             this.button_Ps.IconLocation = new System.Drawing.Point(8, 8);
             this.button_Ps.IconSize = new System.Drawing.Size(30, 30);
             this.button_Ps.Location = new System.Drawing.Point(534, 331);
@@ -384,7 +384,7 @@ namespace BravoZo
             // pictureBox_Icon
             // 
             this.pictureBox_Icon.BackColor = System.Drawing.Color.Transparent;
-            this.pictureBox_Icon.Image = Properties.Resources.GetBitmap17();
+            this.pictureBox_Icon.Image = Properties.Resources.GetDeleteButtonBitmap();
             this.pictureBox_Icon.Location = new System.Drawing.Point(4, 1);
             this.pictureBox_Icon.Name = "pictureBox_Icon";
             this.pictureBox_Icon.Size = new System.Drawing.Size(35, 35);

@@ -143,7 +143,7 @@ namespace BravoZo
             // 
             resources.ApplyResources(this.dalretix_FlatStyleButton_CloseForm, "dalretix_FlatStyleButton_CloseForm");
             this.dalretix_FlatStyleButton_CloseForm.BackColor = Color.Transparent;
-            this.dalretix_FlatStyleButton_CloseForm.ButtonImage = Resources.GetBitmap02();
+            this.dalretix_FlatStyleButton_CloseForm.ButtonImage = Resources.GetAcceptButtonBitmap();
             this.dalretix_FlatStyleButton_CloseForm.ImageLocation = new Point(12, 5);
             this.dalretix_FlatStyleButton_CloseForm.ImageSize = new Size(15, 15);
             this.dalretix_FlatStyleButton_CloseForm.MouseDownColor = Color.DarkRed;
@@ -156,8 +156,8 @@ namespace BravoZo
             // 
             resources.ApplyResources(this.pictureBox_Icon, "pictureBox_Icon");
             this.pictureBox_Icon.BackColor = Color.Transparent;
-            this.pictureBox_Icon.Image = Resources.GetBitmap11();
-            this.pictureBox_Icon.InitialImage = Resources.GetBitmap11();
+            this.pictureBox_Icon.Image = Resources.GetLogWatchIconBitmap();
+            this.pictureBox_Icon.InitialImage = Resources.GetLogWatchIconBitmap();
             this.pictureBox_Icon.Name = "pictureBox_Icon";
             this.pictureBox_Icon.TabStop = false;
             this.pictureBox_Icon.MouseDoubleClick += new MouseEventHandler(this.richTextBox_Msg_MouseDoubleClick);

@@ -673,7 +673,7 @@ namespace BravoZo
             // 
             // picStatusLeft
             // 
-            this.picStatusLeft.Image = Properties.Resources.GetBitmap28();
+            this.picStatusLeft.Image = Properties.Resources.GetBlueIconBitmap();
             this.picStatusLeft.Location = new System.Drawing.Point(10, 10);
             this.picStatusLeft.Name = "picStatusLeft";
             this.picStatusLeft.Size = new System.Drawing.Size(40, 40);
@@ -719,7 +719,7 @@ namespace BravoZo
             // pictureBoxFolded
             // 
             this.pictureBoxFolded.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pictureBoxFolded.Image = Properties.Resources.GetBitmap14();
+            this.pictureBoxFolded.Image = Properties.Resources.GetModelInfoBitmap();
             this.pictureBoxFolded.Name = "pictureBoxFolded";
             this.pictureBoxFolded.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
             this.pictureBoxFolded.TabIndex = 0;
@@ -1067,7 +1067,7 @@ namespace BravoZo
             // fileIcon
             // 
             this.fileIcon.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.fileIcon.Image = Properties.Resources.GetBitmap24();
+            this.fileIcon.Image = Properties.Resources.GetCopyBitmap();
             this.fileIcon.Name = "fileIcon";
             this.fileIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.fileIcon.TabIndex = 1;
@@ -1145,7 +1145,7 @@ namespace BravoZo
             // emptyIcon
             // 
             this.emptyIcon.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.emptyIcon.Image = Properties.Resources.GetBitmap12();
+            this.emptyIcon.Image = Properties.Resources.GetGotItBitmap();
             this.emptyIcon.Name = "emptyIcon";
             this.emptyIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.emptyIcon.TabIndex = 1;
@@ -1659,7 +1659,7 @@ namespace BravoZo
             // picStatusRight
             // 
             this.picStatusRight.Dock = System.Windows.Forms.DockStyle.Top;
-            this.picStatusRight.Image = Properties.Resources.GetBitmap28();
+            this.picStatusRight.Image = Properties.Resources.GetBlueIconBitmap();
             this.picStatusRight.Name = "picStatusRight";
             this.picStatusRight.Size = new System.Drawing.Size(200, 50);
             this.picStatusRight.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
@@ -2035,7 +2035,7 @@ namespace BravoZo
             // 
             // dockPanel
             // 
-            this.dockPanel.BackgroundImage = Properties.Resources.GetBitmap18();
+            this.dockPanel.BackgroundImage = Properties.Resources.GetDockPanelBackgroundBitmap();
             this.dockPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.dockPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.dockPanel.Name = "dockPanel";
@@ -2140,7 +2140,7 @@ namespace BravoZo
             // 
             this.picBox_AppIcon.BackColor = System.Drawing.Color.Transparent;
             this.picBox_AppIcon.ContextMenuStrip = this.menu_App;
-            this.picBox_AppIcon.Image = Properties.Resources.GetBitmap06();
+            this.picBox_AppIcon.Image = Properties.Resources.GetGarrerelLogoBitmap();
             this.picBox_AppIcon.Location = new System.Drawing.Point(4, 2);
             this.picBox_AppIcon.Name = "picBox_AppIcon";
             this.picBox_AppIcon.Size = new System.Drawing.Size(36, 36);
@@ -2195,7 +2195,7 @@ namespace BravoZo
             // 
             this.picBox_TitleBar_ExceptionWarning.BackColor = System.Drawing.Color.Transparent;
             this.picBox_TitleBar_ExceptionWarning.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.picBox_TitleBar_ExceptionWarning.Image = Properties.Resources.GetBitmap01();
+            this.picBox_TitleBar_ExceptionWarning.Image = Properties.Resources.GetRejectButtonBitmap();
             this.picBox_TitleBar_ExceptionWarning.Name = "picBox_TitleBar_ExceptionWarning";
             this.picBox_TitleBar_ExceptionWarning.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.picBox_TitleBar_ExceptionWarning.TabIndex = 0;
@@ -2204,7 +2204,7 @@ namespace BravoZo
             // btnMenu
             // 
             this.btnMenu.BackColor = System.Drawing.Color.Transparent;
-            this.btnMenu.ButtonImage = Properties.Resources.GetBitmap07();
+            this.btnMenu.ButtonImage = Properties.Resources.GetSettingBitmap();
             this.btnMenu.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnMenu.ImageLocation = new System.Drawing.Point(12, 12);
             this.btnMenu.ImageSize = new System.Drawing.Size(15, 15);
@@ -2219,7 +2219,7 @@ namespace BravoZo
             // btn_TitleBar_FormMinimize
             // 
             this.btn_TitleBar_FormMinimize.BackColor = System.Drawing.Color.Transparent;
-            this.btn_TitleBar_FormMinimize.ButtonImage = Properties.Resources.GetBitmap20();
+            this.btn_TitleBar_FormMinimize.ButtonImage = Properties.Resources.GetMinimizeButtonBitmap();
             this.btn_TitleBar_FormMinimize.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn_TitleBar_FormMinimize.ImageLocation = new System.Drawing.Point(12, 12);
             this.btn_TitleBar_FormMinimize.ImageSize = new System.Drawing.Size(15, 15);
@@ -2234,7 +2234,7 @@ namespace BravoZo
             // btn_TitleBar_FormMaximize
             // 
             this.btn_TitleBar_FormMaximize.BackColor = System.Drawing.Color.Transparent;
-            this.btn_TitleBar_FormMaximize.ButtonImage = Properties.Resources.GetBitmap22();
+            this.btn_TitleBar_FormMaximize.ButtonImage = Properties.Resources.GetMaximizeButtonBitmap();
             this.btn_TitleBar_FormMaximize.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn_TitleBar_FormMaximize.ImageLocation = new System.Drawing.Point(12, 12);
             this.btn_TitleBar_FormMaximize.ImageSize = new System.Drawing.Size(15, 15);
@@ -2249,7 +2249,7 @@ namespace BravoZo
             // btn_TitleBar_CloseForm
             // 
             this.btn_TitleBar_CloseForm.BackColor = System.Drawing.Color.Transparent;
-            this.btn_TitleBar_CloseForm.ButtonImage = Properties.Resources.GetBitmap02();
+            this.btn_TitleBar_CloseForm.ButtonImage = Properties.Resources.GetAcceptButtonBitmap();
             this.btn_TitleBar_CloseForm.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btn_TitleBar_CloseForm.ImageLocation = new System.Drawing.Point(12, 12);
             this.btn_TitleBar_CloseForm.ImageSize = new System.Drawing.Size(15, 15);

@@ -41,7 +41,7 @@ namespace BravoZo
                 this.labelSideC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
                 this.labelSide23.Text = this.GetTester().GetChipInfo().Note.ToString();
                 this.labelSideA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
-                this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBitmap27();
+                this.picStatusLeft.Image = BravoZo.Properties.Resources.GetConnectedStatusBitmap();
                 this.labelLogo.Text = Startup.GetLanguageParam().GetString(Res.RS1082);
                 this.layoutSide11.Visible = true;
                 // The file name row and its two side sections appear only when the tester reports
@@ -59,7 +59,7 @@ namespace BravoZo
                     this.layoutSide23.Visible = false;
                     this.layoutSide25.Visible = false;
                 }
-                this.picStatusRight.Image = BravoZo.Properties.Resources.GetBitmap27();
+                this.picStatusRight.Image = BravoZo.Properties.Resources.GetConnectedStatusBitmap();
                 this.panelSide.Enabled = true;
                 // The action buttons follow the same loaded-file rule, so with no file there is
                 // nothing for them to act on.
@@ -94,10 +94,10 @@ namespace BravoZo
             this.labelSideA.Text = "";
             this.labelSide43.Text = "";
             this.layoutSide17.Visible = false;
-            this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBitmap28();
+            this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBlueIconBitmap();
             this.labelLogo.Text = Startup.GetLanguageParam().GetString(Res.RS1072);
             this.layoutSide11.Visible = false;
-            this.picStatusRight.Image = BravoZo.Properties.Resources.GetBitmap28();
+            this.picStatusRight.Image = BravoZo.Properties.Resources.GetBlueIconBitmap();
             this.panelSide.Enabled = false;
             this.SetPanelsVisible(false);
         }

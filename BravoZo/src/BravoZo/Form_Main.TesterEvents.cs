@@ -112,7 +112,7 @@ namespace BravoZo
 
             if (e)
             {
-                StatusImage.Image = BravoZo.Properties.Resources.GetBitmap16();
+                StatusImage.Image = BravoZo.Properties.Resources.GetTranslatedTwBitmap();
                 ResultLabel.Text = DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(3884));
                 ResultLabel.ForeColor = Color.Green;
             }

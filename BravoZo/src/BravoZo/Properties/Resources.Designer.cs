@@ -52,7 +52,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap01() {
+        internal static System.Drawing.Bitmap GetRejectButtonBitmap() {
             object obj = ResourceManager.GetObject("1_0_Reject_Buttom", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -60,7 +60,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap02() {
+        internal static System.Drawing.Bitmap GetAcceptButtonBitmap() {
             object obj = ResourceManager.GetObject("1_1_Accept_Buttom_3", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -68,7 +68,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap03() {
+        internal static System.Drawing.Bitmap GetModel110Bitmap() {
             object obj = ResourceManager.GetObject("2_2_110_Model_2", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -84,7 +84,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap05() {
+        internal static System.Drawing.Bitmap GetModel88Bitmap() {
             object obj = ResourceManager.GetObject("2_0_88_Model", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -92,7 +92,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap06() {
+        internal static System.Drawing.Bitmap GetGarrerelLogoBitmap() {
             object obj = ResourceManager.GetObject("GarrerelLogo_3", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -100,7 +100,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap07() {
+        internal static System.Drawing.Bitmap GetSettingBitmap() {
             object obj = ResourceManager.GetObject("2_3_Setting", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -108,7 +108,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap08() {
+        internal static System.Drawing.Bitmap GetProgramInfoBitmap() {
             object obj = ResourceManager.GetObject("2_4_Program_Info", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -116,7 +116,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap09() {
+        internal static System.Drawing.Bitmap GetModel22Bitmap() {
             object obj = ResourceManager.GetObject("2_1_22_Model", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -124,7 +124,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap10() {
+        internal static System.Drawing.Bitmap GetTranslatedBitmap() {
             object obj = ResourceManager.GetObject("2_translated", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -132,7 +132,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap11() {
+        internal static System.Drawing.Bitmap GetLogWatchIconBitmap() {
             object obj = ResourceManager.GetObject("2", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -140,7 +140,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap12() {
+        internal static System.Drawing.Bitmap GetGotItBitmap() {
             object obj = ResourceManager.GetObject("1_我知道_了", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -148,7 +148,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap13() {
+        internal static System.Drawing.Bitmap GetExportBitmap() {
             object obj = ResourceManager.GetObject("1_export", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -156,7 +156,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap14() {
+        internal static System.Drawing.Bitmap GetModelInfoBitmap() {
             object obj = ResourceManager.GetObject("1_Model_info", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -164,7 +164,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap15() {
+        internal static System.Drawing.Bitmap GetReportBitmap() {
             object obj = ResourceManager.GetObject("1_Report", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -179,7 +179,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap16() {
+        internal static System.Drawing.Bitmap GetTranslatedTwBitmap() {
             object obj = ResourceManager.GetObject("2_translated_TW", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -187,7 +187,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap17() {
+        internal static System.Drawing.Bitmap GetDeleteButtonBitmap() {
             object obj = ResourceManager.GetObject("1_delete_button_3", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -205,7 +205,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap18() {
+        internal static System.Drawing.Bitmap GetDockPanelBackgroundBitmap() {
             object obj = ResourceManager.GetObject("1", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -213,7 +213,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap19() {
+        internal static System.Drawing.Bitmap GetMachineInfoBitmap() {
             object obj = ResourceManager.GetObject("1_Machine_Info", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -221,7 +221,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap20() {
+        internal static System.Drawing.Bitmap GetMinimizeButtonBitmap() {
             object obj = ResourceManager.GetObject("Bitmap20", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -229,7 +229,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap21() {
+        internal static System.Drawing.Bitmap GetSuccessButtonBitmap() {
             object obj = ResourceManager.GetObject("1_success_button", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -237,7 +237,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap22() {
+        internal static System.Drawing.Bitmap GetMaximizeButtonBitmap() {
             object obj = ResourceManager.GetObject("Bitmap22", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -245,7 +245,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap23() {
+        internal static System.Drawing.Bitmap GetBitmap115_2() {
             object obj = ResourceManager.GetObject("115_2", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -253,7 +253,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap24() {
+        internal static System.Drawing.Bitmap GetCopyBitmap() {
             object obj = ResourceManager.GetObject("2_Copy", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -270,7 +270,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap25() {
+        internal static System.Drawing.Bitmap GetSaveIconBitmap() {
             object obj = ResourceManager.GetObject("115_1", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -278,7 +278,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap26() {
+        internal static System.Drawing.Bitmap GetBitmap2_3_4() {
             object obj = ResourceManager.GetObject("2.3(4)", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -286,7 +286,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap27() {
+        internal static System.Drawing.Bitmap GetConnectedStatusBitmap() {
             object obj = ResourceManager.GetObject("1.1.3(1)", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -294,7 +294,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap28() {
+        internal static System.Drawing.Bitmap GetBlueIconBitmap() {
             object obj = ResourceManager.GetObject("Icon_blue", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -302,7 +302,7 @@ namespace BravoZo.Properties {
         /// <summary>
         ///   查詢 System.Drawing.Bitmap 類型的當地語系化資源。
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap29() {
+        internal static System.Drawing.Bitmap GetElrevelBitmap() {
             object obj = ResourceManager.GetObject("elrevel~", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
