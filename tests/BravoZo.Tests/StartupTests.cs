@@ -23,7 +23,7 @@ namespace BravoZo.Tests
             Directory.CreateDirectory(folder);
             Startup.SetDataFolder(folder);
             Call("SetLogFilePath", Path.Combine(folder, Startup.GetLogFileName()));
-            Call("SetCongFilePath", Path.Combine(folder, "log4net.config"));
+            Call("SetConfigFilePath", Path.Combine(folder, "log4net.config"));
             Call("InitCommonLog");
         }
 

@@ -20,7 +20,7 @@ namespace DetectionLauncher
     internal static class Startup
     {
         static BravoZo.Form_Main form_Main;//主界面
-        static string m_ProjectPath;
+        static string m_DataFolder;
         static Localization.LanguageResources m_LanguageParam;
 
         private static readonly string m_LogFileName = StringTable.Decode(40510);
@@ -51,13 +51,13 @@ namespace DetectionLauncher
         //获取系统数据存储根路径
         internal static string DataFolder()
         {
-            return m_ProjectPath;
+            return m_DataFolder;
         }
 
         //设置系统数据存储根路径
         internal static void SetDataFolder(string path)
         {
-            m_ProjectPath = path;
+            m_DataFolder = path;
         }
 
         //获取日志文件路径
@@ -91,7 +91,7 @@ namespace DetectionLauncher
         }
 
         //设置配置文件路径
-        private static void SetCongFilePath(string filePath)
+        private static void SetConfigFilePath(string filePath)
         {
             m_ConfigFilePath = filePath;
         }
@@ -113,7 +113,7 @@ namespace DetectionLauncher
         {
             // Serilog's console logger is set up first, so it already exists while the data folder
             // and the log4net file are still being chosen.
-            InitLoggerConfifCommonLog();
+            InitLoggerConfig();
 
             // The data folder depends on this path check. The first branch roots it on a fixed
             // drive and the second uses a fixed location, but both then set the same log and
@@ -146,7 +146,7 @@ namespace DetectionLauncher
                     System.IO.Directory.CreateDirectory(DataFolder());
                 }
                 SetLogFilePath(Path.Combine(DataFolder(), GetLogFileName()));
-                SetCongFilePath(Path.Combine(DataFolder(), "log4net.config"));
+                SetConfigFilePath(Path.Combine(DataFolder(), "log4net.config"));
                 InitCommonLog();
 
             }
@@ -158,7 +158,7 @@ namespace DetectionLauncher
                     System.IO.Directory.CreateDirectory(DataFolder());
                 }
                 SetLogFilePath(Path.Combine(DataFolder(), GetLogFileName()));
-                SetCongFilePath(Path.Combine(DataFolder(), "log4net.config"));
+                SetConfigFilePath(Path.Combine(DataFolder(), "log4net.config"));
                 InitCommonLog();
             }
 
@@ -329,7 +329,7 @@ namespace DetectionLauncher
 
 
         //初始化日志配置
-        private static void InitLoggerConfifCommonLog()
+        private static void InitLoggerConfig()
         {
             //创建默认的Logger配置
             Log.Logger = new Serilog.LoggerConfiguration()
