@@ -161,7 +161,7 @@ namespace BravoZo.Tests
         {
             using (Form_Main form = NewWindow())
             {
-                DeviceWatching.HidDeviceWatcher watcher = form.GetSequencer();
+                DeviceWatching.HidDeviceWatcher watcher = form.GetDeviceWatcher();
                 watcher.DeviceLost += (Action)Delegate.CreateDelegate(typeof(Action), form, "StartDeviceScan");
                 Action lost = Get<Action>(watcher, "DeviceLost");
                 form.SetSequenceRunning(true);

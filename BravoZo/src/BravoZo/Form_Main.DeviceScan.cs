@@ -28,7 +28,7 @@ namespace BravoZo
             /// unless a firmware upgrade is running on a connected device, so an upgrade in
             /// progress keeps its existing link.
             /// </summary>
-            internal async Task RunClosureAsync()
+            internal async Task RunAsync()
             {
                 Owner.SetSequenceRunning(true);
                 Owner.LogEventMessage(DeviceEventKind.DeviceScan, StringTable.Decode(50558));

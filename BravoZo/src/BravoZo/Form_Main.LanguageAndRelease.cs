@@ -213,14 +213,14 @@ namespace BravoZo
         }
 
         /// <summary>
-        /// Release runs the sequencer step before the tester call; any exception is swallowed, so
+        /// Release runs the watcher step before the tester call; any exception is swallowed, so
         /// the caller never sees a failure, and the log line is written only on success.
         /// </summary>
         private async Task ReleaseDeviceAsync()
         {
             try
             {
-                GetSequencer().Stop();
+                GetDeviceWatcher().Stop();
                 await GetTester().DisconnectAsync();
                 Startup.LogInfo("doBreed()");
             }

@@ -106,16 +106,16 @@ namespace BravoZo
         private byte[] ReadFileBytes(string path)
         {
             byte[] bytes;
-            // Reads the whole file into memory and records its length in dataIndex as a side
+            // Reads the whole file into memory and records its length in fileLength as a side
             // effect. The length is cast to int, so files over int.MaxValue bytes do not fit; an
             // empty file yields a zero-length array.
             using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 using (BinaryReader binaryReader = new BinaryReader(fileStream))
                 {
-                    this.dataIndex = (int)fileStream.Length;
-                    bytes = new byte[this.dataIndex];
-                    bytes = binaryReader.ReadBytes(this.dataIndex);
+                    this.fileLength = (int)fileStream.Length;
+                    bytes = new byte[this.fileLength];
+                    bytes = binaryReader.ReadBytes(this.fileLength);
                 }
             }
             return bytes;

@@ -85,12 +85,12 @@ namespace BravoZo
             GetTester().AddResetRequested(ResetControls);
             GetTester().AddCompleted(ShowCompletionMessage);
 
-            // The sequencer is initialized before its handlers are added and before Launch, so no
+            // The watcher is initialized before its handlers are added and before Launch, so no
             // window or device-loss event is raised before it has a handler.
-            GetSequencer().Initialize(200);
-            GetSequencer().AddDeviceFound(ShowMessagePair);
-            GetSequencer().DeviceLost += StartDeviceScan;
-            GetSequencer().Launch();
+            GetDeviceWatcher().Initialize(200);
+            GetDeviceWatcher().AddDeviceFound(ConnectFoundDevice);
+            GetDeviceWatcher().DeviceLost += StartDeviceScan;
+            GetDeviceWatcher().Launch();
         }
 
         private async void OnBeforeFormClosing(object sender, FormClosingEventArgs e)
@@ -240,13 +240,13 @@ namespace BravoZo
             await RunTargetModuleAsync(DeviceMode.DeviceInfo);
 
             // The same path is checked and then opened; if it is missing only a warning is shown.
-            if (!File.Exists(GetAppDirectory()))
+            if (!File.Exists(GetThresholdToolPath()))
             {
                 MessageBox.Show(Startup.GetLanguageParam().Translate("Cannot find the Dorteto_Threshold_Tool_Calc.xlsx file"), Startup.GetLanguageParam().Translate("Information"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
-            Process.Start(GetAppDirectory());
+            Process.Start(GetThresholdToolPath());
         }
 
         private async void DebugButton_Click(object sender, EventArgs e)

@@ -233,11 +233,11 @@ namespace BravoZo
                 return;
             }
 
-            // The panel controls are disabled and the buttons handed back before the sequencer
+            // The panel controls are disabled and the buttons handed back before the watcher
             // starts, so the operator cannot change panel settings while it runs.
             SetPanelControlsEnabled(false);
             SetButtonsEnabled(true);
-            GetSequencer().Start();
+            GetDeviceWatcher().Start();
         }
 
         #endregion
@@ -245,7 +245,7 @@ namespace BravoZo
         #region 等待並釋放
 
         /// <summary>
-        /// Applies the busy state, waits one second, then releases the sequencer. The release
+        /// Applies the busy state, waits one second, then releases the watcher. The release
         /// always happens, whatever the value of e.
         /// </summary>
         private void WaitAndRelease(bool e)
@@ -264,9 +264,9 @@ namespace BravoZo
 
             // The sleep runs on the calling thread, so the UI thread stays responsive only when
             // this is called from a worker; called on the UI thread it freezes the form for one
-            // second before the sequencer is released.
+            // second before the watcher is released.
             Thread.Sleep(1000);
-            GetSequencer().Release();
+            GetDeviceWatcher().Release();
         }
 
         #endregion
@@ -303,7 +303,7 @@ namespace BravoZo
         #region 重置控制項
 
         /// <summary>
-        /// Same layout as the end of FinishSetup, but without starting the sequencer.
+        /// Same layout as the end of FinishSetup, but without starting the watcher.
         /// </summary>
         private void ResetControls()
         {

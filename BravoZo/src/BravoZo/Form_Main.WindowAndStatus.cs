@@ -94,10 +94,10 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		// The fifth click opens the version dialog and resets the count. Any earlier click starts
 		// the timer, and its tick calls ResetVersionClicks, so all five clicks must land before it
 		// fires.
-		passCounter++;
-		if (passCounter == 5)
+		versionClickCount++;
+		if (versionClickCount == 5)
 		{
-			passCounter = 0;
+			versionClickCount = 0;
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.AppendLine(string.Concat(StringTable.Decode(1886), GetAppVersion()));
 			stringBuilder.AppendLine(string.Concat(StringTable.Decode(1920), new FileInfo(Assembly.GetExecutingAssembly().Location).LastWriteTime));
@@ -116,7 +116,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ResetVersionClicks(object e, EventArgs m)
 	{
-		passCounter = 0;
+		versionClickCount = 0;
 		timer_HitReg_AppVersion.Stop();
 	}
 
@@ -125,10 +125,10 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		// The fifth click opens the debug dialog modally, in the same way as the version click
 		// counter.
-		retryCount++;
-		if (retryCount == 5)
+		titleClickCount++;
+		if (titleClickCount == 5)
 		{
-			retryCount = 0;
+			titleClickCount = 0;
 			Form_Debug form_Debug = new Form_Debug();
 			((Form)form_Debug).ShowDialog(this);
 			form_Debug.Dispose();
@@ -140,7 +140,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ResetTitleClicks(object e, EventArgs m)
 	{
-		retryCount = 0;
+		titleClickCount = 0;
 		timer_HitReg_FormTitle.Stop();
 	}
 
@@ -217,13 +217,13 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ShowMessagePair(Tuple<string, string> e)
+	private void ConnectFoundDevice(Tuple<string, string> e)
 	{
 		DeviceScanFlow flow = new DeviceScanFlow();
 		flow.Owner = this;
 		flow.NotificationArgs = e;
-		// The flow receives its owner and message pair before it runs on the UI thread.
-		Invoke(new Func<Task>(flow.RunClosureAsync));
+		// The flow receives its owner and the found device pair before it runs on the UI thread.
+		Invoke(new Func<Task>(flow.RunAsync));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

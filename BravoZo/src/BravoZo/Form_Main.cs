@@ -26,20 +26,20 @@ namespace BravoZo
         static ILogger log;
 
         readonly string appVersion;
-        int retryCount;
-        int passCounter;
+        int titleClickCount;
+        int versionClickCount;
         bool? closeConfirmed = false;
 
         Stopwatch testStopwatch = new Stopwatch();
 
-        readonly string appDirectory = StringResources.StringTable.Decode(1706);
+        readonly string thresholdToolPath = StringResources.StringTable.Decode(1706);
         bool initialStateRecorded;
         DeviceMode currentTestMode;
 
         static readonly List<string> devicePaths;
 
         readonly DeviceControl.FirmwareUpgrader tester = new DeviceControl.FirmwareUpgrader(devicePaths[0]);
-        readonly DeviceWatching.HidDeviceWatcher testSequencer;
+        readonly DeviceWatching.HidDeviceWatcher deviceWatcher;
         bool isSequenceRunning;
         bool isCalibrating;
 
@@ -49,7 +49,7 @@ namespace BravoZo
         int chartRefreshCount;
         int tubeRowCount = 22;
         int tubeColumnCount = 19;
-        int dataIndex;
+        int fileLength;
         byte[] firmwareData;
         byte[] firmwareImage;
         int[] chartOneValues;
@@ -300,13 +300,13 @@ namespace BravoZo
         protected override void WndProc(ref Message m)
         {
             // 0x219 is WM_DEVICECHANGE and wParam 7 is DBT_DEVNODES_CHANGED. That arrives on any
-            // device-tree change, arrival or removal, so the sequencer has to rescan rather than
+            // device-tree change, arrival or removal, so the watcher has to rescan rather than
             // trust the message's details.
             if (m.Msg == 0x219 && m.WParam.ToInt32() == 7)
             {
                 // The null-conditional call covers messages that arrive before the constructor has
-                // assigned the sequencer.
-                this.GetSequencer()?.OnDevicesChanged();
+                // assigned the watcher.
+                this.GetDeviceWatcher()?.OnDevicesChanged();
             }
 
             // The base handler still runs for every message, including device-change ones, so
@@ -321,9 +321,9 @@ namespace BravoZo
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal string GetAppDirectory()
+        internal string GetThresholdToolPath()
         {
-            return this.appDirectory;
+            return this.thresholdToolPath;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -333,9 +333,9 @@ namespace BravoZo
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal DeviceWatching.HidDeviceWatcher GetSequencer()
+        internal DeviceWatching.HidDeviceWatcher GetDeviceWatcher()
         {
-            return this.testSequencer;
+            return this.deviceWatcher;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -382,7 +382,7 @@ namespace BravoZo
             // The watcher gets the same device path list as the tester plus the tester's
             // IsConnected as its probe. It is created before InitializeComponent, so it exists
             // before any window message can reach WndProc.
-            this.testSequencer = new DeviceWatching.HidDeviceWatcher(devicePaths, new Func<bool>(GetTester().IsConnected));
+            this.deviceWatcher = new DeviceWatching.HidDeviceWatcher(devicePaths, new Func<bool>(GetTester().IsConnected));
 
             // Everything after this line touches designer-created controls such as signalTimer and
             // menuItemEnableNgSound, so it must stay below InitializeComponent.
