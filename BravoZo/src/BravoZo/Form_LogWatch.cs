@@ -37,7 +37,7 @@ namespace BravoZo
 
             // The listener is added before the buffered text is copied in; a message logged
             // between the two steps may show up twice, but it cannot be lost.
-            Startup.AddLogListener(LogWatchMsg_LogWatchMsgEvent);
+            Startup.AddLogListener(OnLogMessage);
             richTextBox_Msg.AppendText(Startup.LogBuffer.ToString());
         }
 
@@ -45,7 +45,7 @@ namespace BravoZo
         {
             // Unsubscribing here keeps the static log source from holding on to a closed form and
             // calling into it.
-            Startup.RemoveLogListener(LogWatchMsg_LogWatchMsgEvent);
+            Startup.RemoveLogListener(OnLogMessage);
         }
 
         private void dalretix_FlatStyleButton_CloseForm_Click(object sender, EventArgs e)
@@ -53,17 +53,17 @@ namespace BravoZo
             Close();
         }
 
-        private void LogWatchMsg_LogWatchMsgEvent(string obj)
+        private void OnLogMessage(string message)
         {
             // Log messages can arrive from any thread, so they are re-posted to the UI thread with
             // BeginInvoke instead of touching the text box directly.
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action<string>(LogWatchMsg_LogWatchMsgEvent), obj);
+                this.BeginInvoke(new Action<string>(OnLogMessage), message);
             }
             else
             {
-                richTextBox_Msg.AppendText(obj + $"{Environment.NewLine}");
+                richTextBox_Msg.AppendText(message + $"{Environment.NewLine}");
             }
         }
 
@@ -94,7 +94,7 @@ namespace BravoZo
             }
         }
 
-        private void richTextBox_Msg_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void pictureBox_Icon_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             richTextBox_Msg.Clear();
         }
@@ -160,7 +160,7 @@ namespace BravoZo
             this.pictureBox_Icon.InitialImage = Resources.GetLogWatchIconBitmap();
             this.pictureBox_Icon.Name = "pictureBox_Icon";
             this.pictureBox_Icon.TabStop = false;
-            this.pictureBox_Icon.MouseDoubleClick += new MouseEventHandler(this.richTextBox_Msg_MouseDoubleClick);
+            this.pictureBox_Icon.MouseDoubleClick += new MouseEventHandler(this.pictureBox_Icon_MouseDoubleClick);
             // 
             // richTextBox_Msg
             // 

@@ -714,7 +714,7 @@ namespace BravoZo
             this.panelDetails.Name = "panelDetails";
             this.panelDetails.TabIndex = 0;
             this.panelDetails.Paint += new System.Windows.Forms.PaintEventHandler(this.DrawDividerLine);
-            this.panelDetails.SizeChanged += new System.EventHandler(this.RepaintShadow);
+            this.panelDetails.SizeChanged += new System.EventHandler(this.RepaintDividerLine);
             // 
             // pictureBoxFolded
             // 
@@ -961,7 +961,7 @@ namespace BravoZo
             this.PrimaryButton.Name = "PrimaryButton";
             this.PrimaryButton.TabIndex = 0;
             this.PrimaryButton.Text = "Flash";
-            this.PrimaryButton.Click += new System.EventHandler(this.OnSaveClick);
+            this.PrimaryButton.Click += new System.EventHandler(this.OnFlashClick);
             // 
             // SecondaryButton
             // 
@@ -2410,7 +2410,7 @@ namespace BravoZo
             // 
             this.menuItemExportLog.Name = "menuItemExportLog";
             this.menuItemExportLog.Text = "Export Log";
-            this.menuItemExportLog.Click += new System.EventHandler(this.ExportReportFile);
+            this.menuItemExportLog.Click += new System.EventHandler(this.ExportLogFile);
             // 
             // Form_Main
             // 

@@ -177,7 +177,7 @@ namespace BravoZo
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnSaveClick(object sender, EventArgs e)
+        private void OnFlashClick(object sender, EventArgs e)
         {
             this.FlashFirmware();
         }
@@ -310,7 +310,7 @@ namespace BravoZo
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ExportReportFile(object sender, EventArgs e)
+        private void ExportLogFile(object sender, EventArgs e)
         {
             // The log file may not exist yet, for example before anything is logged, so the export
             // is refused with a message rather than letting File.Copy throw.

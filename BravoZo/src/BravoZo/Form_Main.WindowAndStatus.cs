@@ -200,7 +200,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void RepaintShadow(object e, EventArgs m)
+	private void RepaintDividerLine(object e, EventArgs m)
 	{
 		panelDetails.Invalidate();
 	}
