@@ -18,7 +18,7 @@ namespace BravoZo;
 public partial class Form_Main : Form_BorderlessWithDropShadow
 {
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ToggleWindowState(object e, EventArgs m)
+	private void ToggleWindowState(object sender, EventArgs e)
 	{
 		if (base.WindowState == FormWindowState.Maximized)
 		{
@@ -33,19 +33,19 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void SyncTitleText(object e, EventArgs m)
+	private void SyncTitleText(object sender, EventArgs e)
 	{
 		Text = label_TitleBar_Title.Text;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void MinimizeWindow(object e, EventArgs m)
+	private void MinimizeWindow(object sender, EventArgs e)
 	{
 		base.WindowState = FormWindowState.Minimized;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ToggleMaximizeWindow(object e, EventArgs m)
+	private void ToggleMaximizeWindow(object sender, EventArgs e)
 	{
 		if (base.WindowState == FormWindowState.Maximized)
 		{
@@ -59,13 +59,13 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void CloseWindow(object e, EventArgs m)
+	private void CloseWindow(object sender, EventArgs e)
 	{
 		Close();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ExitApplication(object e, EventArgs m)
+	private void ExitApplication(object sender, EventArgs e)
 	{
 		// Environment.Exit ends the process without raising the form closing events that Close in
 		// CloseWindow would raise.
@@ -73,7 +73,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void RestartApplication(object e, EventArgs m)
+	private void RestartApplication(object sender, EventArgs e)
 	{
 		// The new instance is started before this process is killed, so one copy is always
 		// launched.
@@ -83,13 +83,13 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void OpenCurrentDirectory(object e, EventArgs m)
+	private void OpenCurrentDirectory(object sender, EventArgs e)
 	{
 		Process.Start(Environment.CurrentDirectory);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void HandleVersionClick(object e, MouseEventArgs m)
+	private void HandleVersionClick(object sender, MouseEventArgs e)
 	{
 		// The fifth click opens the version dialog and resets the count. Any earlier click starts
 		// the timer, and its tick calls ResetVersionClicks, so all five clicks must land before it
@@ -114,14 +114,14 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ResetVersionClicks(object e, EventArgs m)
+	private void ResetVersionClicks(object sender, EventArgs e)
 	{
 		versionClickCount = 0;
 		timer_HitReg_AppVersion.Stop();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void HandleTitleClick(object e, MouseEventArgs m)
+	private void HandleTitleClick(object sender, MouseEventArgs e)
 	{
 		// The fifth click opens the debug dialog modally, in the same way as the version click
 		// counter.
@@ -138,32 +138,32 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ResetTitleClicks(object e, EventArgs m)
+	private void ResetTitleClicks(object sender, EventArgs e)
 	{
 		titleClickCount = 0;
 		timer_HitReg_FormTitle.Stop();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void HandleChartPopup(object e, PopupEventArgs m)
+	private void HandleChartPopup(object sender, PopupEventArgs e)
 	{
 		// A second popup for the chart that is already active is cancelled. activeChart is still
 		// updated, so a popup for a different chart goes through.
-		if ((object)activeChart == (object)m.AssociatedControl)
+		if ((object)activeChart == (object)e.AssociatedControl)
 		{
-			m.Cancel = true;
+			e.Cancel = true;
 		}
-		activeChart = m.AssociatedControl as Chart;
+		activeChart = e.AssociatedControl as Chart;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ToggleFold(object e, MouseEventArgs m)
+	private void ToggleFold(object sender, MouseEventArgs e)
 	{
 		foldPanel.IsFolded = !foldPanel.IsFolded;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ShowCollapsedIcon(object e, EventArgs m)
+	private void ShowCollapsedIcon(object sender, EventArgs e)
 	{
 		if (foldPanel.IsFolded)
 		{
@@ -173,7 +173,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void ShowExpandedLayout(object e, EventArgs m)
+	private void ShowExpandedLayout(object sender, EventArgs e)
 	{
 		if (!foldPanel.IsFolded)
 		{
@@ -200,7 +200,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void RepaintDividerLine(object e, EventArgs m)
+	private void RepaintDividerLine(object sender, EventArgs e)
 	{
 		panelDetails.Invalidate();
 	}
@@ -289,7 +289,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private void HideStatusBanner(object e, EventArgs m)
+	private void HideStatusBanner(object sender, EventArgs e)
 	{
 		bannerTimer.Stop();
 		panelRight.Visible = false;
