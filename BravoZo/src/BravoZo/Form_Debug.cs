@@ -80,8 +80,8 @@ namespace BravoZo
             Win32APIs.SendMessage( Handle, WM_NCPAINT, 0, 0 );
 
 
-            string str_TubeTestDataUIUpdateInterval1 = form_Main.signalTimer.Interval.ToString();
-            textBox_UIUpdateInterval.SetText( str_TubeTestDataUIUpdateInterval1, true );
+            string str_TubeTestDataUIUpdateInterval = form_Main.signalTimer.Interval.ToString();
+            textBox_UIUpdateInterval.SetText( str_TubeTestDataUIUpdateInterval, true );
             string str_BrokenTubThreshold = form_Main.GetTester().GetBrokenTubThreshold().ToString();
             textBox_BrokenTubThreshold.SetText( str_BrokenTubThreshold, true );
             string str_PressureSensitivePenSignalLowerBound = form_Main.PressureSensitivePenSignalLowerBound.ToString();
@@ -125,11 +125,11 @@ namespace BravoZo
 
             // 笔压传感信号下限阈值
             // Pen pressure sensing signal lower limit threshold
-            int brokenSignalLowerBound = int.Parse( textBox_PenSignalLowerBound.Text );
+            int penSignalLowerBound = int.Parse( textBox_PenSignalLowerBound.Text );
             // The same parsed value feeds the main window and the setting, so the two cannot
             // differ.
-            form_Main.PressureSensitivePenSignalLowerBound = brokenSignalLowerBound;
-            Properties.Settings.Default.PressureSensitivePenSignalValueLowerBound = brokenSignalLowerBound;
+            form_Main.PressureSensitivePenSignalLowerBound = penSignalLowerBound;
+            Properties.Settings.Default.PressureSensitivePenSignalValueLowerBound = penSignalLowerBound;
 
             // 保存设置
             // Save settings
@@ -169,10 +169,10 @@ namespace BravoZo
             string str_SenSignalLimitValue = "160";
             // The pen-signal default is kept as a string literal, not a constant; it is parsed
             // here and the same string is shown in the box, so the two stay equal.
-            int brokenSignalLowerBound = int.Parse( str_SenSignalLimitValue );
-            form_Main.PressureSensitivePenSignalLowerBound = brokenSignalLowerBound;
+            int penSignalLowerBound = int.Parse( str_SenSignalLimitValue );
+            form_Main.PressureSensitivePenSignalLowerBound = penSignalLowerBound;
             textBox_PenSignalLowerBound.SetText( str_SenSignalLimitValue, true );
-            Properties.Settings.Default.PressureSensitivePenSignalValueLowerBound = brokenSignalLowerBound;
+            Properties.Settings.Default.PressureSensitivePenSignalValueLowerBound = penSignalLowerBound;
 
 
             // 保存设置

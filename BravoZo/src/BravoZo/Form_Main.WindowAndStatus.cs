@@ -269,11 +269,11 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 			panelRight.BackColor = Color.Orange;
 			break;
 		}
-		int num = 20;
+		int padding = 20;
 		// The banner is the label width plus 20 pixels of padding on each side, but never narrower
 		// than 300. For example, a 200-pixel label gives 240, which is raised to 300, while a
 		// 400-pixel label gives 440.
-		panelRight.Width = labelHeader1.Width + 2 * num;
+		panelRight.Width = labelHeader1.Width + 2 * padding;
 		if (panelRight.Width < 300)
 		{
 			panelRight.Width = 300;

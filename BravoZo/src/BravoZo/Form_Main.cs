@@ -292,8 +292,8 @@ namespace BravoZo
             // GetTickCount wraps about every 49.7 days; the unsigned subtraction still gives the
             // elapsed time across the wrap, e.g. start 0xFFFFFF00 and now 0x00000100 gives 0x200 =
             // 512 ms.
-            uint num = GetTickCount();
-            while (GetTickCount() - num < milliseconds) Application.DoEvents();
+            uint start = GetTickCount();
+            while (GetTickCount() - start < milliseconds) Application.DoEvents();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

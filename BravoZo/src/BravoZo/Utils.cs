@@ -42,12 +42,12 @@ namespace BravoZo
 				// fewer than 13 bytes and Substring then throws.
 				binaryReader.BaseStream.Seek(69632L, SeekOrigin.Begin);
 				byte[] bytes = binaryReader.ReadBytes(13);
-				string @string = Encoding.ASCII.GetString(bytes);
+				string header = Encoding.ASCII.GetString(bytes);
 				// Layout of the 13 bytes: version at 0-4, model at 6-8, size at 10-11; bytes 5, 9
 				// and 12 are skipped.
-				firmwareInfo.Version = @string.Substring(0, 5);
-				firmwareInfo.TouchDeviceModel = @string.Substring(6, 3);
-				firmwareInfo.Size = @string.Substring(10, 2);
+				firmwareInfo.Version = header.Substring(0, 5);
+				firmwareInfo.TouchDeviceModel = header.Substring(6, 3);
+				firmwareInfo.Size = header.Substring(10, 2);
 				// Only version and size are pattern-checked; the model is accepted as read.
 				if (!Regex.IsMatch(firmwareInfo.Version, StringTable.Decode(224)))
 				{

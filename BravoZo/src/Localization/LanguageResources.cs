@@ -50,23 +50,23 @@ namespace Localization
 				// never rereads the file.
 				if (value != _language)
 				{
-					string text = Path.Combine(_languageDirectory, value.ToString() + StringTable.Decode(22));
+					string filePath = Path.Combine(_languageDirectory, value.ToString() + StringTable.Decode(22));
 					// The file is checked before anything changes; a missing file leaves the
 					// current language and strings as they were.
-					if (!File.Exists(text))
+					if (!File.Exists(filePath))
 					{
 						throw new ArgumentException(StringTable.Decode(34));
 					}
 					try
 					{
-						LoadStrings(text);
+						LoadStrings(filePath);
 					}
 					catch (Exception innerException)
 					{
 						throw new Exception(StringTable.Decode(62), innerException);
 					}
 					// The language and its file path change only after the load succeeds.
-					SetLoadedFilePath(text);
+					SetLoadedFilePath(filePath);
 					_language = value;
 				}
 			}
@@ -103,19 +103,19 @@ namespace Localization
 
 		private LanguageResources(string languageDirectory, LanguageCode language)
 		{
-			string text = Path.Combine(languageDirectory, language.ToString() + StringTable.Decode(22));
-			if (!File.Exists(text))
+			string filePath = Path.Combine(languageDirectory, language.ToString() + StringTable.Decode(22));
+			if (!File.Exists(filePath))
 			{
 				throw new ArgumentException(StringTable.Decode(34));
 			}
-			SetLoadedFilePath(text);
+			SetLoadedFilePath(filePath);
 			// The directory must be stored before Language is set, because the setter builds its
 			// path from it.
 			_languageDirectory = languageDirectory;
 			Language = language;
 			try
 			{
-				LoadStrings(text);
+				LoadStrings(filePath);
 			}
 			catch (Exception innerException)
 			{
