@@ -128,10 +128,7 @@ namespace BravoZo
             // thread without blocking the caller, so lines appear in the order they were posted.
             if (base.InvokeRequired)
             {
-                base.BeginInvoke(new Action<string>(this.AppendLog), new object[]
-                {
-                    text
-                });
+                base.BeginInvoke(new Action<string>(this.AppendLog), text);
                 return;
             }
             this.logBox.AppendText(text + "\n");
@@ -213,13 +210,12 @@ namespace BravoZo
             // one level deep only.
             if (menu is ContextMenuStrip)
             {
-                foreach (object obj in (menu as ContextMenuStrip).Items)
+                foreach (ToolStripMenuItem item in (menu as ContextMenuStrip).Items)
                 {
-                    ToolStripMenuItem value = (ToolStripMenuItem)obj;
-                    componentResourceManager.ApplyResources(value, value.Name);
-                    if (value.DropDownItems.Count != 0)
+                    componentResourceManager.ApplyResources(item, item.Name);
+                    if (item.DropDownItems.Count != 0)
                     {
-                        this.ApplyMenuItemResources(value);
+                        this.ApplyMenuItemResources(item);
                     }
                 }
             }
@@ -293,14 +289,11 @@ namespace BravoZo
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BlinkExceptionWarning(object sender, EventArgs e)
         {
-            PictureBox warningPicture = this.picBox_TitleBar_ExceptionWarning;
-            Form_Main form_Main = this;
-            int num = form_Main.blinkCount + 1;
-            form_Main.blinkCount = num;
+            this.blinkCount++;
             // Odd ticks hide the icon and even ticks show it. At the tenth tick it is visible, the
             // timer stops, and the icon stays on permanently: five off/on cycles, then a steady
             // warning.
-            warningPicture.Visible = (num % 2 == 0);
+            this.picBox_TitleBar_ExceptionWarning.Visible = (this.blinkCount % 2 == 0);
             if (this.blinkCount == 10)
             {
                 this.blinkTimer.Stop();

@@ -130,7 +130,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		{
 			titleClickCount = 0;
 			Form_Debug form_Debug = new Form_Debug();
-			((Form)form_Debug).ShowDialog(this);
+			form_Debug.ShowDialog(this);
 			form_Debug.Dispose();
 			return;
 		}
@@ -149,7 +149,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		// A second popup for the chart that is already active is cancelled. activeChart is still
 		// updated, so a popup for a different chart goes through.
-		if ((object)activeChart == (object)e.AssociatedControl)
+		if (activeChart == e.AssociatedControl)
 		{
 			e.Cancel = true;
 		}
@@ -189,13 +189,13 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		// first keeps it with a single parent.
 		if (!e)
 		{
-			((Control)panel_TitleBar).Controls.Remove(dockPanel);
-			((Control)foldPanel).Controls.Add(dockPanel);
+			panel_TitleBar.Controls.Remove(dockPanel);
+			foldPanel.Controls.Add(dockPanel);
 		}
 		else
 		{
-			((Control)foldPanel).Controls.Remove(dockPanel);
-			((Control)panel_TitleBar).Controls.Add(dockPanel);
+			foldPanel.Controls.Remove(dockPanel);
+			panel_TitleBar.Controls.Add(dockPanel);
 		}
 	}
 
@@ -302,7 +302,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		// the UI thread.
 		if (InvokeRequired)
 		{
-			Invoke(new Action<string>(ShowErrorStatus), new object[1] { e });
+			Invoke(new Action<string>(ShowErrorStatus), e);
 		}
 		else
 		{
@@ -329,7 +329,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		{
 			GetTester().StopRecording();
 		}
-		((Control)buttonStep9).Visible = true;
+		buttonStep9.Visible = true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -337,7 +337,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		if (InvokeRequired)
 		{
-			Invoke(new Action<string>(ShowFileName), new object[1] { e });
+			Invoke(new Action<string>(ShowFileName), e);
 			return;
 		}
 		// A null or empty name shows the empty-file icons and disables the action layout.
@@ -440,7 +440,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		if (InvokeRequired)
 		{
-			Invoke(new Action<string>(SetInfoText), new object[1] { e });
+			Invoke(new Action<string>(SetInfoText), e);
 			return;
 		}
 		labelMiddle8.Text = e;
@@ -452,7 +452,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 	{
 		if (InvokeRequired)
 		{
-			Invoke(new Action<HIDTouchDevice.ChipPlatform?>(ShowChipInfo), new object[1] { e });
+			Invoke(new Action<HIDTouchDevice.ChipPlatform?>(ShowChipInfo), e);
 		}
 		else if (e.HasValue)
 		{
