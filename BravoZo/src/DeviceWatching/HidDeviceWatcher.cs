@@ -28,7 +28,7 @@ namespace DeviceWatching
             PollInterval = 1000;
             _verifyConnection = verifyConnection;
             HardwareIdFilters = hardwareIdFilters;
-            // One-shot 2000 ms delay; RequestCheck calls made while it runs are merged into a
+            // One-shot 2000 ms delay; OnDevicesChanged calls made while it runs are merged into a
             // single pending check.
             _checkTimer = new System.Timers.Timer(2000d);
             _checkTimer.AutoReset = false;
@@ -178,14 +178,14 @@ namespace DeviceWatching
             {
                 // First device path containing any filter wins; devices are tried in enumeration
                 // order, filters in their given order.
-                foreach (HIDDevicePath device in HIDDeviceEnumerator.EnumerateDevicePath())
+                foreach (HIDDevicePath devicePath in HIDDeviceEnumerator.EnumerateDevicePath())
                 {
                     foreach (string filter in HardwareIdFilters)
                     {
-                        if (device.Path.Contains(filter))
+                        if (devicePath.Path.Contains(filter))
                         {
                             // Data is (matching filter, full device path).
-                            return new ExecutionResult<Tuple<string, string>>(true, string.Empty, new Tuple<string, string>(filter, device.Path));
+                            return new ExecutionResult<Tuple<string, string>>(true, string.Empty, new Tuple<string, string>(filter, devicePath.Path));
                         }
                     }
                 }
