@@ -112,7 +112,7 @@ namespace HIDTouchDevice
             var builder = new StringBuilder();
             // The sequence is enumerated again here after Any(), so a one-shot sequence may lose
             // its first item or be exhausted.
-            dataList.ToList().ForEach(e => builder.AppendLine(this.GetString(e)));
+            dataList.ToList().ForEach(data => builder.AppendLine(this.GetString(data)));
             var bytes = Encoding.UTF8.GetBytes(builder.ToString());
             if (this.stream == null)
             { this.stream = new FileStream(Path.Combine(this.fileStoredDirectoryPath, $"data{this.recordStartTime:yyyyMMddHHmmss}.txt"), FileMode.Create, FileAccess.Write); }
@@ -127,7 +127,7 @@ namespace HIDTouchDevice
         #region 非公開メソッド
 
         // データを文字列化する
-        [MethodImpl(MethodImplOptions.NoInlining)] private string GetString(NGTubSignalData e) => $"TIME:{e.Timestamp}, AXIS:{e.Axis}, DIRECTION:{e.Direction}, INDEX:{e.SignalIndex + 1}, VALUE:{e.SignalValue}";
+        [MethodImpl(MethodImplOptions.NoInlining)] private string GetString(NGTubSignalData data) => $"TIME:{data.Timestamp}, AXIS:{data.Axis}, DIRECTION:{data.Direction}, INDEX:{data.SignalIndex + 1}, VALUE:{data.SignalValue}";
 
         #endregion
     }
