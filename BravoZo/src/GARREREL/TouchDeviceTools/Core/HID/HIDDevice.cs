@@ -487,14 +487,14 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			// returns when it fails.
 			ReadHandle = __CreateFile(devicePath, ReadMode, Win32Constants.GENERIC_READ, this.ShareMode);
 			
-			if (((IntPtr)ReadHandle).ToInt32() == -1)
+			if (ReadHandle.ToInt32() == -1)
 			{
 				throw new HIDDeviceException(devicePath, StringResources.StringTable.Decode(44792));
 			}
 
 			WriteHandle = __CreateFile(devicePath, WriteMode, Win32Constants.GENERIC_WRITE, this.ShareMode);
 			
-			if (((IntPtr)WriteHandle).ToInt32() == -1)
+			if (WriteHandle.ToInt32() == -1)
 			{
 				NativeMethods.CloseHandle(ReadHandle);
 				throw new HIDDeviceException(devicePath, StringResources.StringTable.Decode(44814));
