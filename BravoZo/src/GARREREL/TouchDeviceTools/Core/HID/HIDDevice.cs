@@ -173,37 +173,37 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		{
 			// Access 0 allows attributes and capabilities to be queried without read or write
 			// access. The handle is closed before returning.
-			IntPtr h = __CreateFile(devicePath.Path, DeviceMode.NonOverlapped, 0, ShareMode.ShareRead | ShareMode.ShareWrite);
-			if (h.ToInt32() == -1)
+			IntPtr handle = __CreateFile(devicePath.Path, DeviceMode.NonOverlapped, 0, ShareMode.ShareRead | ShareMode.ShareWrite);
+			if (handle.ToInt32() == -1)
 			{
 				throw new HIDDeviceException(devicePath.Path, StringResources.StringTable.Decode(44792));
 			}
-			HidDeviceAttributes attributes = GetAttributes(h);
-			HidDeviceCapabilities capabilities = GetCapabilities(h);
-			NativeMethods.CloseHandle(h);
+			HidDeviceAttributes attributes = GetAttributes(handle);
+			HidDeviceCapabilities capabilities = GetCapabilities(handle);
+			NativeMethods.CloseHandle(handle);
 
 			return new DeviceInfo(attributes, capabilities);
 		}
 		#endregion
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static IntPtr __CreateFile(string path, DeviceMode mode, uint deviceIoControlCode, ShareMode shareMode)
+		private static IntPtr __CreateFile(string path, DeviceMode mode, uint desiredAccess, ShareMode shareMode)
 		{
 			NativeMethods.SecurityAttributes securityAttributes = default;
 
 			// This value is passed as the CreateFile flags only in overlapped mode; non-overlapped
 			// handles get no flags.
-			int num = 0;
+			int flagsAndAttributes = 0;
 			if (mode == DeviceMode.Overlapped)
 			{
-				num = 1073741824;
+				flagsAndAttributes = 1073741824;
 			}
 
 			securityAttributes.SecurityDescriptor = IntPtr.Zero;
 			securityAttributes.InheritHandle = true;
 			securityAttributes.Length = Marshal.SizeOf(securityAttributes);
 
-			return NativeMethods.CreateFile(path, deviceIoControlCode, (Int32)shareMode, ref securityAttributes, 3, num, IntPtr.Zero);
+			return NativeMethods.CreateFile(path, desiredAccess, (Int32)shareMode, ref securityAttributes, 3, flagsAndAttributes, IntPtr.Zero);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
