@@ -49,8 +49,8 @@ namespace HidNative
         internal static extern bool GetOverlappedResult(IntPtr hFile, [In] ref System.Threading.NativeOverlapped overlapped, out uint numberOfBytesTransferred, bool wait);
 
         /// <summary>
-        /// SetLastError is not set on this import, so Marshal.GetLastWin32Error after a failed
-        /// write cannot be relied on.
+        /// SetLastError is set on this import, so after a failed overlapped write
+        /// Marshal.GetLastWin32Error tells a pending write (ERROR_IO_PENDING) from a failed one.
         /// </summary>
         [DllImport("kernel32.dll", EntryPoint = "WriteFile", CharSet = CharSet.Unicode, SetLastError = true)]
         internal static extern bool WriteFile(IntPtr hFile, byte[] buffer, uint numberOfBytesToWrite, out uint numberOfBytesWritten, [In] ref System.Threading.NativeOverlapped overlapped);
