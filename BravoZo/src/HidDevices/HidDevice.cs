@@ -25,11 +25,11 @@ namespace HidDevices
         }
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiGetClassDevs", CharSet = CharSet.Auto, SetLastError = true)]
-        static extern IntPtr SetupDiGetClassDevs(ref Guid p0, IntPtr p1, IntPtr p2, uint p3);
+        static extern IntPtr SetupDiGetClassDevs(ref Guid classGuid, IntPtr enumerator, IntPtr hwndParent, uint flags);
         [DllImport("hid.dll", EntryPoint = "HidD_GetHidGuid", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern void HidD_GetHidGuid(ref Guid p0);
+        static extern void HidD_GetHidGuid(ref Guid hidGuid);
         [DllImport("setupapi.dll", EntryPoint = "SetupDiEnumDeviceInterfaces", CharSet = CharSet.Auto, SetLastError = true)]
-        static extern bool SetupDiEnumDeviceInterfaces(IntPtr p0, IntPtr p1, ref Guid p2, uint p3, ref DeviceInterfaceData p4);
+        static extern bool SetupDiEnumDeviceInterfaces(IntPtr deviceInfoSet, IntPtr deviceInfoData, ref Guid interfaceClassGuid, uint memberIndex, ref DeviceInterfaceData deviceInterfaceData);
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         private struct DeviceInfoData
         {
@@ -47,35 +47,35 @@ namespace HidDevices
             public IntPtr Reserved;
         }
         [DllImport("setupapi.dll", EntryPoint = "SetupDiGetDeviceInterfaceDetail", CharSet = CharSet.Auto, SetLastError = true)]
-        static extern bool SetupDiGetDeviceInterfaceDetail(IntPtr p0, ref DeviceInterfaceData p1, ref DeviceInterfaceDetail p2, uint p3, out uint p4, ref DeviceInfoData p5);
+        static extern bool SetupDiGetDeviceInterfaceDetail(IntPtr deviceInfoSet, ref DeviceInterfaceData deviceInterfaceData, ref DeviceInterfaceDetail deviceInterfaceDetailData, uint deviceInterfaceDetailDataSize, out uint requiredSize, ref DeviceInfoData deviceInfoData);
 
         [DllImport("setupapi.dll", EntryPoint = "SetupDiDestroyDeviceInfoList", CharSet = CharSet.Auto, SetLastError = true)]
-        static extern bool SetupDiDestroyDeviceInfoList(IntPtr p0);
+        static extern bool SetupDiDestroyDeviceInfoList(IntPtr deviceInfoSet);
         [DllImport("kernel32.dll", EntryPoint = "CreateFile", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern SafeFileHandle CreateFile(string p0, uint p1, uint p2, IntPtr p3, uint p4, uint p5, IntPtr p6);
+        static extern SafeFileHandle CreateFile(string fileName, uint desiredAccess, uint shareMode, IntPtr securityAttributes, uint creationDisposition, uint flagsAndAttributes, IntPtr templateFile);
 
         [DllImport("kernel32.dll", EntryPoint = "ReadFile", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern bool ReadFile(SafeFileHandle p0, [Out] byte[] p1, uint p2, ref uint p3, IntPtr p4);
+        static extern bool ReadFile(SafeFileHandle hFile, [Out] byte[] buffer, uint numberOfBytesToRead, ref uint numberOfBytesRead, IntPtr overlapped);
         [DllImport("kernel32.dll", EntryPoint = "WriteFile", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern bool WriteFile(SafeFileHandle p0, [In]  byte[] p1, uint p2, ref uint p3, IntPtr p4);
+        static extern bool WriteFile(SafeFileHandle hFile, [In]  byte[] buffer, uint numberOfBytesToWrite, ref uint numberOfBytesWritten, IntPtr overlapped);
         [DllImport("hid.dll", EntryPoint = "HidD_GetPreparsedData", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern bool HidD_GetPreparsedData(SafeFileHandle p0, ref IntPtr p1);
+        static extern bool HidD_GetPreparsedData(SafeFileHandle hidDeviceObject, ref IntPtr preparsedData);
         [DllImport("hid.dll", EntryPoint = "HidD_FreePreparsedData", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern bool HidD_FreePreparsedData(IntPtr p0);
+        static extern bool HidD_FreePreparsedData(IntPtr preparsedData);
         [DllImport("hid.dll", EntryPoint = "HidP_GetCaps", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern Int32 HidP_GetCaps(IntPtr p0, ref HidCapabilities p1);
+        static extern Int32 HidP_GetCaps(IntPtr preparsedData, ref HidCapabilities capabilities);
         [DllImport("hid.dll", EntryPoint = "HidD_GetAttributes", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern bool HidD_GetAttributes(Microsoft.Win32.SafeHandles.SafeFileHandle p0, ref DeviceAttributes p1);
+        static extern bool HidD_GetAttributes(Microsoft.Win32.SafeHandles.SafeFileHandle hidDeviceObject, ref DeviceAttributes attributes);
         [DllImport("hid.dll", EntryPoint = "HidD_GetFeature", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern bool HidD_GetFeature(IntPtr p0, IntPtr p1, uint p2);
+        static extern bool HidD_GetFeature(IntPtr hidDeviceObject, IntPtr reportBuffer, uint reportBufferLength);
         [DllImport("hid.dll", EntryPoint = "HidD_SetFeature", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern bool HidD_SetFeature(IntPtr p0, IntPtr p1, uint p2);
+        static extern bool HidD_SetFeature(IntPtr hidDeviceObject, IntPtr reportBuffer, uint reportBufferLength);
         [DllImport("hid.dll", EntryPoint = "HidD_GetProductString", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern bool HidD_GetProductString(SafeFileHandle p0, IntPtr p1, uint p2);
+        static extern bool HidD_GetProductString(SafeFileHandle hidDeviceObject, IntPtr buffer, uint bufferLength);
         [DllImport("hid.dll", EntryPoint = "HidD_GetSerialNumberString", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern bool HidD_GetSerialNumberString(SafeFileHandle p0, IntPtr p1, uint p2);
+        static extern bool HidD_GetSerialNumberString(SafeFileHandle hidDeviceObject, IntPtr buffer, uint bufferLength);
         [DllImport("hid.dll", EntryPoint = "HidD_GetManufacturerString", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern bool HidD_GetManufacturerString(SafeFileHandle p0, IntPtr p1, uint p2);
+        static extern bool HidD_GetManufacturerString(SafeFileHandle hidDeviceObject, IntPtr buffer, uint bufferLength);
         private string devicePath;
         private bool deviceOpen;
         private SafeFileHandle readHandle;
