@@ -92,39 +92,39 @@ namespace HidDevices
         {
             return deviceOpen;
         }
-        public void SetDeviceOpen(bool e)
+        public void SetDeviceOpen(bool isOpen)
         {
-            deviceOpen = e;
+            deviceOpen = isOpen;
         }
         /// <summary>
         /// Adds a listener without a lock. The combined delegate is published only if no other
         /// thread changed the field in the meantime; otherwise the loop retries with the new value.
         /// </summary>
-        public void AddReportReceived(ReportReceivedHandler e)
+        public void AddReportReceived(ReportReceivedHandler handler)
         {
-            ReportReceivedHandler tmpEventListener3;
-            ReportReceivedHandler tmpEventListener1;
+            ReportReceivedHandler previous;
+            ReportReceivedHandler current;
             do
             {
-                tmpEventListener1 = this.reportReceived;
-                ReportReceivedHandler tmpEventListener2 = (ReportReceivedHandler)System.Delegate.Combine(tmpEventListener1, e);
-                tmpEventListener3 = System.Threading.Interlocked.CompareExchange(ref this.reportReceived, tmpEventListener2, tmpEventListener1);
-            } while ((Object)tmpEventListener3 != (Object)tmpEventListener1);
+                current = this.reportReceived;
+                ReportReceivedHandler updated = (ReportReceivedHandler)System.Delegate.Combine(current, handler);
+                previous = System.Threading.Interlocked.CompareExchange(ref this.reportReceived, updated, current);
+            } while ((Object)previous != (Object)current);
         }
         /// <summary>
         /// This is the removal counterpart of AddReportReceived and uses the same compare-and-retry
         /// loop. Removing a handler that was never added leaves the list unchanged.
         /// </summary>
-        public void RemoveReportReceived(ReportReceivedHandler e)
+        public void RemoveReportReceived(ReportReceivedHandler handler)
         {
-            ReportReceivedHandler tmpEventListener3;
-            ReportReceivedHandler tmpEventListener1;
+            ReportReceivedHandler previous;
+            ReportReceivedHandler current;
             do
             {
-                tmpEventListener1 = this.reportReceived;
-                ReportReceivedHandler tmpEventListener2 = (ReportReceivedHandler)System.Delegate.Remove(tmpEventListener1, e);
-                tmpEventListener3 = System.Threading.Interlocked.CompareExchange(ref this.reportReceived, tmpEventListener2, tmpEventListener1);
-            } while ((Object)tmpEventListener3 != (Object)tmpEventListener1);
+                current = this.reportReceived;
+                ReportReceivedHandler updated = (ReportReceivedHandler)System.Delegate.Remove(current, handler);
+                previous = System.Threading.Interlocked.CompareExchange(ref this.reportReceived, updated, current);
+            } while ((Object)previous != (Object)current);
         }
         public static HidDeviceInfo[] EnumerateDevices()
         {
