@@ -238,7 +238,7 @@ namespace HidDevices
             HidDeviceInfo[] devices = EnumerateDevices();
             for (int index = 0; index < devices.Length; index++)
             {
-                if (devices[index].VendorId == ((ushort)vendorId) && devices[index].ProductId == ((ushort)productId) && devices[index].VersionNumber == ((ushort)version))
+                if (devices[index].VendorId == vendorId && devices[index].ProductId == productId && devices[index].VersionNumber == version)
                 {
                     Open(devices[index].DevicePath, useAsyncRead);
                 }
@@ -365,7 +365,7 @@ namespace HidDevices
         {
             if (data.Length > capabilities.OutputReportByteLength - 1)
             {
-                throw new Exception(StringResources.StringTable.Decode(42294) + ((int)(capabilities.OutputReportByteLength - 1)).ToString() + StringResources.StringTable.Decode(42358));
+                throw new Exception(StringResources.StringTable.Decode(42294) + (capabilities.OutputReportByteLength - 1).ToString() + StringResources.StringTable.Decode(42358));
             }
             // The write is always the full output report length, because HID writes must match the
             // report size the device declares.
