@@ -10,7 +10,7 @@ namespace GARREREL.TouchDeviceTools.Core.HID
         /// </summary>
         private string _path;
         //設備路徑
-        public string Path { get => _path; set { _path = value; ParsingVIDPID(); } }
+        public string Path { get => _path; set { _path = value; ParseVidPid(); } }
 
         //VID
         public int VID { get; private set; }
@@ -33,7 +33,7 @@ namespace GARREREL.TouchDeviceTools.Core.HID
             return "VID_" + this.VID.ToString("x").PadLeft(4, '0') + "&" + "PID_" + this.PID.ToString("x").PadLeft(4, '0') + "&" + this.Path + "&";
         }
 
-        private void ParsingVIDPID()
+        private void ParseVidPid()
         {
             try
             {
