@@ -62,7 +62,7 @@ namespace GARREREL.UI
                 {
                     // Clearing the phase here means that when blinking resumes, the lamp starts
                     // dark and lights on the first tick.
-                    _blink = false;
+                    _isLit = false;
                     _timerControl.Stop();
                 }
                 Invalidate();
@@ -72,7 +72,7 @@ namespace GARREREL.UI
         private Brush _brush;
         private int _flashingInterval = 500;
         private bool _enabled = true;
-        private bool _blink;
+        private bool _isLit;
         private Timer _timerControl;
         private System.ComponentModel.IContainer components;
 
@@ -103,7 +103,7 @@ namespace GARREREL.UI
             var graphics = e.Graphics;
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
             graphics.Clear(BackColor);
-            if (Enabled && _blink)
+            if (Enabled && _isLit)
             {
                 // The width and height are reduced by one so the anti-aliased edge stays inside
                 // the client area; a 30x30 control fills a 29x29 ellipse from the origin.
@@ -115,7 +115,7 @@ namespace GARREREL.UI
         {
             // Each tick flips the lamp, so one full on/off cycle takes two intervals, for example
             // 1000 ms at the default of 500.
-            _blink = !_blink;
+            _isLit = !_isLit;
             Invalidate();
         }
 
