@@ -81,9 +81,9 @@ namespace DALRETIX.CodeKit.Utils
         /// <summary>
         /// timer elapsed
         /// </summary>
-        /// <param name="o"></param>
-        /// <param name="s"></param>
-        private void TimerElapsed(object o, ElapsedEventArgs s)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void TimerElapsed(object sender, ElapsedEventArgs e)
         {
             if (++this._currentTickCount == this.TickCount)
             {

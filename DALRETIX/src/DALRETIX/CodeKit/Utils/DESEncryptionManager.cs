@@ -15,9 +15,9 @@ namespace DALRETIX.CodeKit.Utils
         public Encoding Encode
         { get; set; }
 
-        public DESEncryptionManager(string key, Encoding _encoding)
+        public DESEncryptionManager(string key, Encoding encoding)
         {
-            Encode = _encoding;
+            Encode = encoding;
             byte[] keyContent = Encode.GetBytes(key);
             if (keyContent.Length == 0 || keyContent.Length % 16 != 0 || keyContent.Length > 32)
             {
@@ -36,14 +36,14 @@ namespace DALRETIX.CodeKit.Utils
 
         public string Encrypt(string msg)
         {
-            var toEncrptBytes = Encode.GetBytes(msg);
-            return System.Convert.ToBase64String(m_encryptor.TransformFinalBlock(toEncrptBytes, 0, toEncrptBytes.Length));
+            var plainBytes = Encode.GetBytes(msg);
+            return System.Convert.ToBase64String(m_encryptor.TransformFinalBlock(plainBytes, 0, plainBytes.Length));
         }
 
         public string Decrypt(string encryptedMsg)
         {
-            var toDecryptBytes = System.Convert.FromBase64String(encryptedMsg);
-            return Encode.GetString(m_decryptor.TransformFinalBlock(toDecryptBytes, 0, toDecryptBytes.Length));
+            var cipherBytes = System.Convert.FromBase64String(encryptedMsg);
+            return Encode.GetString(m_decryptor.TransformFinalBlock(cipherBytes, 0, cipherBytes.Length));
         }
     }
 }

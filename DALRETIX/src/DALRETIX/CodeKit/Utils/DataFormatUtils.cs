@@ -73,24 +73,24 @@ namespace DALRETIX.CodeKit.Utils
             {
                 for (int i = 0; i < strData.Length; i += 2)
                 {
-                    string toBeConvertStr = "";
+                    string hexByte = "";
                     if (i + 1 >= strData.Length)
                     {
-                        toBeConvertStr = strData.Substring(i, 1);
+                        hexByte = strData.Substring(i, 1);
                     }
                     else
                     {
-                        toBeConvertStr = strData.Substring(i, 2);
+                        hexByte = strData.Substring(i, 2);
                     }
-                    hexArray.Add(Convert.ToByte(toBeConvertStr, 16));
+                    hexArray.Add(Convert.ToByte(hexByte, 16));
                 }
             }
             else
             {
                 var dataArray = strData.Split(new string[] { seperator }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (var el in dataArray)
+                foreach (var hexByte in dataArray)
                 {
-                    hexArray.Add(Convert.ToByte(el, 16));
+                    hexArray.Add(Convert.ToByte(hexByte, 16));
                 }
             }
             return hexArray;

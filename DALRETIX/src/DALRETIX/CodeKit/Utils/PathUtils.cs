@@ -13,7 +13,7 @@ namespace DALRETIX.CodeKit.Utils
         /// <returns></returns>
         public static string GetFirstDriverBeyondC(long minimunAvailableSize = 0)
         {
-            string installedDriverDir = "";
+            string rootDirectory = "";
             var drives = from a in DriveInfo.GetDrives()
                          where a.DriveType == DriveType.Fixed && !a.RootDirectory.FullName.Contains(@":rey\\")
                          select a;
@@ -21,18 +21,18 @@ namespace DALRETIX.CodeKit.Utils
             {
                 throw new Exception("没有找到本机上可用分区");
             }
-            var additionalDrives = from a in drives
-                                   where a.AvailableFreeSpace >= minimunAvailableSize * 1024 * 1024
-                                   select a;
-            if (additionalDrives.Count() == 0)
+            var drivesWithSpace = from a in drives
+                                  where a.AvailableFreeSpace >= minimunAvailableSize * 1024 * 1024
+                                  select a;
+            if (drivesWithSpace.Count() == 0)
             {
-                installedDriverDir = drives.ElementAt(0).RootDirectory.FullName;
+                rootDirectory = drives.ElementAt(0).RootDirectory.FullName;
             }
             else
             {
-                installedDriverDir = additionalDrives.ElementAt(0).RootDirectory.FullName;
+                rootDirectory = drivesWithSpace.ElementAt(0).RootDirectory.FullName;
             }
-            return installedDriverDir;
+            return rootDirectory;
         }
 
         /// <summary>
