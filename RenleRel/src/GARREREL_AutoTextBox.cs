@@ -28,16 +28,16 @@ namespace RenleRel
         private bool _enabled = false;
         private int _padding = 10;
 
-        private List<CustomTextBox> txbList;
+        private List<CustomTextBox> textBoxList;
         private List<Label> labelList;
 
-        private CustomTextBox currentTXB;
+        private CustomTextBox currentTextBox;
 
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// TextBoxAmount must be set first because it creates txbList. The TextBoxSize and
-        /// IntervalChar setters read txbList.Count and would throw on a null list.
+        /// TextBoxAmount must be set first because it creates textBoxList. The TextBoxSize and
+        /// IntervalChar setters read textBoxList.Count and would throw on a null list.
         /// </summary>
         public GARREREL_AutoTextBox()
         {
@@ -119,35 +119,35 @@ namespace RenleRel
                     // With a selection, the neighbouring box is fully selected so typing replaces
                     // it. From the caret at the edge, the caret lands at the near end of that box
                     // instead.
-                    if (txbList.IndexOf(currentTXB) != 0 && currentTXB.SelectionLength != 0)
+                    if (textBoxList.IndexOf(currentTextBox) != 0 && currentTextBox.SelectionLength != 0)
                     {
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) - 1];
-                        currentTXB.Focus();
-                        currentTXB.SelectAll();
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) - 1];
+                        currentTextBox.Focus();
+                        currentTextBox.SelectAll();
                         return true;
                     }
-                    else if (txbList.IndexOf(currentTXB) != 0 && currentTXB.SelectionStart == 0)
+                    else if (textBoxList.IndexOf(currentTextBox) != 0 && currentTextBox.SelectionStart == 0)
                     {
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) - 1];
-                        currentTXB.Focus();
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) - 1];
+                        currentTextBox.Focus();
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                         return true;
                     }
                     break;
                 case Keys.Right: //右方向键
-                    if (txbList.IndexOf(currentTXB) != txbList.Count - 1 && currentTXB.SelectionLength != 0)
+                    if (textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && currentTextBox.SelectionLength != 0)
                     {
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.SelectAll();
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.SelectAll();
                         return true;
                     }
-                    else if (txbList.IndexOf(currentTXB) != txbList.Count - 1 && currentTXB.SelectionStart == currentTXB.TextLength)
+                    else if (textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && currentTextBox.SelectionStart == currentTextBox.TextLength)
                     {
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.SelectionStart = 0;
-                        currentTXB.SelectionLength = 0;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.SelectionStart = 0;
+                        currentTextBox.SelectionLength = 0;
                         return true;
                     }
                     break;
@@ -155,13 +155,13 @@ namespace RenleRel
                     // With no selection, the joined text with separators is copied, e.g.
                     // "AA:BB:CC:DD:EE:FF". With a selection, only the selected part of the current
                     // box is copied.
-                    if (currentTXB.SelectionLength == 0)
+                    if (currentTextBox.SelectionLength == 0)
                     {
                         Clipboard.SetText(this.Text);
                     }
                     else
                     {
-                        Clipboard.SetText(currentTXB.SelectedText);
+                        Clipboard.SetText(currentTextBox.SelectedText);
                     }
                     return true;
                 case Keys.Control | Keys.V: //Ctrl+V
@@ -239,9 +239,9 @@ namespace RenleRel
                 // preferred height, which follows that box's font, so (60, 100) gives width 60 and
                 // a single-line text height. With no boxes, the height stays as it was.
                 _textBoxSize.Width = value.Width;
-                if(txbList.Count != 0)
+                if(textBoxList.Count != 0)
                 {
-                    _textBoxSize.Height = txbList[0].GetPreferredSize(txbList[0].Size).Height;
+                    _textBoxSize.Height = textBoxList[0].GetPreferredSize(textBoxList[0].Size).Height;
                 }
                 // The rebuild clears all box text. Callers that keep text restore it after this
                 // setter returns.
@@ -266,8 +266,8 @@ namespace RenleRel
                 // Text is saved first because the rebuild below and the TextBoxSize assignment
                 // each recreate the boxes empty. Restoring has to come after the TextBoxSize call,
                 // or its rebuild would clear the text again.
-                List<string> sourceTextList = new List<string>(txbList.Count);
-                foreach (var item in txbList)
+                List<string> sourceTextList = new List<string>(textBoxList.Count);
+                foreach (var item in textBoxList)
                 {
                     sourceTextList.Add(item.Text);
                 }
@@ -276,18 +276,18 @@ namespace RenleRel
                 // DoEvents runs the repaint queued by Invalidate and any other pending messages,
                 // so event handlers can run in the middle of this setter.
                 Application.DoEvents();
-                if (txbList.Count != 0)
+                if (textBoxList.Count != 0)
                 {
                     // Reassigning the size recomputes the height from the new boxes, which now
                     // carry the new font.
-                    TextBoxSize = txbList[0].Size;
+                    TextBoxSize = textBoxList[0].Size;
                 }
-                int copyLength = Math.Min(txbList.Count, sourceTextList.Count);
+                int copyLength = Math.Min(textBoxList.Count, sourceTextList.Count);
                 for (int i = 0; i < copyLength; i++)
                 {
                     // Restoring raises TextChanged for each box that gets text, so full boxes move
                     // focus and the outer TextChanged event fires during the setter.
-                    txbList[i].Text = sourceTextList[i];
+                    textBoxList[i].Text = sourceTextList[i];
                 }
             }
         }
@@ -304,22 +304,22 @@ namespace RenleRel
             {
                 _intervalChar = value;
 
-                List<string> sourceTextList = new List<string>(txbList.Count);
-                foreach (var item in txbList)
+                List<string> sourceTextList = new List<string>(textBoxList.Count);
+                foreach (var item in textBoxList)
                 {
                     sourceTextList.Add(item.Text);
                 }
                 InitTextBoxList();
                 Invalidate();
                 Application.DoEvents();
-                if(txbList.Count != 0)
+                if(textBoxList.Count != 0)
                 {
-                    TextBoxSize = txbList[0].Size;
+                    TextBoxSize = textBoxList[0].Size;
                 }
-                int copyLength = Math.Min(txbList.Count, sourceTextList.Count);
+                int copyLength = Math.Min(textBoxList.Count, sourceTextList.Count);
                 for (int i = 0; i < copyLength; i++)
                 {
-                    txbList[i].Text = sourceTextList[i];
+                    textBoxList[i].Text = sourceTextList[i];
                 }
             }
         }
@@ -337,22 +337,22 @@ namespace RenleRel
             {
                 _padding = value;
 
-                List<string> sourceTextList = new List<string>(txbList.Count);
-                foreach (var item in txbList)
+                List<string> sourceTextList = new List<string>(textBoxList.Count);
+                foreach (var item in textBoxList)
                 {
                     sourceTextList.Add(item.Text);
                 }
                 InitTextBoxList();
                 Invalidate();
                 Application.DoEvents();
-                if (txbList.Count != 0)
+                if (textBoxList.Count != 0)
                 {
-                    TextBoxSize = txbList[0].Size;
+                    TextBoxSize = textBoxList[0].Size;
                 }
-                int copyLength = Math.Min(txbList.Count, sourceTextList.Count);
+                int copyLength = Math.Min(textBoxList.Count, sourceTextList.Count);
                 for (int i = 0; i < copyLength; i++)
                 {
-                    txbList[i].Text = sourceTextList[i];
+                    textBoxList[i].Text = sourceTextList[i];
                 }
             }
         }
@@ -369,22 +369,22 @@ namespace RenleRel
             {
                 _intervalCharLocation = value;
 
-                List<string> sourceTextList = new List<string>(txbList.Count);
-                foreach (var item in txbList)
+                List<string> sourceTextList = new List<string>(textBoxList.Count);
+                foreach (var item in textBoxList)
                 {
                     sourceTextList.Add(item.Text);
                 }
                 InitTextBoxList();
                 Invalidate();
                 Application.DoEvents();
-                if (txbList.Count != 0)
+                if (textBoxList.Count != 0)
                 {
-                    TextBoxSize = txbList[0].Size;
+                    TextBoxSize = textBoxList[0].Size;
                 }
-                int copyLength = Math.Min(txbList.Count, sourceTextList.Count);
+                int copyLength = Math.Min(textBoxList.Count, sourceTextList.Count);
                 for (int i = 0; i < copyLength; i++)
                 {
-                    txbList[i].Text = sourceTextList[i];
+                    textBoxList[i].Text = sourceTextList[i];
                 }
             }
         }
@@ -431,18 +431,18 @@ namespace RenleRel
                     case TextBoxInputMode.MACAddress:  //MAC地址模式到允许小写文本模式
                         if(value == TextBoxInputMode.MACAddress_LowercaseAllowed)
                         {
-                            for (int i = 0; i < txbList.Count; i++)
+                            for (int i = 0; i < textBoxList.Count; i++)
                             {
-                                txbList[i].Text = txbList[i].Text.ToLower();
+                                textBoxList[i].Text = textBoxList[i].Text.ToLower();
                             }
                         }
                         break;
                     case TextBoxInputMode.MACAddress_LowercaseAllowed:  //允许小写文本模式到MAC地址模式
                         if (value == TextBoxInputMode.MACAddress)
                         {
-                            for (int i = 0; i < txbList.Count; i++)
+                            for (int i = 0; i < textBoxList.Count; i++)
                             {
-                                txbList[i].Text = txbList[i].Text.ToUpper();
+                                textBoxList[i].Text = textBoxList[i].Text.ToUpper();
                             }
                         }
                         break;
@@ -459,8 +459,8 @@ namespace RenleRel
         {
             get
             {
-                // txbList is null until TextBoxAmount is first set in the constructor.
-                if(txbList == null)
+                // textBoxList is null until TextBoxAmount is first set in the constructor.
+                if(textBoxList == null)
                 {
                     return "";
                 }
@@ -468,10 +468,10 @@ namespace RenleRel
                 // Separators go only between boxes, and empty boxes still get them: six empty
                 // boxes give ":::::".
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < txbList.Count; i++)
+                for (int i = 0; i < textBoxList.Count; i++)
                 {
-                    sb.Append(txbList[i].Text);
-                    if(i != txbList.Count - 1)
+                    sb.Append(textBoxList[i].Text);
+                    if(i != textBoxList.Count - 1)
                     {
                         sb.Append(IntervalChar);
                     }
@@ -491,15 +491,15 @@ namespace RenleRel
         {
             get
             {
-                if(txbList == null)
+                if(textBoxList == null)
                 {
                     return "";
                 }
 
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < txbList.Count; i++)
+                for (int i = 0; i < textBoxList.Count; i++)
                 {
-                    sb.Append(txbList[i].Text);
+                    sb.Append(textBoxList[i].Text);
                 }
                 return sb.ToString();
             }
@@ -516,13 +516,13 @@ namespace RenleRel
             get
             {
                 int textLength = 0;
-                foreach(var item in txbList)
+                foreach(var item in textBoxList)
                 {
                     textLength += item.TextLength;
                 }
                 // Separators are counted around empty boxes too. Six full boxes of 2 with ":" give
                 // 12 + 5 = 17, and six empty ones give 5.
-                textLength += IntervalChar.Length * (txbList.Count - 1);
+                textLength += IntervalChar.Length * (textBoxList.Count - 1);
                 return textLength;
             }
             private set
@@ -538,7 +538,7 @@ namespace RenleRel
             get
             {
                 int textLength = 0;
-                foreach (var item in txbList)
+                foreach (var item in textBoxList)
                 {
                     textLength += item.TextLength;
                 }
@@ -589,34 +589,34 @@ namespace RenleRel
             {
                 str = str.Replace(IntervalChar, "");
             }
-            foreach (var item in txbList)
+            foreach (var item in textBoxList)
             {
                 item.Clear();
             }
             // Characters beyond the total capacity are dropped. For example, 6 boxes of 2 hold at
             // most 12.
-            int totalCharAmount = Math.Min(str.Length, txbList.Count * TextBoxMaxLength);
+            int totalCharAmount = Math.Min(str.Length, textBoxList.Count * TextBoxMaxLength);
             for (int i = 0; i < totalCharAmount; i++)
             {
                 // i / TextBoxMaxLength picks the box: with length 2, chars 0-1 go to box 0 and
                 // chars 2-3 to box 1, so "AABBC" gives "AA", "BB", "C". Each append raises
                 // TextChanged, which may move focus. The focus set below comes last.
-                txbList[i / TextBoxMaxLength].Text += str[i].ToString();
+                textBoxList[i / TextBoxMaxLength].Text += str[i].ToString();
             }
 
             // str can be empty here only when it held nothing but separators. The caret then goes
             // to the first box.
             if (str.Length == 0)
             {
-                txbList[0].Focus();
-                txbList[0].SelectionStart = txbList[0].TextLength;
+                textBoxList[0].Focus();
+                textBoxList[0].SelectionStart = textBoxList[0].TextLength;
             }
             else
             {
                 // Focus goes to the box holding the last char kept: 5 chars with length 2 give box
                 // (5 - 1) / 2 = 2, with the caret at its end.
-                txbList[(totalCharAmount - 1) / TextBoxMaxLength].Focus();
-                txbList[(totalCharAmount - 1) / TextBoxMaxLength].SelectionStart = txbList[(totalCharAmount - 1) / TextBoxMaxLength].TextLength;
+                textBoxList[(totalCharAmount - 1) / TextBoxMaxLength].Focus();
+                textBoxList[(totalCharAmount - 1) / TextBoxMaxLength].SelectionStart = textBoxList[(totalCharAmount - 1) / TextBoxMaxLength].TextLength;
             }
         }
 
@@ -625,7 +625,7 @@ namespace RenleRel
         /// </summary>
         public void Clear()
         {
-            foreach(var item in txbList)
+            foreach(var item in textBoxList)
             {
                 item.Clear();
             }
@@ -634,8 +634,8 @@ namespace RenleRel
         /// <summary>在当前文本框中插入文本</summary>
         public void InsertText(string str)
         {
-            // Inserts at the current box and spills into the following boxes. currentTXB is set by
-            // the Enter handler, so a box must have had focus first.
+            // Inserts at the current box and spills into the following boxes. currentTextBox is set
+            // by the Enter handler, so a box must have had focus first.
             if(string.IsNullOrEmpty(str))
             {
                 return;
@@ -658,20 +658,20 @@ namespace RenleRel
                     break;
             }
 
-            if(currentTXB.SelectionLength != 0)
+            if(currentTextBox.SelectionLength != 0)
             {
-                currentTXB.Text = currentTXB.Text.Remove(currentTXB.SelectionStart, currentTXB.SelectionLength);
-                currentTXB.SelectionLength = 0;
+                currentTextBox.Text = currentTextBox.Text.Remove(currentTextBox.SelectionStart, currentTextBox.SelectionLength);
+                currentTextBox.SelectionLength = 0;
             }
 
             // Room is the free room of the current box (chars are appended at its end), plus the
             // free room of the following boxes, stopping after the first box that is not empty. With
             // length 2, one char in the current box, the next box empty and the one after holding
             // one char, the room is 1 + 2 + 1 = 4.
-            int leftSpace = TextBoxMaxLength - currentTXB.TextLength;
-            for(int i = txbList.IndexOf(currentTXB) + 1; i < txbList.Count; i++)
+            int leftSpace = TextBoxMaxLength - currentTextBox.TextLength;
+            for(int i = textBoxList.IndexOf(currentTextBox) + 1; i < textBoxList.Count; i++)
             {
-                int freeChar = TextBoxMaxLength - txbList[i].TextLength;
+                int freeChar = TextBoxMaxLength - textBoxList[i].TextLength;
                 leftSpace += freeChar;
                 if(freeChar != TextBoxMaxLength)
                 {
@@ -686,19 +686,19 @@ namespace RenleRel
             {
                 // Each char is appended at the end of the current box, not at the caret. Filling a
                 // box raises TextChanged, which can already focus the next box and advance
-                // currentTXB through Enter. This check advances it when that has not happened.
-                if(currentTXB.Text.Length == TextBoxMaxLength)
+                // currentTextBox through Enter. This check advances it when that has not happened.
+                if(currentTextBox.Text.Length == TextBoxMaxLength)
                 {
-                    currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                    currentTXB.SelectionStart = 0;
+                    currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                    currentTextBox.SelectionStart = 0;
                 }
                 else
                 {
-                    currentTXB.SelectionStart = currentTXB.TextLength;
+                    currentTextBox.SelectionStart = currentTextBox.TextLength;
                 }
-                currentTXB.Text = currentTXB.Text.Insert(currentTXB.SelectionStart, str[i].ToString());
+                currentTextBox.Text = currentTextBox.Text.Insert(currentTextBox.SelectionStart, str[i].ToString());
             }
-            currentTXB.SelectionStart = currentTXB.TextLength;
+            currentTextBox.SelectionStart = currentTextBox.TextLength;
         }
         #endregion
 
@@ -729,20 +729,20 @@ namespace RenleRel
         {
             e.Graphics.Clear(BackColor);
 
-            for (int i = 0; i < txbList.Count; i++)
+            for (int i = 0; i < textBoxList.Count; i++)
             {
                 if(labelList.Count == 0)
                 {
-                    txbList[i].Location = new Point(Padding + TextBoxSize.Width * i, Padding);
+                    textBoxList[i].Location = new Point(Padding + TextBoxSize.Width * i, Padding);
                     break;
                 }
                 else
                 {
                     // Box i starts at Padding + i × (box width + label width). With Padding 10,
                     // width 50 and a 15-wide label, box 2 sits at 10 + 2 × 65 = 140.
-                    txbList[i].Location = new Point(Padding + TextBoxSize.Width * i + labelList[0].Width * i, Padding);
+                    textBoxList[i].Location = new Point(Padding + TextBoxSize.Width * i + labelList[0].Width * i, Padding);
                 }
-                txbList[i].Visible = true;
+                textBoxList[i].Visible = true;
             }
 
             for (int i = 0; i < labelList.Count; i++)
@@ -755,11 +755,11 @@ namespace RenleRel
                 labelList[i].SendToBack();
             }
 
-            if (txbList.Count != 0)
+            if (textBoxList.Count != 0)
             {
                 // Six boxes of 50 and five labels of 15 with Padding 10 give a width of 20 + 300 +
                 // 75 = 395.
-                Size = new Size(Padding * 2 + TextBoxAmount * txbList[0].Width + (labelList.Count == 0? 0:labelList.Count * labelList[0].Width), txbList[0].Height + 2 * Padding);
+                Size = new Size(Padding * 2 + TextBoxAmount * textBoxList[0].Width + (labelList.Count == 0? 0:labelList.Count * labelList[0].Width), textBoxList[0].Height + 2 * Padding);
             }
 
             base.OnPaint(e);
@@ -767,12 +767,12 @@ namespace RenleRel
 
         private void TextBox_OnFocus(object sender, EventArgs e)
         {
-            currentTXB = sender as CustomTextBox;
+            currentTextBox = sender as CustomTextBox;
             // A full box is selected on entry so the next key replaces its content, which
             // MaxLength would otherwise refuse.
-            if(currentTXB.TextLength == TextBoxMaxLength)
+            if(currentTextBox.TextLength == TextBoxMaxLength)
             {
-                currentTXB.SelectAll();
+                currentTextBox.SelectAll();
             }
         }
 
@@ -788,18 +788,18 @@ namespace RenleRel
             }
             // A box that becomes full, other than the last, hands focus to the next box with its
             // content selected.
-            if (textBox.TextLength == TextBoxMaxLength && txbList.IndexOf(textBox) != txbList.Count - 1)
+            if (textBox.TextLength == TextBoxMaxLength && textBoxList.IndexOf(textBox) != textBoxList.Count - 1)
             {
-                txbList[txbList.IndexOf(textBox) + 1].Focus();
-                txbList[txbList.IndexOf(textBox) + 1].Select(0, txbList[txbList.IndexOf(textBox) + 1].TextLength);
+                textBoxList[textBoxList.IndexOf(textBox) + 1].Focus();
+                textBoxList[textBoxList.IndexOf(textBox) + 1].Select(0, textBoxList[textBoxList.IndexOf(textBox) + 1].TextLength);
             }
 
             if (TextChanged != null)
             {
-                // The index is that of currentTXB, which the focus move above may already have
+                // The index is that of currentTextBox, which the focus move above may already have
                 // advanced. It can differ from the box whose text changed, and it is -1 before any
                 // box has had focus.
-                TextChanged(this, new AutoTextBoxTextChangedEventArgs(txbList.IndexOf(currentTXB)));
+                TextChanged(this, new AutoTextBoxTextChangedEventArgs(textBoxList.IndexOf(currentTextBox)));
             }
         }
 
@@ -812,10 +812,10 @@ namespace RenleRel
             // outer KeyPress event is raised.
             if (tempChar == (char)Keys.Back)
             {
-                if (txbList.IndexOf(textBox) > 0 && textBox.SelectionStart == 0)
+                if (textBoxList.IndexOf(textBox) > 0 && textBox.SelectionStart == 0)
                 {
-                    txbList[txbList.IndexOf(textBox) - 1].Focus();
-                    txbList[txbList.IndexOf(textBox) - 1].SelectionStart = txbList[txbList.IndexOf(textBox) - 1].TextLength;
+                    textBoxList[textBoxList.IndexOf(textBox) - 1].Focus();
+                    textBoxList[textBoxList.IndexOf(textBox) - 1].SelectionStart = textBoxList[textBoxList.IndexOf(textBox) - 1].TextLength;
                 }
                 return;
             }
@@ -831,37 +831,37 @@ namespace RenleRel
                     // The full box refuses the char through MaxLength. With boxes "AB" and "C",
                     // typing 'D' in the first gives "DC". The same rule repeats in each branch
                     // below.
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else if (keyValue >= 65 && keyValue <= 70)  //大写字母
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else if (keyValue >= 97 && keyValue <= 102) //小写输入则转为大写字母
                 {
                     // Subtracting 32 maps 'a'-'f' to 'A'-'F', e.g. 'c' (99) becomes 'C' (67).
                     e.KeyChar = (char)(keyValue - 32);
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else //其它
@@ -875,35 +875,35 @@ namespace RenleRel
                 int keyValue = (int)e.KeyChar;
                 if (keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else if (keyValue >= 65 && keyValue <= 70)  //大写字母
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else if (keyValue >= 97 && keyValue <= 102) //小写字母
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else //其它
@@ -914,13 +914,13 @@ namespace RenleRel
             else if (Mode == TextBoxInputMode.Normal)  //普通文本模式禁用文本补齐
             {
                 // Any char is accepted here, and only the overflow into the next box applies.
-                if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                    && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                    && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                 {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                    currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                    currentTXB.Focus();
-                    currentTXB.Text = e.KeyChar + currentTXB.Text;
-                    currentTXB.SelectionStart = currentTXB.TextLength;
+                    currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                    currentTextBox.Focus();
+                    currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                    currentTextBox.SelectionStart = currentTextBox.TextLength;
                 }
             }
             else if (Mode == TextBoxInputMode.NumberOnly)  //仅整数模式
@@ -928,13 +928,13 @@ namespace RenleRel
                 int keyValue = (int)e.KeyChar;
                 if (keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else //其它
@@ -948,24 +948,24 @@ namespace RenleRel
                 int keyValue = (int)e.KeyChar;
                 if (keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else if (keyValue == 46) //小数点
                 {
-                    if (currentTXB.TextLength == TextBoxMaxLength && currentTXB.SelectedText.Length == 0
-                        && txbList.IndexOf(currentTXB) != txbList.Count - 1 && txbList[txbList.IndexOf(currentTXB) + 1].TextLength != TextBoxMaxLength)
+                    if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
+                        && textBoxList.IndexOf(currentTextBox) != textBoxList.Count - 1 && textBoxList[textBoxList.IndexOf(currentTextBox) + 1].TextLength != TextBoxMaxLength)
                     {//当前文本框已满，选中为空字符串(实现满文本最后一个字符替换为输入字符)，不是最后一个文本框，后续文本框未满(消除换框时的闪烁机制)
-                        currentTXB = txbList[txbList.IndexOf(currentTXB) + 1];
-                        currentTXB.Focus();
-                        currentTXB.Text = e.KeyChar + currentTXB.Text;
-                        currentTXB.SelectionStart = currentTXB.TextLength;
+                        currentTextBox = textBoxList[textBoxList.IndexOf(currentTextBox) + 1];
+                        currentTextBox.Focus();
+                        currentTextBox.Text = e.KeyChar + currentTextBox.Text;
+                        currentTextBox.SelectionStart = currentTextBox.TextLength;
                     }
                 }
                 else //其它
@@ -986,18 +986,18 @@ namespace RenleRel
         {
             // Drops all boxes and labels and builds TextBoxAmount boxes and TextBoxAmount - 1
             // labels from the current settings. Text is not carried over.
-            if (txbList == null)
+            if (textBoxList == null)
             {
-                txbList = new List<CustomTextBox>();
+                textBoxList = new List<CustomTextBox>();
             }
             else
             {
-                for (int i = 0; i < txbList.Count; i++)
+                for (int i = 0; i < textBoxList.Count; i++)
                 {
-                    this.Controls.Remove(txbList[i]);
-                    txbList[i].Dispose();
+                    this.Controls.Remove(textBoxList[i]);
+                    textBoxList[i].Dispose();
                 }
-                txbList.Clear();
+                textBoxList.Clear();
             }
             for (int i = 0; i < TextBoxAmount; i++)
             {
@@ -1015,7 +1015,7 @@ namespace RenleRel
                 textBox.TextChanged += new EventHandler(TextBox_OnTextChanged);
                 textBox.KeyPress += new KeyPressEventHandler(TextBox_OnKeyPress);
 
-                txbList.Add(textBox);
+                textBoxList.Add(textBox);
             }
 
             if (labelList == null)
