@@ -641,8 +641,7 @@ namespace RenleRel
                 return;
             }
 
-            TextBoxInputMode textBoxInputMode = Mode;
-            switch (textBoxInputMode)
+            switch (Mode)
             {
                 case TextBoxInputMode.MACAddress:
                     str = Regex.Replace(str, "[^0-9a-fA-F]", "");
@@ -806,11 +805,10 @@ namespace RenleRel
         private void TextBox_OnKeyPress(object sender, KeyPressEventArgs e)
         {
             CustomTextBox textBox = sender as CustomTextBox;
-            char tempChar = e.KeyChar;
             // Backspace at the start of a box only moves the caret to the end of the previous box,
             // and the press deletes nothing in the current one. The handler returns before the
             // outer KeyPress event is raised.
-            if (tempChar == (char)Keys.Back)
+            if (e.KeyChar == (char)Keys.Back)
             {
                 if (textBoxList.IndexOf(textBox) > 0 && textBox.SelectionStart == 0)
                 {
@@ -823,7 +821,7 @@ namespace RenleRel
             {
                 // Only '0'-'9' (48-57), 'A'-'F' (65-70) and 'a'-'f' (97-102) pass. Every other
                 // char is suppressed.
-                int keyValue = (int)e.KeyChar;
+                int keyValue = e.KeyChar;
                 if(keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
                     // When the current box is full with no selection, and the next box is not
@@ -872,7 +870,7 @@ namespace RenleRel
             else if (Mode == TextBoxInputMode.MACAddress_LowercaseAllowed)  //MAC地址模式允许小写和禁用文本补齐
             {
                 // Same rules as MACAddress, but 'a'-'f' are kept as typed.
-                int keyValue = (int)e.KeyChar;
+                int keyValue = e.KeyChar;
                 if (keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
                     if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
@@ -925,7 +923,7 @@ namespace RenleRel
             }
             else if (Mode == TextBoxInputMode.NumberOnly)  //仅整数模式
             {
-                int keyValue = (int)e.KeyChar;
+                int keyValue = e.KeyChar;
                 if (keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
                     if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
@@ -945,7 +943,7 @@ namespace RenleRel
             else if (Mode == TextBoxInputMode.NumberOnly_Decimal)  //包含小数点模式
             {
                 // Only digits and '.' (46) pass.
-                int keyValue = (int)e.KeyChar;
+                int keyValue = e.KeyChar;
                 if (keyValue >= 48 && keyValue <= 57) //按键为数字
                 {
                     if (currentTextBox.TextLength == TextBoxMaxLength && currentTextBox.SelectedText.Length == 0
