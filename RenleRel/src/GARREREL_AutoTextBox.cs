@@ -57,7 +57,7 @@ namespace RenleRel
         #region - 参数设置/只读 -
         /// <summary>禁用或激活控件</summary>
         [DllImport("user32.dll")]
-        public static extern int SetWindowLong(IntPtr hWnd, int nIndex, int wndProc);
+        public static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
 
         [DllImport("user32.dll")]
         public static extern int GetWindowLong(IntPtr hWnd, int nIndex);
