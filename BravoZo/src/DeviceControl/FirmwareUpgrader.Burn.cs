@@ -65,8 +65,8 @@ namespace DeviceControl
             // One buffer is reused for every page. Its two leading bytes are set once here and
             // never change inside the loop.
             var data = new byte[maxY];
-            data[0] = ByteTable.Sequence14[0];
-            data[1] = ByteTable.Sequence14[1];
+            data[0] = ByteTable.BurnPage[0];
+            data[1] = ByteTable.BurnPage[1];
 
             // Each page carries its number as two bytes, low byte first: page 300 goes out as
             // 0x2C, 0x01.

@@ -37,7 +37,7 @@ namespace DeviceControl
                 // write is not missed.
                 Task.Factory.StartNew<Task>(ReadLoopAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
-                await hidDevice.WriteAsync(ByteTable.Sequence02, readTimeout2);
+                await hidDevice.WriteAsync(ByteTable.StartTubeStream, readTimeout2);
 
                 // Started only after the first write succeeds; if that write throws, this reader
                 // and the packet processor never start.
@@ -83,7 +83,7 @@ namespace DeviceControl
                     // cancelled and the state still reset.
                     try
                     {
-                        await hidDevice.WriteAsync(ByteTable.Sequence03, readTimeout2);
+                        await hidDevice.WriteAsync(ByteTable.StopTubeStream, readTimeout2);
                     }
                     catch
                     {
@@ -127,7 +127,7 @@ namespace DeviceControl
             {
                 try
                 {
-                    hidDevice.Write(ByteTable.Sequence04, readTimeout2);
+                    hidDevice.Write(ByteTable.KeepAlive, readTimeout2);
 
                     errorTimes = 0;
                 }

@@ -46,8 +46,8 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "开始发送固件数据");
             // The buffer size is maxY. It must be at least 63 so that msg[7 + 55] fits.
             var msg = new byte[maxY];
-            msg[0] = ByteTable.Sequence15[0];
-            msg[1] = ByteTable.Sequence15[1];
+            msg[0] = ByteTable.FirmwarePage[0];
+            msg[1] = ByteTable.FirmwarePage[1];
 
             for (int i = 0; i < PageCount; i++)
             {
@@ -113,7 +113,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "查询固件升级状态");
 
             // 发送查询状态指令
-            var result = await SendCommandAsync(ByteTable.Sequence17, readTimeout2, pollInterval, null);
+            var result = await SendCommandAsync(ByteTable.UpgradeStatusQuery, readTimeout2, pollInterval, null);
             
             if (!result.Succeed)
             {
@@ -149,7 +149,7 @@ namespace DeviceControl
             try
             {
                 // 发送重启命令
-                await hidDevice.WriteAsync(ByteTable.Sequence18, readTimeout2);
+                await hidDevice.WriteAsync(ByteTable.Restart, readTimeout2);
             }
             catch (Exception ex)
             {
@@ -226,7 +226,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "发送复位指令");
             try
             {
-                var result = await SendCommandAsync(ByteTable.Sequence12, readTimeout2, pollInterval, null);
+                var result = await SendCommandAsync(ByteTable.Reset, readTimeout2, pollInterval, null);
                 if (result.Succeed)
                 {
                     return new ExecutionResult(true, string.Empty);

@@ -21,7 +21,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence22, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchOn, readTimeout2);
 			}
 			catch (Exception item)
 			{
@@ -40,7 +40,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence23, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchOff, readTimeout2);
 			}
 			catch (Exception item)
 			{

@@ -33,7 +33,7 @@ namespace DeviceControl
 
                 try
                 {
-                    await hidDevice.WriteAsync(ByteTable.Sequence11, readTimeout2);
+                    await hidDevice.WriteAsync(ByteTable.FirmwareVersionQuery, readTimeout2);
                 }
                 catch (Exception ex)
                 {

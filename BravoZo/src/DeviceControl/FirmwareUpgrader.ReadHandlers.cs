@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using DeviceEvents;
+using DeviceTables;
 using DALRETIX.CodeKit.Utils;
 using BravoZo;
 using BravoZo.CSFiles;
@@ -94,14 +95,14 @@ namespace DeviceControl
             // them and the second selects the report type.
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAB }, HandleChipPlatform));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAC }, HandleModel));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xE9 }, HandleFirmwareVersion));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAE }, HandleTouchMode));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x21 }, HandleReady));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x22 }, OnKTProtect2Response));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x1F }, HandlePenSignal));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x20 }, HandleTouchInactive));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x23 }, HandleSerialNumber));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x24 }, HandlePenStatus));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.FirmwareVersionQuery, HandleFirmwareVersion));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.TouchModeQuery, HandleTouchMode));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.ReadyQuery, HandleReady));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.KTProtect2Query, OnKTProtect2Response));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.TouchOn, HandlePenSignal));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.TouchOff, HandleTouchInactive));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.SerialNumberQuery, HandleSerialNumber));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.PenStatusQuery, HandlePenStatus));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

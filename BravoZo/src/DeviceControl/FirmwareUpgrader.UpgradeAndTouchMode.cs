@@ -29,7 +29,7 @@ namespace DeviceControl
 			{
 				chunkCount = length / 56;
 			}
-			List<byte> command = new List<byte>(ByteTable.Sequence13);
+			List<byte> command = new List<byte>(ByteTable.EnterUpgrade);
 			command.Add((byte)0);
 			command.Add((byte)0);
 			command.Add((byte)1);
@@ -90,7 +90,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence05, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetMultiTouchMode, readTimeout2);
 			}
 			catch (Exception ex)
 			{
@@ -106,7 +106,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence06, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetPenPlus20Mode, readTimeout2);
 			}
 			catch (Exception ex)
 			{
@@ -122,7 +122,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence07, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetPen20Mode, readTimeout2);
 			}
 			catch (Exception ex)
 			{
@@ -141,7 +141,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence08, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchModeQuery, readTimeout2);
 			}
 			catch (Exception ex)
 			{
@@ -167,7 +167,7 @@ namespace DeviceControl
 			SetReady(false);
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence20, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.ReadyQuery, readTimeout2);
 			}
 			catch (Exception ex)
 			{
@@ -197,7 +197,7 @@ namespace DeviceControl
 			{
 				logger.Information(StringTable.Decode(49466));
 				SetPenStatus(null);
-				await hidDevice.WriteAsync(ByteTable.Sequence21, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.KTProtect2Query, readTimeout2);
 			}
 			catch (Exception ex)
 			{

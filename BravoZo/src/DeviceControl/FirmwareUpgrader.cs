@@ -432,13 +432,13 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task StartReportingAsync()
         { 
-            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence09, null);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.StartReporting, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task StopReportingAsync()
         {
-            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence10, null);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.StopReporting, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -471,7 +471,7 @@ namespace DeviceControl
             // The cached serial number is cleared before the command is sent, so a stale value
             // cannot be read while the reply is still pending.
             SetSerialNumber(null);
-            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence24, readTimeout2);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.SerialNumberQuery, readTimeout2);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -480,7 +480,7 @@ namespace DeviceControl
             // The cached pen status is cleared first, for the same reason as the serial number
             // above.
             SetPenStatus(null);
-            return hidDevice.WriteAsync(DeviceTables.ByteTable.Sequence25, readTimeout2);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.PenStatusQuery, readTimeout2);
         }
     }
 }

@@ -11,33 +11,33 @@ namespace DeviceTables
         /// must not assume a fixed length.
         /// </summary>
         public static readonly byte[] Sequence01 = new byte[] { 6, 26, 255, 255, 255 };
-        public static readonly byte[] Sequence02 = new byte[] { 6, 27, 1, 255 };
-        public static readonly byte[] Sequence03 = new byte[] { 6, 28, 255, 255 };
-        public static readonly byte[] Sequence04 = new byte[] { 6, 29, 255, 255 };
-        public static readonly byte[] Sequence05 = new byte[] { 6, 254, 236 };
-        public static readonly byte[] Sequence06 = new byte[] { 6, 254, 235 };
-        public static readonly byte[] Sequence07 = new byte[] { 6, 254, 234 };
-        public static readonly byte[] Sequence08 = new byte[] { 6, 174 };
-        public static readonly byte[] Sequence09 = new byte[] { 6, 251 };
-        public static readonly byte[] Sequence10 = new byte[] { 6, 252 };
-        public static readonly byte[] Sequence11 = new byte[] { 6, 233 };
-        public static readonly byte[] Sequence12 = new byte[] { 6, 229 };
-        public static readonly byte[] Sequence13 = new byte[] { 6, 226 };
-        public static readonly byte[] Sequence14 = new byte[] { 6, 231 };
-        public static readonly byte[] Sequence15 = new byte[] { 6, 228 };
+        public static readonly byte[] StartTubeStream = new byte[] { 6, 27, 1, 255 };
+        public static readonly byte[] StopTubeStream = new byte[] { 6, 28, 255, 255 };
+        public static readonly byte[] KeepAlive = new byte[] { 6, 29, 255, 255 };
+        public static readonly byte[] SetMultiTouchMode = new byte[] { 6, 254, 236 };
+        public static readonly byte[] SetPenPlus20Mode = new byte[] { 6, 254, 235 };
+        public static readonly byte[] SetPen20Mode = new byte[] { 6, 254, 234 };
+        public static readonly byte[] TouchModeQuery = new byte[] { 6, 174 };
+        public static readonly byte[] StartReporting = new byte[] { 6, 251 };
+        public static readonly byte[] StopReporting = new byte[] { 6, 252 };
+        public static readonly byte[] FirmwareVersionQuery = new byte[] { 6, 233 };
+        public static readonly byte[] Reset = new byte[] { 6, 229 };
+        public static readonly byte[] EnterUpgrade = new byte[] { 6, 226 };
+        public static readonly byte[] BurnPage = new byte[] { 6, 231 };
+        public static readonly byte[] FirmwarePage = new byte[] { 6, 228 };
         /// <summary>
-        /// Same bytes as Sequence15, so either field yields an equal command.
+        /// Same bytes as FirmwarePage, so either field yields an equal command.
         /// </summary>
         public static readonly byte[] Sequence16 = new byte[] { 6, 228 };
-        public static readonly byte[] Sequence17 = new byte[] { 6, 230 };
-        public static readonly byte[] Sequence18 = new byte[] { 6, 224 };
-        public static readonly byte[] Sequence19 = new byte[] { 6, 225 };
-        public static readonly byte[] UpgradeCommand = Sequence19;
-        public static readonly byte[] Sequence20 = new byte[] { 6, 33 };
-        public static readonly byte[] Sequence21 = new byte[] { 6, 34 };
-        public static readonly byte[] Sequence22 = new byte[] { 6, 31 };
-        public static readonly byte[] Sequence23 = new byte[] { 6, 32 };
-        public static readonly byte[] Sequence24 = new byte[] { 6, 35 };
-        public static readonly byte[] Sequence25 = new byte[] { 6, 36 };
+        public static readonly byte[] UpgradeStatusQuery = new byte[] { 6, 230 };
+        public static readonly byte[] Restart = new byte[] { 6, 224 };
+        public static readonly byte[] FinishUpgrade = new byte[] { 6, 225 };
+        public static readonly byte[] UpgradeCommand = FinishUpgrade;
+        public static readonly byte[] ReadyQuery = new byte[] { 6, 33 };
+        public static readonly byte[] KTProtect2Query = new byte[] { 6, 34 };
+        public static readonly byte[] TouchOn = new byte[] { 6, 31 };
+        public static readonly byte[] TouchOff = new byte[] { 6, 32 };
+        public static readonly byte[] SerialNumberQuery = new byte[] { 6, 35 };
+        public static readonly byte[] PenStatusQuery = new byte[] { 6, 36 };
     }
 }
