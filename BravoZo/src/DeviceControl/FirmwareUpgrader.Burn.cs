@@ -91,7 +91,7 @@ namespace DeviceControl
 
                 try
                 {
-                    var startBurnTcon = await SendCommandAsync(data, readTimeout2, pollInterval, null);
+                    var startBurnTcon = await SendCommandAsync(data, writeTimeout, pollInterval, null);
                     if (!startBurnTcon.Succeed)
                     {
                         logger.Error("STR_Firmware_burn_failed");

@@ -21,7 +21,7 @@ namespace DeviceControl
 
             // Calling this while already connected returns success without reopening or starting a
             // second set of loops.
-            if (IsPenDown())
+            if (IsScanning())
             {
                 return new ExecutionResult(true, String.Empty);
             }
@@ -35,20 +35,20 @@ namespace DeviceControl
 
                 // The reader loop starts before the first write so the device's reply to that
                 // write is not missed.
-                Task.Factory.StartNew<Task>(ReadLoopAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
+                Task.Factory.StartNew<Task>(ReadTubeStreamAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
-                await hidDevice.WriteAsync(ByteTable.StartTubeStream, readTimeout2);
+                await hidDevice.WriteAsync(ByteTable.StartTubeStream, writeTimeout);
 
                 // Started only after the first write succeeds; if that write throws, this reader
                 // and the packet processor never start.
-                Task.Factory.StartNew(ReadLoop2, connectCancellation.Token, TaskCreationOptions.LongRunning);
+                Task.Factory.StartNew(ReadTubeStream, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
                 Task.Factory.StartNew<Task>(ProcessPacketsAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
 
-                // The connected flag is set only after every step above succeeds, so a failed
+                // The scanning flag is set only after every step above succeeds, so a failed
                 // connect leaves it false and a later call retries.
-                SetPenDown(true);
+                SetScanning(true);
                 onReset?.Invoke();
 
                 return new ExecutionResult(true, String.Empty);
@@ -75,7 +75,7 @@ namespace DeviceControl
         public async Task DisconnectAsync()
         {
 
-            if (IsPenDown())
+            if (IsScanning())
             {
                 try
                 {
@@ -83,7 +83,7 @@ namespace DeviceControl
                     // cancelled and the state still reset.
                     try
                     {
-                        await hidDevice.WriteAsync(ByteTable.StopTubeStream, readTimeout2);
+                        await hidDevice.WriteAsync(ByteTable.StopTubeStream, writeTimeout);
                     }
                     catch
                     {
@@ -100,7 +100,7 @@ namespace DeviceControl
                 }
                 finally
                 {
-                    SetPenDown(false);
+                    SetScanning(false);
                     DeviceDisconnected?.Invoke();
                     StartReadLoop();
                 }
@@ -127,7 +127,7 @@ namespace DeviceControl
             {
                 try
                 {
-                    hidDevice.Write(ByteTable.KeepAlive, readTimeout2);
+                    hidDevice.Write(ByteTable.KeepAlive, writeTimeout);
 
                     errorTimes = 0;
                 }
@@ -213,7 +213,7 @@ namespace DeviceControl
 
             // Only one transmission may be in flight; the flag is set here and always cleared in
             // the finally block below.
-            if (IsCalibrated())
+            if (IsTransmitting())
             {
                 throw new Exception(StringTable.Decode(47434));
             }
@@ -221,7 +221,7 @@ namespace DeviceControl
             DataLength = data.Length;
             pendingData = data;
 
-            SetCalibrated(true);
+            SetTransmitting(true);
             CancelPendingProbe();
 
             try
@@ -234,7 +234,7 @@ namespace DeviceControl
                 // The idle read loop restarts even when the transfer throws, so the device keeps
                 // being read after a failure.
                 StartReadLoop();
-                SetCalibrated(false);
+                SetTransmitting(false);
             }
 
         }
@@ -246,7 +246,7 @@ namespace DeviceControl
                 throw new ArgumentException(StringTable.Decode(47462));
             }
 
-            if (IsCalibrated())
+            if (IsTransmitting())
             {
                 throw new Exception(StringTable.Decode(47434));
             }
@@ -254,7 +254,7 @@ namespace DeviceControl
             DataLength = data.Length;
             pendingData = data;
 
-            SetCalibrated(true);
+            SetTransmitting(true);
             CancelPendingProbe();
 
             try
@@ -265,7 +265,7 @@ namespace DeviceControl
             finally
             {
                 StartReadLoop();
-                SetCalibrated(false);
+                SetTransmitting(false);
             }
 
         }

@@ -148,10 +148,10 @@ namespace DeviceControl
             baselineSamples = new List<int>();
             noiseSamples = new List<int>();
             errorSamples = new List<int>();
-            frameCount2 = 40;
+            brokenTubThreshold = 40;
             restartTimeout = TimeSpan.FromSeconds(15.0);
             readHandlers = new List<HIDDeviceAsyncReadHandler>();
-            readTimeout2 = TimeSpan.FromSeconds(1.0);
+            writeTimeout = TimeSpan.FromSeconds(1.0);
             pollInterval = TimeSpan.FromSeconds(1.0);
             lastSequence = -1;
             headerByte = 226;
@@ -262,16 +262,16 @@ namespace DeviceControl
             StopTest();
         }
 
-        private async Task ReadLoopAsync(object token)
+        private async Task ReadTubeStreamAsync(object token)
         {
             logger.Verbose(StringResources.StringTable.Decode(42988));
             await Task.Run(delegate
             {
-                ReadLoop2(token);
+                ReadTubeStream(token);
             });
         }
 
-        private void ReadLoop2(object state)
+        private void ReadTubeStream(object state)
         {
             logger.Verbose(StringResources.StringTable.Decode(42916));
             // The loop argument must be a boxed CancellationToken. Any other type throws on this

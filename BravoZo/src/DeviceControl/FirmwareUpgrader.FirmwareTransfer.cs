@@ -72,7 +72,7 @@ namespace DeviceControl
                 }
                 try
                 {
-                    var result = await SendCommandAsync(msg, readTimeout2, pollInterval, null);
+                    var result = await SendCommandAsync(msg, writeTimeout, pollInterval, null);
                     if (!result.Succeed)
                     {
                         logger.Error("发送固件数据指令失败");
@@ -113,7 +113,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "查询固件升级状态");
 
             // 发送查询状态指令
-            var result = await SendCommandAsync(ByteTable.UpgradeStatusQuery, readTimeout2, pollInterval, null);
+            var result = await SendCommandAsync(ByteTable.UpgradeStatusQuery, writeTimeout, pollInterval, null);
             
             if (!result.Succeed)
             {
@@ -149,7 +149,7 @@ namespace DeviceControl
             try
             {
                 // 发送重启命令
-                await hidDevice.WriteAsync(ByteTable.Restart, readTimeout2);
+                await hidDevice.WriteAsync(ByteTable.Restart, writeTimeout);
             }
             catch (Exception ex)
             {
@@ -226,7 +226,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "发送复位指令");
             try
             {
-                var result = await SendCommandAsync(ByteTable.Reset, readTimeout2, pollInterval, null);
+                var result = await SendCommandAsync(ByteTable.Reset, writeTimeout, pollInterval, null);
                 if (result.Succeed)
                 {
                     return new ExecutionResult(true, string.Empty);

@@ -21,7 +21,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.TouchOn, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchOn, writeTimeout);
 			}
 			catch (Exception item)
 			{
@@ -40,7 +40,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.TouchOff, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchOff, writeTimeout);
 			}
 			catch (Exception item)
 			{
@@ -51,18 +51,18 @@ namespace DeviceControl
 		public async Task RunOpenAsync()
 		{
 			CancellationTokenSource cancellationSource = null;
-			// ReadLoopDisabled is true only while StartMonitorAsync runs, so with no monitor
+			// MonitorRunning is true only while StartMonitorAsync runs, so with no monitor
 			// running this returns at once.
-			if (ReadLoopDisabled)
+			if (MonitorRunning)
 			{
 				ReadCancellation.Cancel();
 				logger.Debug(StringTable.Decode(49620));
 				cancellationSource = new CancellationTokenSource();
-				// Waits at most 2000 ms for the monitor loop to clear ReadLoopDisabled, polling
+				// Waits at most 2000 ms for the monitor loop to clear MonitorRunning, polling
 				// every 5 ms; cancelling afterwards stops whichever task is still running.
 				await Task.WhenAny(Task.Delay(2000, cancellationSource.Token), Task.Run(async () =>
 				{
-					while (!cancellationSource.Token.IsCancellationRequested && ReadLoopDisabled)
+					while (!cancellationSource.Token.IsCancellationRequested && MonitorRunning)
 					{
 						await Task.Delay(5);
 					}
@@ -76,7 +76,7 @@ namespace DeviceControl
 			logger.Debug(StringTable.Decode(49684));
 			TimeSpan pollInterval = TimeSpan.FromMilliseconds(5.0);
 			TimeSpan waitForReadTimeout = TimeSpan.FromMilliseconds(100.0);
-			ReadLoopDisabled = true;
+			MonitorRunning = true;
 			try
 			{
 				while (!ct.IsCancellationRequested)
@@ -123,7 +123,7 @@ namespace DeviceControl
 				logger.Debug(StringTable.Decode(49784));
 				// Cleared in finally so CancelAsync stops waiting even when the loop exits by
 				// cancellation or an exception.
-				ReadLoopDisabled = false;
+				MonitorRunning = false;
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace DeviceControl
         {
             int attempts = 0;
 
-            SetProductName(null);
+            SetFirmwareVersion(null);
 
             ResponseCancellation = new System.Threading.CancellationTokenSource();
 
@@ -33,11 +33,11 @@ namespace DeviceControl
 
                 try
                 {
-                    await hidDevice.WriteAsync(ByteTable.FirmwareVersionQuery, readTimeout2);
+                    await hidDevice.WriteAsync(ByteTable.FirmwareVersionQuery, writeTimeout);
                 }
                 catch (Exception ex)
                 {
-                    SetProductName(null);
+                    SetFirmwareVersion(null);
                     logger.Error<Exception>(StringTable.Decode(50442), ex);
                     return;
                 }
@@ -50,11 +50,11 @@ namespace DeviceControl
                 {
                     string response = getFirmwareVersionTask.Task.Result;
 
-                    // A reply without the expected prefix is taken as the product name and ends
+                    // A reply without the expected prefix is taken as the firmware version and ends
                     // the loop.
                     if (!response.StartsWith(StringTable.Decode(43910)))
                     {
-                        SetProductName(response);
+                        SetFirmwareVersion(response);
                         return;
                     }
                 }

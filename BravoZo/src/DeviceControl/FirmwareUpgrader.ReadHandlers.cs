@@ -25,9 +25,9 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task ProbePenAsync()
         {
-            // Probing is skipped unless device state exists, the device is type two, the pen is up
-            // and the device is not calibrated.
-            if (GetState() == null || !IsTypeTwoDevice() || IsPenDown() || IsCalibrated()) return Task.CompletedTask;
+            // Probing is skipped unless device state exists, the device is type two, no scan is
+            // running and no transfer is in progress.
+            if (GetState() == null || !IsTypeTwoDevice() || IsScanning() || IsTransmitting()) return Task.CompletedTask;
 
             // Only one probe at a time; a second call while IsProbing is set does nothing.
             if (IsProbing) return Task.CompletedTask;
@@ -78,7 +78,7 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartReadLoop()
         {
-            if (ReadLoopDisabled) return;
+            if (MonitorRunning) return;
 
             // Each start gets a new token source, replacing the previous one without cancelling
             // it.

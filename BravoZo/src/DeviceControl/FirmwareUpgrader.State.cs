@@ -78,10 +78,10 @@ namespace DeviceControl
         private List<int> baselineSamples;
         private List<int> noiseSamples;
         private List<int> errorSamples;
-        private int frameCount2;
+        private int brokenTubThreshold;
         private TimeSpan restartTimeout;
         private List<HIDDeviceAsyncReadHandler> readHandlers;
-        private TimeSpan readTimeout2;
+        private TimeSpan writeTimeout;
         private TimeSpan pollInterval;
         private int lastSequence;
         private int headerByte;
@@ -125,7 +125,7 @@ namespace DeviceControl
         private CancellationTokenSource pollCancellation;
         private CancellationTokenSource ResponseCancellation;
         private CancellationTokenSource ReadCancellation;
-        private bool ReadLoopDisabled;
+        private bool MonitorRunning;
         private TaskCompletionSource<string> getFirmwareVersionTask;
         private TaskCompletionSource<TouchMode> ModeRequest;
         private NGDataRecorder Recorder;
@@ -140,14 +140,14 @@ namespace DeviceControl
         private string deviceFilter;
         private string deviceName;
         private string serialNumber;
-        private string productName;
+        private string firmwareVersion;
         private string lastError;
         private string lastMessage;
         private string fileName;
         private bool? lastResult;
         private bool? linkState;
         private bool? protectFlag;
-        private bool penDown;
+        private bool scanning;
         private bool transmitting;
         private bool ready;
         private bool touchActive;
@@ -228,8 +228,8 @@ namespace DeviceControl
         /// <summary>
         /// The weak-tube threshold: a tube reading below it is NG.
         /// </summary>
-        public int GetBrokenTubThreshold() => frameCount2;
-        public void SetBrokenTubThreshold(int value) => frameCount2 = value;
+        public int GetBrokenTubThreshold() => brokenTubThreshold;
+        public void SetBrokenTubThreshold(int value) => brokenTubThreshold = value;
         private int GetFrameCount() => GetBrokenTubThreshold();
         public void SetFrameCount(int value) => SetBrokenTubThreshold(value);
 
@@ -273,17 +273,17 @@ namespace DeviceControl
             warningReceived?.Invoke(text);
         }
 
-        private bool IsPenDown() => penDown;
+        private bool IsScanning() => scanning;
 
-        private void SetPenDown(bool value)
+        private void SetScanning(bool value)
         {
-            penDown = value;
+            scanning = value;
             scanningStateChanged?.Invoke(value);
         }
 
-        private bool IsCalibrated() => transmitting;
+        private bool IsTransmitting() => transmitting;
 
-        private void SetCalibrated(bool value)
+        private void SetTransmitting(bool value)
         {
             transmitting = value;
             if (value)
@@ -307,11 +307,11 @@ namespace DeviceControl
         }
         private void SetModelName(string value) => tpDevice.TouchDeviceModel = value;
         private string GetModelName() => tpDevice.TouchDeviceModel;
-        private void SetProductName(string value) => productName = value;
+        private void SetFirmwareVersion(string value) => firmwareVersion = value;
         /// <summary>
         /// The version the probe read (0xE9); after a restart the device path contains it.
         /// </summary>
-        private string GetFirmwareVersion() => productName;
+        private string GetFirmwareVersion() => firmwareVersion;
         public void SetDevice(string filter) => deviceFilter = filter;
         private void SetDeviceName(string path) => deviceName = path;
         private string GetDeviceName() => deviceName;

@@ -38,7 +38,7 @@ namespace DeviceControl
 			command.Add((byte)(chunkCount % 256));
 			command.Add((byte)(chunkCount / 256));
 			RaiseLog(DeviceEventKind.FirmwareUpgrade, StringTable.Decode(49010));
-			ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, readTimeout2, TimeSpan.FromSeconds(3.0), null);
+			ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, writeTimeout, TimeSpan.FromSeconds(3.0), null);
 			if (response.Succeed)
 			{
 				// Success returns at once, so the two-second delay below only happens on failure.
@@ -65,7 +65,7 @@ namespace DeviceControl
 			RaiseLog(DeviceEventKind.FirmwareUpgrade, StringTable.Decode(49030));
 			try
 			{
-				ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, readTimeout2, pollInterval, null);
+				ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, writeTimeout, pollInterval, null);
 				if (!response.Succeed)
 				{
 					logger.Error(StringTable.Decode(49070));
@@ -90,7 +90,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.SetMultiTouchMode, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetMultiTouchMode, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -106,7 +106,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.SetPenPlus20Mode, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetPenPlus20Mode, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -122,7 +122,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.SetPen20Mode, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetPen20Mode, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -141,7 +141,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.TouchModeQuery, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchModeQuery, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -167,7 +167,7 @@ namespace DeviceControl
 			SetReady(false);
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.ReadyQuery, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.ReadyQuery, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -197,7 +197,7 @@ namespace DeviceControl
 			{
 				logger.Information(StringTable.Decode(49466));
 				SetPenStatus(null);
-				await hidDevice.WriteAsync(ByteTable.KTProtect2Query, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.KTProtect2Query, writeTimeout);
 			}
 			catch (Exception ex)
 			{

@@ -471,7 +471,7 @@ namespace DeviceControl
             // The cached serial number is cleared before the command is sent, so a stale value
             // cannot be read while the reply is still pending.
             SetSerialNumber(null);
-            return hidDevice.WriteAsync(DeviceTables.ByteTable.SerialNumberQuery, readTimeout2);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.SerialNumberQuery, writeTimeout);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -480,7 +480,7 @@ namespace DeviceControl
             // The cached pen status is cleared first, for the same reason as the serial number
             // above.
             SetPenStatus(null);
-            return hidDevice.WriteAsync(DeviceTables.ByteTable.PenStatusQuery, readTimeout2);
+            return hidDevice.WriteAsync(DeviceTables.ByteTable.PenStatusQuery, writeTimeout);
         }
     }
 }
