@@ -390,7 +390,7 @@ namespace BravoZo
             // AsyncConstructor needs the window handle: its tester and watcher callbacks Invoke onto it.
             this.Shown += (sender, e) => this.AsyncConstructor();
 
-            GetTester().SetFrameCount(Settings.Default.BrokenTubThreshold);
+            GetTester().SetBrokenTubThreshold(Settings.Default.BrokenTubThreshold);
 
             signalTimer.Interval = Settings.Default.TubeTestDataUIUpdateInterval;
             // The log handler is attached after the frame count is set, so that call cannot report

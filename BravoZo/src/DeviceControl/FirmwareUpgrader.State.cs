@@ -230,8 +230,6 @@ namespace DeviceControl
         /// </summary>
         public int GetBrokenTubThreshold() => brokenTubThreshold;
         public void SetBrokenTubThreshold(int value) => brokenTubThreshold = value;
-        private int GetFrameCount() => GetBrokenTubThreshold();
-        public void SetFrameCount(int value) => SetBrokenTubThreshold(value);
 
         public bool IsRecording() => Recorder != null && Recorder.Recording;
 

@@ -47,9 +47,9 @@ namespace DeviceControl
                 if (offset + z >= GetReportBuffer().Length)
                     break;
                 GetXCoordinates()[z] = GetReportBuffer()[offset + z];
-                // A reading below the frame count marks the tube as blocked or weak, and the whole
+                // A reading below the threshold marks the tube as blocked or weak, and the whole
                 // test fails unless it is passed again further down.
-                if (GetXCoordinates()[z] < GetFrameCount())
+                if (GetXCoordinates()[z] < GetBrokenTubThreshold())
                 {
                     GetRawSamples().Add(z);
                     activeSignals.Add(GetXCoordinates()[z]);
@@ -69,7 +69,7 @@ namespace DeviceControl
                 if (offset + j >= GetReportBuffer().Length)
                     break;
                 GetYCoordinates()[j] = GetReportBuffer()[offset + j];
-                if (GetYCoordinates()[j] < GetFrameCount())
+                if (GetYCoordinates()[j] < GetBrokenTubThreshold())
                 {
                     GetFilteredSamples().Add(j);
                     activeSignals.Add(GetYCoordinates()[j]);
@@ -86,7 +86,7 @@ namespace DeviceControl
                 if (offset + v >= GetReportBuffer().Length)
                     break;
                 GetPressureValues()[v] = GetReportBuffer()[offset + v];
-                if (GetPressureValues()[v] < GetFrameCount())
+                if (GetPressureValues()[v] < GetBrokenTubThreshold())
                 {
                     GetSmoothedSamples().Add(v);
                     activeSignals.Add(GetPressureValues()[v]);
@@ -103,7 +103,7 @@ namespace DeviceControl
                 if (offset + sz >= GetReportBuffer().Length)
                     break;
                 GetWidthValues()[sz] = GetReportBuffer()[offset + sz];
-                if (GetWidthValues()[sz] < GetFrameCount())
+                if (GetWidthValues()[sz] < GetBrokenTubThreshold())
                 {
                     GetBaselineSamples().Add(sz);
                     activeSignals.Add(GetWidthValues()[sz]);
@@ -120,7 +120,7 @@ namespace DeviceControl
                 if (offset + d >= GetReportBuffer().Length)
                     break;
                 GetHeightValues()[d] = GetReportBuffer()[offset + d];
-                if (GetHeightValues()[d] < GetFrameCount())
+                if (GetHeightValues()[d] < GetBrokenTubThreshold())
                 {
                     GetNoiseSamples().Add(d);
                     activeSignals.Add(GetHeightValues()[d]);
@@ -137,7 +137,7 @@ namespace DeviceControl
                 if (offset + i >= GetReportBuffer().Length)
                     break;
                 GetTimestamps()[i] = GetReportBuffer()[offset + i];
-                if (GetTimestamps()[i] < GetFrameCount())
+                if (GetTimestamps()[i] < GetBrokenTubThreshold())
                 {
                     GetErrorSamples().Add(i);
                     activeSignals.Add(GetTimestamps()[i]);
