@@ -22,19 +22,19 @@ namespace DeviceControl
                 if (!result.Succeed)
                 {
                     logger.Error("STR_Firmware_acquisition_is_not_ready");
-                    onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                    touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                     return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Firmware_acquisition_is_not_ready", ex);
-                onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                 return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
             }
 
             logger.Information("STR_Firmware_acquisition_is_complete");
-            onTouchReceived?.Invoke(TouchSample.HexReadyDone);
+            touchSampleReceived?.Invoke(TouchSample.HexReadyDone);
             // The page count has to be worked out after the configuration has been read and before
             // the send loop uses PageCount.
             UpdatePageCount();
@@ -47,17 +47,17 @@ namespace DeviceControl
                 if (!clrReadyResult.Succeed)
                 {
                     logger.Error("STR_The_emergency_cable_is_not_ready");
-                    onTouchReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
+                    touchSampleReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
                     return new ExecutionResult(false, "STR_The_emergency_cable_is_not_ready");
                 }
             }
             catch (Exception ex)
             {
                 LogException(DeviceEventKind.FirmwareUpgrade, "STR_The_emergency_cable_is_not_ready", ex);
-                onTouchReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
+                touchSampleReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
                 return new ExecutionResult(false, "STR_The_emergency_cable_is_not_ready");
             }
-            onTouchReceived?.Invoke(TouchSample.EmergencyCableReadyDone);
+            touchSampleReceived?.Invoke(TouchSample.EmergencyCableReadyDone);
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "Start STEP_BURN");
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "STEP_BURN_DATA");
@@ -95,7 +95,7 @@ namespace DeviceControl
                     if (!startBurnTcon.Succeed)
                     {
                         logger.Error("STR_Firmware_burn_failed");
-                        onTouchReceived?.Invoke(TouchSample.BurnFail);
+                        touchSampleReceived?.Invoke(TouchSample.BurnFail);
 
                         // Setting bytesWritten to 0 on a failed page makes ExecuteAndVerifyAsync
                         // take its TCon burn branch on the next run.
@@ -106,7 +106,7 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("STR_Firmware_burn_failed", ex);
-                    onTouchReceived?.Invoke(TouchSample.BurnFail);
+                    touchSampleReceived?.Invoke(TouchSample.BurnFail);
 
                     // This is the same reset as above, for the case where the send throws instead
                     // of reporting failure.
@@ -143,14 +143,14 @@ namespace DeviceControl
                 if (!serialResult.Succeed)
                 {
                     logger.Error("STR_Power_up_setting_failed");
-                    onTouchReceived?.Invoke(TouchSample.PowerInitFail);
+                    touchSampleReceived?.Invoke(TouchSample.PowerInitFail);
                     return new ExecutionResult(false, "STR_Power_up_setting_failed");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Power_up_setting_failed", ex);
-                onTouchReceived?.Invoke(TouchSample.PowerInitFail);
+                touchSampleReceived?.Invoke(TouchSample.PowerInitFail);
                 return new ExecutionResult(false, "STR_Power_up_setting_failed");
             }
 
@@ -159,7 +159,7 @@ namespace DeviceControl
             if (bytesWritten == 0)
             {
                 logger.Information("STR_Start_TCon_burn");
-                onTouchReceived?.Invoke(TouchSample.TconBurnStart);
+                touchSampleReceived?.Invoke(TouchSample.TconBurnStart);
 
                 try
                 {
@@ -167,7 +167,7 @@ namespace DeviceControl
                     if (!burnResult.Succeed)
                     {
                         logger.Error("STR_TCon_Burn_Fail");
-                        onTouchReceived?.Invoke(TouchSample.TconBurnFail);
+                        touchSampleReceived?.Invoke(TouchSample.TconBurnFail);
 
                         return new ExecutionResult(false, "STR_TCon_Burn_Fail");
                     }
@@ -175,12 +175,12 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("STR_TCon_Burn_Fail", ex);
-                    onTouchReceived?.Invoke(TouchSample.TconBurnFail);
+                    touchSampleReceived?.Invoke(TouchSample.TconBurnFail);
 
                     return new ExecutionResult(false, "STR_TCon_Burn_Fail");
                 }
                 logger.Information("STR_TCon_Burn_Done");
-                onTouchReceived?.Invoke(TouchSample.TconBurnDone);
+                touchSampleReceived?.Invoke(TouchSample.TconBurnDone);
             }
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "STEP_WAIT_PDP_5V_STABLE");
@@ -193,19 +193,19 @@ namespace DeviceControl
                 if (!configResult.Succeed)
                 {
                     logger.Error("STR_Firmware_acquisition_is_not_ready");
-                    onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                    touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                     return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Firmware_acquisition_is_not_ready", ex);
-                onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                 return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
             }
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "STEP_TCON_BURN_END_BURN_ON2");
-            onTouchReceived?.Invoke(TouchSample.HexReadyDone);
+            touchSampleReceived?.Invoke(TouchSample.HexReadyDone);
 
             try
             {
@@ -213,14 +213,14 @@ namespace DeviceControl
                 if (!writeResult.Succeed)
                 {
                     logger.Error("STR_Firmware_burn_failed");
-                    onTouchReceived?.Invoke(TouchSample.BurnFail);
+                    touchSampleReceived?.Invoke(TouchSample.BurnFail);
                     return new ExecutionResult(false, "STR_Firmware_burn_failed");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Firmware_burn_failed", ex);
-                onTouchReceived?.Invoke(TouchSample.BurnFail);
+                touchSampleReceived?.Invoke(TouchSample.BurnFail);
                 return new ExecutionResult(false, "STR_Firmware_burn_failed");
             }
 

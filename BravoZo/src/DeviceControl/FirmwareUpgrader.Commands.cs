@@ -139,16 +139,16 @@ namespace DeviceControl
 
         /// <summary>
         /// Opens the device if it is not connected and runs the status query. The outcome is
-        /// reported through onConnectedChanged; a failed open is reported through onDrawingChanged
-        /// instead.
+        /// reported through connectionResultChanged; a failed open is reported through the
+        /// completed event instead.
         /// </summary>
         public async Task RunCloseAsync()
         {
-            onStopped?.Invoke();
+            refreshRequested?.Invoke();
             if (Connected)
             {
                 RaiseLog(DeviceEventKind.FirmwareUpgrade, "[HidFirmwareUpgrader]   Upgrade device:" + GetDeviceName() + " !");
-                onTouchReceived?.Invoke(TouchSample.DeviceListOpen);
+                touchSampleReceived?.Invoke(TouchSample.DeviceListOpen);
             }
             else
             {
@@ -161,11 +161,11 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("[HidFirmwareUpgrader] Target device : " + GetDeviceName() + " !", ex);
-                    onTouchReceived?.Invoke(TouchSample.DeviceConnectFailed);
-                    onDrawingChanged?.Invoke(false);
+                    touchSampleReceived?.Invoke(TouchSample.DeviceConnectFailed);
+                    completed?.Invoke(false);
                     return;
                 }
-                onTouchReceived?.Invoke(TouchSample.DeviceListOpen);
+                touchSampleReceived?.Invoke(TouchSample.DeviceListOpen);
             }
 
             try
@@ -176,34 +176,34 @@ namespace DeviceControl
                 if (!upgradeResult.Succeed)
                 {
                     logger.Error("[HidFirmwareUpgrader]  Upgrade failed !");
-                    onTouchReceived?.Invoke(TouchSample.UpgradeFail);
-                    onConnectedChanged?.Invoke(false);
+                    touchSampleReceived?.Invoke(TouchSample.UpgradeFail);
+                    connectionResultChanged?.Invoke(false);
                     return;
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("[HidFirmwareUpgrader]  Upgrade failed !", ex);
-                onTouchReceived?.Invoke(TouchSample.UpgradeFail);
-                onConnectedChanged?.Invoke(false);
+                touchSampleReceived?.Invoke(TouchSample.UpgradeFail);
+                connectionResultChanged?.Invoke(false);
                 return;
             }
 
-            onTouchReceived?.Invoke(TouchSample.UpgradeDone);
-            onConnectedChanged?.Invoke(true);
+            touchSampleReceived?.Invoke(TouchSample.UpgradeDone);
+            connectionResultChanged?.Invoke(true);
         }
 
         /// <summary>
         /// Same open sequence as StartUpgradeAsync, but runs RunCommandAsync and reports the result
-        /// through onDrawingChanged. Exceptions from the command are not caught here.
+        /// through the completed event. Exceptions from the command are not caught here.
         /// </summary>
         public async Task RunReopenAsync()
         {
-            onStopped?.Invoke();
+            refreshRequested?.Invoke();
             if (Connected)
             {
                 RaiseLog(DeviceEventKind.FirmwareUpgrade, "[HidFirmwareUpgrader]   Upgrade device:" + GetDeviceName() + " !");
-                onTouchReceived?.Invoke(TouchSample.DeviceListOpen);
+                touchSampleReceived?.Invoke(TouchSample.DeviceListOpen);
             }
             else
             {
@@ -216,24 +216,24 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("[HidFirmwareUpgrader] Target device : " + GetDeviceName() + " !", ex);
-                    onTouchReceived?.Invoke(TouchSample.DeviceConnectFailed);
-                    onDrawingChanged?.Invoke(false);
+                    touchSampleReceived?.Invoke(TouchSample.DeviceConnectFailed);
+                    completed?.Invoke(false);
                     return;
                 }
-                onTouchReceived?.Invoke(TouchSample.DeviceListOpen);
+                touchSampleReceived?.Invoke(TouchSample.DeviceListOpen);
             }
 
             ExecutionResult upgradeResult = await RunCommandAsync();
             if (!upgradeResult.Succeed)
             {
                 logger.Error("[HidFirmwareUpgrader]  Upgrade failed !");
-                onTouchReceived?.Invoke(TouchSample.HdanUpgradeFail);
-                onDrawingChanged?.Invoke(false);
+                touchSampleReceived?.Invoke(TouchSample.HdanUpgradeFail);
+                completed?.Invoke(false);
                 return;
             }
             logger.Information("[HidFirmwareUpgrader]  Upgrade success !");
-            onTouchReceived?.Invoke(TouchSample.HdanUpgradeDone);
-            onDrawingChanged?.Invoke(true);
+            touchSampleReceived?.Invoke(TouchSample.HdanUpgradeDone);
+            completed?.Invoke(true);
         }
     }
 }

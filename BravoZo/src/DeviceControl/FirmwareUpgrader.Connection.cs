@@ -49,7 +49,7 @@ namespace DeviceControl
                 // The scanning flag is set only after every step above succeeds, so a failed
                 // connect leaves it false and a later call retries.
                 SetScanning(true);
-                onReset?.Invoke();
+                resetRequested?.Invoke();
 
                 return new ExecutionResult(true, String.Empty);
 

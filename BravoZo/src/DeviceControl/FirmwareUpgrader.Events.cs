@@ -13,18 +13,18 @@ namespace DeviceControl
 {
     internal partial class FirmwareUpgrader
     {
-        public void RemoveConnectionChanged(Action<bool?> handler)
+        public void RemoveRunResultChanged(Action<bool?> handler)
         {
             // This is a lock-free removal. If another thread swaps the delegate between the read
             // and the exchange, CompareExchange returns the newer value and the loop retries on
             // it. Removing a handler that is not subscribed leaves the list unchanged.
-            Action<bool?> current = connectionChanged;
+            Action<bool?> current = runResultChanged;
             Action<bool?> previous;
             do
             {
                 previous = current;
                 Action<bool?> updated = (Action<bool?>)Delegate.Remove(previous, handler);
-                current = Interlocked.CompareExchange(ref connectionChanged, updated, previous);
+                current = Interlocked.CompareExchange(ref runResultChanged, updated, previous);
             }
             while (current != previous);
         }
@@ -215,7 +215,7 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42874));
             bool written = hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
             logger.Verbose(written ? StringResources.StringTable.Decode(42896) : StringResources.StringTable.Decode(42845));
-            onConnectedChanged?.Invoke(written);
+            connectionResultChanged?.Invoke(written);
             if (written)
             {
                 startupRequested?.Invoke();

@@ -31,17 +31,17 @@ namespace DeviceControl
                 if (!(await UpgradeAsync(0)).Succeed)
                 {
                     logger.Error("发送进入升级模式指令失败");
-                    onTouchReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
+                    touchSampleReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
                     return new ExecutionResult(false, "发送进入升级模式指令失败");
                 }
             }
             catch (Exception ex)
             {
                 LogException(DeviceEventKind.FirmwareUpgrade, "发送进入升级模式指令失败", ex);
-                onTouchReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
+                touchSampleReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
                 return new ExecutionResult(false, "发送进入升级模式指令失败");
             }
-            onTouchReceived?.Invoke(TouchSample.SendingFirmwareData);
+            touchSampleReceived?.Invoke(TouchSample.SendingFirmwareData);
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "开始发送固件数据");
             // The buffer size is maxY. It must be at least 63 so that msg[7 + 55] fits.
@@ -76,7 +76,7 @@ namespace DeviceControl
                     if (!result.Succeed)
                     {
                         logger.Error("发送固件数据指令失败");
-                        onTouchReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
+                        touchSampleReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
                         // On any send failure bytesWritten is reset to 0, the same value that
                         // QueryUpgradeStatusAsync sets for a failed upgrade.
                         bytesWritten = 0;
@@ -86,7 +86,7 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("发送固件数据异常", ex);
-                    onTouchReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
+                    touchSampleReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
                     bytesWritten = 0;
                     return new ExecutionResult(false, "发送固件数据失败");
                 }
@@ -168,7 +168,7 @@ namespace DeviceControl
                 if (!result.Succeed)
                 {
                     logger.Error("重连设备失败");
-                    onTouchReceived?.Invoke(TouchSample.ReconnectFailed);
+                    touchSampleReceived?.Invoke(TouchSample.ReconnectFailed);
                     return new ExecutionResult(false, "重连设备失败");
                 }
 
@@ -179,7 +179,7 @@ namespace DeviceControl
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("查找设备异常：", ex);
-                onTouchReceived?.Invoke(TouchSample.ReconnectFailed);
+                touchSampleReceived?.Invoke(TouchSample.ReconnectFailed);
                 return new ExecutionResult(false, "查找设备异常：");
             }
 
@@ -191,7 +191,7 @@ namespace DeviceControl
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("打开设备异常", ex);
-                onTouchReceived?.Invoke(TouchSample.ReconnectFailed);
+                touchSampleReceived?.Invoke(TouchSample.ReconnectFailed);
                 return new ExecutionResult(false, "打开设备失败");
             }
 

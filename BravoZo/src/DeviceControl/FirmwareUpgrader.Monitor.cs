@@ -28,7 +28,7 @@ namespace DeviceControl
 				Extensions.ErrorWithStacktrace(logger, StringTable.Decode(49552), item);
 				return new ExecutionResult(succeed: false, StringTable.Decode(49552));
 			}
-			ValueReceived?.Invoke(0);
+			signalValueChanged?.Invoke(0);
 			return new ExecutionResult(succeed: true);
 		}
 
@@ -135,7 +135,7 @@ namespace DeviceControl
 			if (Enumerable.SequenceEqual(header, new byte[6] { 6, 34, 1, 161, 17, 17 }))
 			{
 				logger.Information(StringTable.Decode(49828));
-				SetFlag(true);
+				SetRunResult(true);
 				logger.Information(StringTable.Decode(49862));
 				try
 				{
@@ -160,12 +160,12 @@ namespace DeviceControl
 			else if (Enumerable.SequenceEqual(header, new byte[6] { 6, 34, 1, 161, 17, 16 }))
 			{
 				logger.Information(StringTable.Decode(49986));
-				SetFlag(false);
+				SetRunResult(false);
 			}
 			else if (Enumerable.SequenceEqual(header, new byte[6] { 6, 34, 0, 161, 17, 16 }))
 			{
 				logger.Information(StringTable.Decode(50020));
-				SetFlag(null);
+				SetRunResult(null);
 			}
 		}
 	}

@@ -237,15 +237,15 @@ namespace DeviceControl
             if (x.Count < 3)
                 return;
             #endregion
-            // 1 only sets the touch-active state; every other value is forwarded to ValueReceived
-            // as an int and leaves the state unchanged.
+            // 1 only sets the touch-active state; every other value is forwarded to
+            // signalValueChanged as an int and leaves the state unchanged.
             if (x[2] == 0x01)
             {
                 SetTouchActive(true);
             }
             else
             {
-                ValueReceived?.Invoke((int)x[2]);
+                signalValueChanged?.Invoke((int)x[2]);
             }
         }
 

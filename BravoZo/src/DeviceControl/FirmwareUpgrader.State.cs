@@ -146,7 +146,7 @@ namespace DeviceControl
         private string fileName;
         private bool? lastResult;
         private bool? linkState;
-        private bool? protectFlag;
+        private bool? runResult;
         private bool scanning;
         private bool transmitting;
         private bool ready;
@@ -155,17 +155,17 @@ namespace DeviceControl
         private PressureSensitivePenStatusEnum? penStatus;
 
         // Subscribers; the Add… and Remove… methods below and in FirmwareUpgrader.Events.cs change them.
-        private Action<bool?> connectionChanged;
+        private Action<bool?> runResultChanged;
         private Action<ChipPlatform?> chipPlatformChanged;
         private Action<string> logMessageReceived;
         private Action<string> errorReceived;
         private Action<PressureSensitivePenStatusEnum?> onPenStatusChanged;
-        private event Action<TouchSample> onTouchReceived;
-        private event Action<bool> onConnectedChanged;
-        private event Action<bool> onDrawingChanged;
-        private event Action onStopped;
-        private event Action onReset;
-        private event Action<int> ValueReceived;
+        private event Action<TouchSample> touchSampleReceived;
+        private event Action<bool> connectionResultChanged;
+        private event Action<bool> completed;
+        private event Action refreshRequested;
+        private event Action resetRequested;
+        private event Action<int> signalValueChanged;
         private event Action RecordingStarted;
         private event Action RecordingStopped;
         private event Action startupRequested;
@@ -180,7 +180,7 @@ namespace DeviceControl
         private event Action<bool> releaseRequested;
         public event Action DeviceDisconnected;
 
-        public void AddRefreshRequested(Action handler) => onStopped += handler;
+        public void AddRefreshRequested(Action handler) => refreshRequested += handler;
         public void AddStatusErrorReceived(Action<string> handler) => statusErrorReceived += handler;
         public void AddStartupRequested(Action handler) => startupRequested += handler;
         public void AddFileNameChanged(Action<string> handler) => fileNameChanged += handler;
@@ -189,16 +189,16 @@ namespace DeviceControl
         public void AddProgressFinished(Action handler) => RecordingStopped += handler;
         public void AddBusyStarted(Action handler) => busyStarted += handler;
         public void AddBusyFinished(Action handler) => busyFinished += handler;
-        public void AddConnectionResultChanged(Action<bool> handler) => onConnectedChanged += handler;
+        public void AddConnectionResultChanged(Action<bool> handler) => connectionResultChanged += handler;
         public void AddScanningStateChanged(Action<bool> handler) => scanningStateChanged += handler;
-        public void AddSignalValueChanged(Action<int> handler) => ValueReceived += handler;
-        public void AddRunResultChanged(Action<bool?> handler) => connectionChanged += handler;
+        public void AddSignalValueChanged(Action<int> handler) => signalValueChanged += handler;
+        public void AddRunResultChanged(Action<bool?> handler) => runResultChanged += handler;
         public void AddSetupFinished(Action handler) => setupFinished += handler;
         public void AddReleaseRequested(Action<bool> handler) => releaseRequested += handler;
-        public void AddTouchSampleReceived(Action<TouchSample> handler) => onTouchReceived += handler;
+        public void AddTouchSampleReceived(Action<TouchSample> handler) => touchSampleReceived += handler;
         public void AddWarningReceived(Action<string> handler) => warningReceived += handler;
-        public void AddResetRequested(Action handler) => onReset += handler;
-        public void AddCompleted(Action<bool> handler) => onDrawingChanged += handler;
+        public void AddResetRequested(Action handler) => resetRequested += handler;
+        public void AddCompleted(Action<bool> handler) => completed += handler;
         public void SetLogHandler(Action<string> handler) => LogSink = handler;
         public void SetResultHandler(Action<bool?> handler) => resultHandler = handler;
 
@@ -336,10 +336,10 @@ namespace DeviceControl
 
         private PressureSensitivePenStatusEnum? GetPenStatus() => penStatus;
 
-        private void SetFlag(bool? value)
+        private void SetRunResult(bool? value)
         {
-            protectFlag = value;
-            connectionChanged?.Invoke(value);
+            runResult = value;
+            runResultChanged?.Invoke(value);
         }
 
         /// <summary>
