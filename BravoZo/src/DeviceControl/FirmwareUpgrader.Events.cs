@@ -142,12 +142,12 @@ namespace DeviceControl
             headerLimit = 50;
             receiveBuffer = new byte[5000];
             reportLength = 59;
-            rawSamples = new List<int>();
-            filteredSamples = new List<int>();
-            pressures = new List<int>();
-            baselineSamples = new List<int>();
-            noiseSamples = new List<int>();
-            errorSamples = new List<int>();
+            xMiddleWeakTubes = new List<int>();
+            xLeftWeakTubes = new List<int>();
+            xRightWeakTubes = new List<int>();
+            yMiddleWeakTubes = new List<int>();
+            yLeftWeakTubes = new List<int>();
+            yRightWeakTubes = new List<int>();
             brokenTubThreshold = 40;
             restartTimeout = TimeSpan.FromSeconds(15.0);
             readHandlers = new List<HIDDeviceAsyncReadHandler>();
@@ -168,14 +168,14 @@ namespace DeviceControl
             maxY = 64;
             frameBuffer = new byte[64];
             frameBufferBackup = new byte[64];
-            frameCount = 22;
-            lastY = 19;
+            xTubeCount = 22;
+            yTubeCount = 19;
             logBuilder = new System.Text.StringBuilder();
             responseBuilder = new System.Text.StringBuilder();
-            activeSignals = new List<int>();
-            calibrationCount = 120;
-            lastXValues = new int[500];
-            lastYValues = new int[500];
+            weakSignals = new List<int>();
+            jitterCallCount = 120;
+            highestSignals = new int[500];
+            lowestSignals = new int[500];
             flag = false;
             syncLock = new object();
             // The state is set before the final initialisation call runs, so that call already
@@ -258,7 +258,7 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42951));
             await DisconnectAsync();
             SetLastMessage(StringResources.StringTable.Decode(43011));
-            GetRawSamples().Clear();
+            GetXMiddleWeakTubes().Clear();
             StopTest();
         }
 
@@ -331,9 +331,9 @@ namespace DeviceControl
             {
                 // The chunk total is computed only for type 0. For any other type num3 stays 0, so
                 // the check below always fails and the report is discarded. For example, with
-                // Timeout 10, Threshold 4, Stride 3 and Level 2, the total is 10 + 2*4 + 3 + 2*2 =
-                // 25 chunks.
-                num3 = GetState().Timeout + 2 * GetState().Threshold + GetState().Stride + 2 * GetState().Level;
+                // XMiddleTubes 10, XSideTubes 4, YMiddleTubes 3 and YSideTubes 2, the total is
+                // 10 + 2*4 + 3 + 2*2 = 25 chunks.
+                num3 = GetState().XMiddleTubes + 2 * GetState().XSideTubes + GetState().YMiddleTubes + 2 * GetState().YSideTubes;
             }
             if (num2 == 0)
             {

@@ -72,12 +72,12 @@ namespace DeviceControl
         private int headerLimit;
         private byte[] receiveBuffer;
         private int reportLength;
-        private List<int> rawSamples;
-        private List<int> filteredSamples;
-        private List<int> pressures;
-        private List<int> baselineSamples;
-        private List<int> noiseSamples;
-        private List<int> errorSamples;
+        private List<int> xMiddleWeakTubes;
+        private List<int> xLeftWeakTubes;
+        private List<int> xRightWeakTubes;
+        private List<int> yMiddleWeakTubes;
+        private List<int> yLeftWeakTubes;
+        private List<int> yRightWeakTubes;
         private int brokenTubThreshold;
         private TimeSpan restartTimeout;
         private List<HIDDeviceAsyncReadHandler> readHandlers;
@@ -98,24 +98,24 @@ namespace DeviceControl
         private int maxY;
         private byte[] frameBuffer;
         private byte[] frameBufferBackup;
-        private int frameCount;
-        private int lastY;
+        private int xTubeCount;
+        private int yTubeCount;
         private StringBuilder logBuilder;
         private StringBuilder responseBuilder;
-        private List<int> activeSignals;
-        private int calibrationCount;
-        private int[] lastXValues;
-        private int[] lastYValues;
+        private List<int> weakSignals;
+        private int jitterCallCount;
+        private int[] highestSignals;
+        private int[] lowestSignals;
         private bool flag;
         private object syncLock;
 
         // One reading per tube of each of the six groups of a frame.
-        private readonly int[] xCoordinates = new int[500];
-        private readonly int[] yCoordinates = new int[500];
-        private readonly int[] pressureValues = new int[500];
-        private readonly int[] widthValues = new int[500];
-        private readonly int[] heightValues = new int[500];
-        private readonly int[] timestamps = new int[500];
+        private readonly int[] xMiddleSignals = new int[500];
+        private readonly int[] xLeftSignals = new int[500];
+        private readonly int[] xRightSignals = new int[500];
+        private readonly int[] yMiddleSignals = new int[500];
+        private readonly int[] yLeftSignals = new int[500];
+        private readonly int[] yRightSignals = new int[500];
 
         private int expectedSequence;
         private int jitterValue;
@@ -212,18 +212,18 @@ namespace DeviceControl
 
         private byte[] GetReportBuffer() => receiveBuffer;
         private int GetTouchPointCount() => touchCount;
-        private int[] GetXCoordinates() => xCoordinates;
-        private int[] GetYCoordinates() => yCoordinates;
-        private int[] GetPressureValues() => pressureValues;
-        private int[] GetWidthValues() => widthValues;
-        private int[] GetHeightValues() => heightValues;
-        private int[] GetTimestamps() => timestamps;
-        private List<int> GetRawSamples() => rawSamples;
-        private List<int> GetFilteredSamples() => filteredSamples;
-        private List<int> GetSmoothedSamples() => pressures;
-        private List<int> GetBaselineSamples() => baselineSamples;
-        private List<int> GetNoiseSamples() => noiseSamples;
-        private List<int> GetErrorSamples() => errorSamples;
+        private int[] GetXMiddleSignals() => xMiddleSignals;
+        private int[] GetXLeftSignals() => xLeftSignals;
+        private int[] GetXRightSignals() => xRightSignals;
+        private int[] GetYMiddleSignals() => yMiddleSignals;
+        private int[] GetYLeftSignals() => yLeftSignals;
+        private int[] GetYRightSignals() => yRightSignals;
+        private List<int> GetXMiddleWeakTubes() => xMiddleWeakTubes;
+        private List<int> GetXLeftWeakTubes() => xLeftWeakTubes;
+        private List<int> GetXRightWeakTubes() => xRightWeakTubes;
+        private List<int> GetYMiddleWeakTubes() => yMiddleWeakTubes;
+        private List<int> GetYLeftWeakTubes() => yLeftWeakTubes;
+        private List<int> GetYRightWeakTubes() => yRightWeakTubes;
 
         /// <summary>
         /// The weak-tube threshold: a tube reading below it is NG.

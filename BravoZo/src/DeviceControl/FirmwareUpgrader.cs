@@ -20,13 +20,13 @@ namespace DeviceControl
             bool passed = true;
             // Every per-call list and text builder is emptied first, because each call reports on
             // the current frame only.
-            GetFilteredSamples().Clear();
-            GetRawSamples().Clear();
-            GetSmoothedSamples().Clear();
-            GetNoiseSamples().Clear();
-            GetBaselineSamples().Clear();
-            GetErrorSamples().Clear();
-            activeSignals.Clear();
+            GetXLeftWeakTubes().Clear();
+            GetXMiddleWeakTubes().Clear();
+            GetXRightWeakTubes().Clear();
+            GetYLeftWeakTubes().Clear();
+            GetYMiddleWeakTubes().Clear();
+            GetYRightWeakTubes().Clear();
+            weakSignals.Clear();
             logBuilder.Clear();
             responseBuilder.Clear();
 
@@ -46,18 +46,18 @@ namespace DeviceControl
                 // end of the buffer. The unread slots keep their values from the previous call.
                 if (offset + z >= GetReportBuffer().Length)
                     break;
-                GetXCoordinates()[z] = GetReportBuffer()[offset + z];
+                GetXMiddleSignals()[z] = GetReportBuffer()[offset + z];
                 // A reading below the threshold marks the tube as blocked or weak, and the whole
                 // test fails unless it is passed again further down.
-                if (GetXCoordinates()[z] < GetBrokenTubThreshold())
+                if (GetXMiddleSignals()[z] < GetBrokenTubThreshold())
                 {
-                    GetRawSamples().Add(z);
-                    activeSignals.Add(GetXCoordinates()[z]);
+                    GetXMiddleWeakTubes().Add(z);
+                    weakSignals.Add(GetXMiddleSignals()[z]);
                     passed = false;
 
                     // ByForce debug logging
                     if (doByForceLog)
-                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Middle, z, GetXCoordinates()[z] ));
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Middle, z, GetXMiddleSignals()[z] ));
                 }
             }
             // This moves past the X middle group. The loops after this one read their tubes
@@ -68,15 +68,15 @@ namespace DeviceControl
             {
                 if (offset + j >= GetReportBuffer().Length)
                     break;
-                GetYCoordinates()[j] = GetReportBuffer()[offset + j];
-                if (GetYCoordinates()[j] < GetBrokenTubThreshold())
+                GetXLeftSignals()[j] = GetReportBuffer()[offset + j];
+                if (GetXLeftSignals()[j] < GetBrokenTubThreshold())
                 {
-                    GetFilteredSamples().Add(j);
-                    activeSignals.Add(GetYCoordinates()[j]);
+                    GetXLeftWeakTubes().Add(j);
+                    weakSignals.Add(GetXLeftSignals()[j]);
                     passed = false;
 
                     if (doByForceLog)
-                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Left, j, GetYCoordinates()[j] ));
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Left, j, GetXLeftSignals()[j] ));
                 }
             }
             offset += GetState().XLeftTubeCount;
@@ -85,15 +85,15 @@ namespace DeviceControl
             {
                 if (offset + v >= GetReportBuffer().Length)
                     break;
-                GetPressureValues()[v] = GetReportBuffer()[offset + v];
-                if (GetPressureValues()[v] < GetBrokenTubThreshold())
+                GetXRightSignals()[v] = GetReportBuffer()[offset + v];
+                if (GetXRightSignals()[v] < GetBrokenTubThreshold())
                 {
-                    GetSmoothedSamples().Add(v);
-                    activeSignals.Add(GetPressureValues()[v]);
+                    GetXRightWeakTubes().Add(v);
+                    weakSignals.Add(GetXRightSignals()[v]);
                     passed = false;
 
                     if (doByForceLog)
-                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Right, v, GetPressureValues()[v] ));
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Horizontal, HIDTouchDevice.TubDirection.Right, v, GetXRightSignals()[v] ));
                 }
             }
             offset += GetState().XRightTubeCount;
@@ -102,15 +102,15 @@ namespace DeviceControl
             {
                 if (offset + sz >= GetReportBuffer().Length)
                     break;
-                GetWidthValues()[sz] = GetReportBuffer()[offset + sz];
-                if (GetWidthValues()[sz] < GetBrokenTubThreshold())
+                GetYMiddleSignals()[sz] = GetReportBuffer()[offset + sz];
+                if (GetYMiddleSignals()[sz] < GetBrokenTubThreshold())
                 {
-                    GetBaselineSamples().Add(sz);
-                    activeSignals.Add(GetWidthValues()[sz]);
+                    GetYMiddleWeakTubes().Add(sz);
+                    weakSignals.Add(GetYMiddleSignals()[sz]);
                     passed = false;
 
                     if (doByForceLog)
-                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Middle, sz, GetWidthValues()[sz] ));
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Middle, sz, GetYMiddleSignals()[sz] ));
                 }
             }
             offset += GetState().YMiddleTubeCount;
@@ -119,15 +119,15 @@ namespace DeviceControl
             {
                 if (offset + d >= GetReportBuffer().Length)
                     break;
-                GetHeightValues()[d] = GetReportBuffer()[offset + d];
-                if (GetHeightValues()[d] < GetBrokenTubThreshold())
+                GetYLeftSignals()[d] = GetReportBuffer()[offset + d];
+                if (GetYLeftSignals()[d] < GetBrokenTubThreshold())
                 {
-                    GetNoiseSamples().Add(d);
-                    activeSignals.Add(GetHeightValues()[d]);
+                    GetYLeftWeakTubes().Add(d);
+                    weakSignals.Add(GetYLeftSignals()[d]);
                     passed = false;
 
                     if (doByForceLog)
-                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Left, d, GetHeightValues()[d] ));
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Left, d, GetYLeftSignals()[d] ));
                 }
             }
             offset += GetState().YLeftTubeCount;
@@ -136,39 +136,39 @@ namespace DeviceControl
             {
                 if (offset + i >= GetReportBuffer().Length)
                     break;
-                GetTimestamps()[i] = GetReportBuffer()[offset + i];
-                if (GetTimestamps()[i] < GetBrokenTubThreshold())
+                GetYRightSignals()[i] = GetReportBuffer()[offset + i];
+                if (GetYRightSignals()[i] < GetBrokenTubThreshold())
                 {
-                    GetErrorSamples().Add(i);
-                    activeSignals.Add(GetTimestamps()[i]);
+                    GetYRightWeakTubes().Add(i);
+                    weakSignals.Add(GetYRightSignals()[i]);
                     passed = false;
 
                     if (doByForceLog)
-                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Right, i, GetTimestamps()[i] ));
+                        ByForceData.Add(new ( DateTime.Now, HIDTouchDevice.Axis.Vertical, HIDTouchDevice.TubDirection.Right, i, GetYRightSignals()[i] ));
                 }
             }
 
             // Jitter builds up over the first 115 calls. Each call widens the per-tube highest and
             // lowest readings for the middle X tubes and keeps the largest jitter seen.
-            if (calibrationCount < 115)
+            if (jitterCallCount < 115)
             {
-                calibrationCount++;
+                jitterCallCount++;
                 for (int p = 0; p < GetState().XMiddleTubeCount; p++)
                 {
-                    if (GetXCoordinates()[p] > lastXValues[p])
+                    if (GetXMiddleSignals()[p] > highestSignals[p])
                     {
-                        lastXValues[p] = GetXCoordinates()[p];
+                        highestSignals[p] = GetXMiddleSignals()[p];
                     }
-                    if (GetXCoordinates()[p] < lastYValues[p])
+                    if (GetXMiddleSignals()[p] < lowestSignals[p])
                     {
-                        lastYValues[p] = GetXCoordinates()[p];
+                        lowestSignals[p] = GetXMiddleSignals()[p];
                     }
                     // Jitter is the spread between the highest and lowest reading seen for this
                     // tube, as a percentage of the highest. Example: highest 200 and lowest 150
                     // give (200-150)/200*100 = 25. If the highest reading is still 0, the float
                     // division gives NaN or infinity, and the int cast of that is not a usable
                     // number.
-                    int jitter = (int)((float)(lastXValues[p] - lastYValues[p]) / (float)lastXValues[p] * 100f);
+                    int jitter = (int)((float)(highestSignals[p] - lowestSignals[p]) / (float)highestSignals[p] * 100f);
                     if (jitter > jitterValue)
                     {
                         jitterValue = jitter;
@@ -181,21 +181,21 @@ namespace DeviceControl
                 // window starts with zero spread.
                 for (int p = 0; p < GetState().XMiddleTubeCount; p++)
                 {
-                    lastXValues[p] = GetXCoordinates()[p];
-                    lastYValues[p] = GetXCoordinates()[p];
+                    highestSignals[p] = GetXMiddleSignals()[p];
+                    lowestSignals[p] = GetXMiddleSignals()[p];
                 }
 
 
-                // Once the window ends, calibrationCount stays at or above 115 and the first
+                // Once the window ends, jitterCallCount stays at or above 115 and the first
                 // branch is never taken, so it goes no lower here. From 115 to 117 it is reset to
                 // 0 and a new window begins. At 118 or more it only goes down by one per call.
-                if (calibrationCount < 118)
+                if (jitterCallCount < 118)
                 {
-                    calibrationCount = 0;
+                    jitterCallCount = 0;
                 }
                 else
                 {
-                    calibrationCount--;
+                    jitterCallCount--;
                 }
                 jitterValue = 0;
             }
@@ -203,18 +203,18 @@ namespace DeviceControl
             // The jitter percentage is published as text, with a suffix taken from the string
             // table.
             Jitter = jitterValue.ToString() + StringResources.StringTable.Decode(42956);
-            bool flag = false;
+            bool textsPublished = false;
 
             // One or two weak tubes, all reading at least 35, count as a pass. The texts are
             // published at this point, before the per-board loops below fill the builders. Since
-            // the builders were cleared at the start, empty texts are set, and the !flag guard
-            // below keeps them from being overwritten.
-            if (activeSignals.Count <= 2 && activeSignals.Count > 0)
+            // the builders were cleared at the start, empty texts are set, and the !textsPublished
+            // guard below keeps them from being overwritten.
+            if (weakSignals.Count <= 2 && weakSignals.Count > 0)
             {
                 bool shouldByForce = true;
-                for (int i = 0; i < this.activeSignals.Count; i++)
+                for (int i = 0; i < this.weakSignals.Count; i++)
                 {
-                    if (activeSignals[i] < 35)
+                    if (weakSignals[i] < 35)
                     {
                         shouldByForce = false;
                         break;
@@ -235,11 +235,11 @@ namespace DeviceControl
                     }
 
                     passed = true;
-                    flag = true;
+                    textsPublished = true;
                 }
             }
 
-            for (int rp = 0; rp < this.GetRawSamples().Count; rp++)
+            for (int rp = 0; rp < this.GetXMiddleWeakTubes().Count; rp++)
             {
                 int total = 0;
                 int board = 0;
@@ -247,22 +247,22 @@ namespace DeviceControl
                 for (board = 0; board < this.GetState().XBoardCount; board++)
                 {
                     total += this.GetState().XBoardTubeCounts[board];
-                    if (this.GetRawSamples()[rp] < total)
+                    if (this.GetXMiddleWeakTubes()[rp] < total)
                     {
                         // The tube index is turned into a board number and a 1-based position on
                         // that board. Example: with board counts {10, 12} and index 14, the total
                         // reaches 22 on board 1, so the position is 12 - (22 - 14) + 1 = 5,
                         // reported as board 2 at position 5. If the index is past every board, the
                         // loop ends with board = XBoardCount and position 0.
-                        position = this.GetState().XBoardTubeCounts[board] - (total - this.GetRawSamples()[rp]) + 1;
+                        position = this.GetState().XBoardTubeCounts[board] - (total - this.GetXMiddleWeakTubes()[rp]) + 1;
                         break;
                     }
                 }
 
                 // A weak middle tube is classed by whether the same index is weak in one side list
-                // and the index plus frameCount is weak in the other. Matching pairs go to
+                // and the index plus xTubeCount is weak in the other. Matching pairs go to
                 // logBuilder in either direction, and every other tube goes to responseBuilder.
-                if (this.GetSmoothedSamples().Contains(this.GetRawSamples()[rp]) && this.GetFilteredSamples().Contains(this.GetRawSamples()[rp] + this.frameCount))
+                if (this.GetXRightWeakTubes().Contains(this.GetXMiddleWeakTubes()[rp]) && this.GetXLeftWeakTubes().Contains(this.GetXMiddleWeakTubes()[rp] + this.xTubeCount))
                 {
                     this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42964)));
                     this.logBuilder.Append(board + 1);
@@ -271,7 +271,7 @@ namespace DeviceControl
                     this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43038)));
                     this.logBuilder.AppendLine();
                 }
-                else if (this.GetFilteredSamples().Contains(this.GetRawSamples()[rp]) && this.GetSmoothedSamples().Contains(this.GetRawSamples()[rp] + this.frameCount))
+                else if (this.GetXLeftWeakTubes().Contains(this.GetXMiddleWeakTubes()[rp]) && this.GetXRightWeakTubes().Contains(this.GetXMiddleWeakTubes()[rp] + this.xTubeCount))
                 {
                     this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(42964)));
                     this.logBuilder.Append(board + 1);
@@ -290,7 +290,7 @@ namespace DeviceControl
                     this.responseBuilder.AppendLine();
                 }
             }
-            for (int rp = 0; rp < this.GetBaselineSamples().Count; rp++)
+            for (int rp = 0; rp < this.GetYMiddleWeakTubes().Count; rp++)
             {
                 int total = 0;
                 int board = 0;
@@ -298,15 +298,15 @@ namespace DeviceControl
                 for (board = 0; board < this.GetState().YBoardCount; board++)
                 {
                     total += this.GetState().YBoardTubeCounts[board];
-                    if (this.GetBaselineSamples()[rp] < total)
+                    if (this.GetYMiddleWeakTubes()[rp] < total)
                     {
-                        position = this.GetState().YBoardTubeCounts[board] - (total - this.GetBaselineSamples()[rp]) + 1;
+                        position = this.GetState().YBoardTubeCounts[board] - (total - this.GetYMiddleWeakTubes()[rp]) + 1;
                         break;
                     }
                 }
-                // This is the same classification for the vertical axis. The baseline, error and
-                // noise lists stand in for the middle, right and left lists.
-                if (this.GetErrorSamples().Contains(this.GetBaselineSamples()[rp]) && this.GetNoiseSamples().Contains(this.GetBaselineSamples()[rp] + this.frameCount))
+                // This is the same classification for the vertical axis, with the Y middle, right
+                // and left lists.
+                if (this.GetYRightWeakTubes().Contains(this.GetYMiddleWeakTubes()[rp]) && this.GetYLeftWeakTubes().Contains(this.GetYMiddleWeakTubes()[rp] + this.xTubeCount))
                 {
                     this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43214)));
                     this.logBuilder.Append(board + 1);
@@ -315,7 +315,7 @@ namespace DeviceControl
                     this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43038)));
                     this.logBuilder.AppendLine();
                 }
-                else if (this.GetNoiseSamples().Contains(this.GetBaselineSamples()[rp]) && this.GetErrorSamples().Contains(this.GetBaselineSamples()[rp] + this.frameCount))
+                else if (this.GetYLeftWeakTubes().Contains(this.GetYMiddleWeakTubes()[rp]) && this.GetYRightWeakTubes().Contains(this.GetYMiddleWeakTubes()[rp] + this.xTubeCount))
                 {
                     this.logBuilder.Append(DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(43214)));
                     this.logBuilder.Append(board + 1);
@@ -340,7 +340,7 @@ namespace DeviceControl
 
             // The filled texts are published only when the small-signal pass above did not already
             // publish them.
-            if (!flag)
+            if (!textsPublished)
             {
                 try
                 {

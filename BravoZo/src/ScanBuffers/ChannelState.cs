@@ -29,11 +29,11 @@ namespace ScanBuffers
         public int[] Queue;
         public int Mode;
         public int Flags;
-        public int Threshold;
-        public int Timeout;
+        public int XSideTubes;
+        public int XMiddleTubes;
         public int Priority;
-        public int Level;
-        public int Stride;
+        public int YSideTubes;
+        public int YMiddleTubes;
         public int Phase;
         public string DevicePath;
         public int XBoardCount;
@@ -43,14 +43,14 @@ namespace ScanBuffers
 
         /// <summary>
         /// The six tube groups of a frame, in report order; HandleReport sums them as
-        /// Timeout + 2 * Threshold + Stride + 2 * Level.
+        /// XMiddleTubes + 2 * XSideTubes + YMiddleTubes + 2 * YSideTubes.
         /// </summary>
-        public int XMiddleTubeCount => Timeout;
-        public int XLeftTubeCount => Threshold;
-        public int XRightTubeCount => Threshold;
-        public int YMiddleTubeCount => Stride;
-        public int YLeftTubeCount => Level;
-        public int YRightTubeCount => Level;
+        public int XMiddleTubeCount => XMiddleTubes;
+        public int XLeftTubeCount => XSideTubes;
+        public int XRightTubeCount => XSideTubes;
+        public int YMiddleTubeCount => YMiddleTubes;
+        public int YLeftTubeCount => YSideTubes;
+        public int YRightTubeCount => YSideTubes;
 
         public ChannelState()
         {
@@ -106,10 +106,10 @@ namespace ScanBuffers
             this.Tail = 0;
 
             // Nothing reports the tube layout; the only tube counts the code names are Form_Main's
-            // 22 per row (X) and 19 per column (Y), the tester's frameCount 22 and lastY 19. Each
-            // group of an axis has that count, on one board.
-            this.Timeout = this.Threshold = 22;
-            this.Stride = this.Level = 19;
+            // 22 per row (X) and 19 per column (Y), the tester's xTubeCount 22 and yTubeCount 19.
+            // Each group of an axis has that count, on one board.
+            this.XMiddleTubes = this.XSideTubes = 22;
+            this.YMiddleTubes = this.YSideTubes = 19;
             this.XBoardCount = this.YBoardCount = 1;
             this.XBoardTubeCounts = new int[] { 22 };
             this.YBoardTubeCounts = new int[] { 19 };
