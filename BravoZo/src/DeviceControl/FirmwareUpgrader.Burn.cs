@@ -64,7 +64,7 @@ namespace DeviceControl
 
             // One buffer is reused for every page. Its two leading bytes are set once here and
             // never change inside the loop.
-            var data = new byte[maxY];
+            var data = new byte[packetLength];
             data[0] = ByteTable.BurnPage[0];
             data[1] = ByteTable.BurnPage[1];
 

@@ -165,7 +165,7 @@ namespace DeviceControl
             touchCount = 16;
             penState = 6;
             minX = 60;
-            maxY = 64;
+            packetLength = 64;
             frameBuffer = new byte[64];
             frameBufferBackup = new byte[64];
             xTubeCount = 22;

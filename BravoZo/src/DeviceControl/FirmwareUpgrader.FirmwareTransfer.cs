@@ -44,8 +44,8 @@ namespace DeviceControl
             touchSampleReceived?.Invoke(TouchSample.SendingFirmwareData);
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "开始发送固件数据");
-            // The buffer size is maxY. It must be at least 63 so that msg[7 + 55] fits.
-            var msg = new byte[maxY];
+            // The buffer size is packetLength. It must be at least 63 so that msg[7 + 55] fits.
+            var msg = new byte[packetLength];
             msg[0] = ByteTable.FirmwarePage[0];
             msg[1] = ByteTable.FirmwarePage[1];
 

@@ -95,7 +95,7 @@ namespace DeviceControl
         private int touchCount;
         private int penState;
         private int minX;
-        private int maxY;
+        private int packetLength;
         private byte[] frameBuffer;
         private byte[] frameBufferBackup;
         private int xTubeCount;

@@ -57,7 +57,7 @@ namespace DeviceControl
 		/// </summary>
 		private async Task<ExecutionResult> SendUpgradeCommandAsync(int nFwNeedReboot)
 		{
-			byte[] command = new byte[64];
+			byte[] command = new byte[packetLength];
 			command[0] = ByteTable.UpgradeCommand[0];
 			command[1] = ByteTable.UpgradeCommand[1];
 			// Only the low 8 bits of the flag are sent.
