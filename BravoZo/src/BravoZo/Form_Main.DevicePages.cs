@@ -58,11 +58,11 @@ namespace BravoZo
         {
             try
             {
-                await GetTester().GetCalibrationAsync();
+                await GetTester().QueryKTProtect2Async();
             }
             catch (Exception ex)
             {
-                Extensions.ErrorWithStacktrace(log, "GetCalibrationAsync()", ex);
+                Extensions.ErrorWithStacktrace(log, "QueryKTProtect2Async()", ex);
             }
         }
 
@@ -70,7 +70,7 @@ namespace BravoZo
         {
             try
             {
-                await GetTester().ReadFirmwareAsync();
+                await GetTester().RestartAsync();
             }
             catch (Exception ex)
             {
@@ -162,12 +162,12 @@ namespace BravoZo
 
         private async void buttonStep11_Click(object sender, EventArgs e)
         {
-            await SwitchTouchModeAsync(GetTester().WriteSecondPacketAsync);
+            await SwitchTouchModeAsync(GetTester().SetPenPlus20ModeAsync);
         }
 
         private async void buttonStep12_Click(object sender, EventArgs e)
         {
-            await SwitchTouchModeAsync(GetTester().WriteThirdPacketAsync);
+            await SwitchTouchModeAsync(GetTester().SetPen20ModeAsync);
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace BravoZo
                 StatusImage.Image = Resources.Disconnected;
                 return;
             }
-            await GetTester().GetResolutionAsync();
+            await GetTester().StartTouchAsync();
         }
 
         /// <summary>

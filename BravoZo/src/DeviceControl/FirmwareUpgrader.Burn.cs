@@ -10,7 +10,7 @@ namespace DeviceControl
     internal partial class FirmwareUpgrader
     {
         /// <summary>
-        /// Steps run in a fixed order: read the configuration, check the cable, then send every
+        /// Steps run in a fixed order: send the reset command, check the cable, then send every
         /// page. The first failure logs, raises its touch signal and returns. An exception is
         /// treated the same as a failed result.
         /// </summary>
@@ -18,7 +18,7 @@ namespace DeviceControl
         {
             try
             {
-                var result = await ReadConfigAsync();
+                var result = await SendResetAsync();
                 if (!result.Succeed)
                 {
                     logger.Error("STR_Firmware_acquisition_is_not_ready");
@@ -35,8 +35,8 @@ namespace DeviceControl
 
             logger.Information("STR_Firmware_acquisition_is_complete");
             touchSampleReceived?.Invoke(TouchSample.HexReadyDone);
-            // The page count has to be worked out after the configuration has been read and before
-            // the send loop uses PageCount.
+            // The page count has to be worked out after the reset command has been answered and
+            // before the send loop uses PageCount.
             UpdatePageCount();
 
             try
@@ -129,8 +129,9 @@ namespace DeviceControl
         }
 
         /// <summary>
-        /// This runs the steps around the burn in order: read the serial, run the TCon burn only if
-        /// bytesWritten is 0, read the configuration again, write the firmware data, then reboot.
+        /// This runs the steps around the burn in order: check the upgrade status, run the TCon burn
+        /// only if bytesWritten is 0, send the reset command again, write the firmware data, then
+        /// reboot.
         /// Any step that fails ends the run before the reboot.
         /// </summary>
         public async Task<ExecutionResult> ExecuteAndVerifyAsync()
@@ -139,8 +140,8 @@ namespace DeviceControl
 
             try
             {
-                var serialResult = await ReadSerialAsync();
-                if (!serialResult.Succeed)
+                var statusResult = await CheckUpgradeStatusAsync();
+                if (!statusResult.Succeed)
                 {
                     logger.Error("STR_Power_up_setting_failed");
                     touchSampleReceived?.Invoke(TouchSample.PowerInitFail);
@@ -163,7 +164,7 @@ namespace DeviceControl
 
                 try
                 {
-                    var burnResult = await ReadFirmwareAsync();
+                    var burnResult = await RestartAsync();
                     if (!burnResult.Succeed)
                     {
                         logger.Error("STR_TCon_Burn_Fail");
@@ -187,10 +188,10 @@ namespace DeviceControl
 
             try
             {
-                // The configuration is read a second time here, with the same failure signal as in
+                // The reset command is sent a second time here, with the same failure signal as in
                 // BurnFirmwareAsync.
-                var configResult = await ReadConfigAsync();
-                if (!configResult.Succeed)
+                var resetResult = await SendResetAsync();
+                if (!resetResult.Succeed)
                 {
                     logger.Error("STR_Firmware_acquisition_is_not_ready");
                     touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);

@@ -138,11 +138,11 @@ namespace DeviceControl
         }
 
         /// <summary>
-        /// Opens the device if it is not connected and runs the status query. The outcome is
+        /// Opens the device if it is not connected and runs the upgrade steps. The outcome is
         /// reported through connectionResultChanged; a failed open is reported through the
         /// completed event instead.
         /// </summary>
-        public async Task RunCloseAsync()
+        public async Task StartUpgradeAsync()
         {
             refreshRequested?.Invoke();
             if (Connected)
@@ -170,9 +170,9 @@ namespace DeviceControl
 
             try
             {
-                // Exceptions from the query are treated the same as a failed result, so the caller
+                // Exceptions from the steps are treated the same as a failed result, so the caller
                 // always gets one UpgradeFail or UpgradeDone notification once the device is open.
-                ExecutionResult upgradeResult = await QueryStatusAsync();
+                ExecutionResult upgradeResult = await RunUpgradeAsync();
                 if (!upgradeResult.Succeed)
                 {
                     logger.Error("[HidFirmwareUpgrader]  Upgrade failed !");
@@ -194,10 +194,10 @@ namespace DeviceControl
         }
 
         /// <summary>
-        /// Same open sequence as StartUpgradeAsync, but runs RunCommandAsync and reports the result
+        /// Same open sequence as StartUpgradeAsync, but runs BurnAsync and reports the result
         /// through the completed event. Exceptions from the command are not caught here.
         /// </summary>
-        public async Task RunReopenAsync()
+        public async Task StartBurnAsync()
         {
             refreshRequested?.Invoke();
             if (Connected)
@@ -223,7 +223,7 @@ namespace DeviceControl
                 touchSampleReceived?.Invoke(TouchSample.DeviceListOpen);
             }
 
-            ExecutionResult upgradeResult = await RunCommandAsync();
+            ExecutionResult upgradeResult = await BurnAsync();
             if (!upgradeResult.Succeed)
             {
                 logger.Error("[HidFirmwareUpgrader]  Upgrade failed !");

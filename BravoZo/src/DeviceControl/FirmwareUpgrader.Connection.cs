@@ -26,7 +26,7 @@ namespace DeviceControl
                 return new ExecutionResult(true, String.Empty);
             }
 
-            await RunOpenAsync();
+            await StopMonitorAsync();
 
             connectCancellation = new CancellationTokenSource();
 
@@ -226,8 +226,8 @@ namespace DeviceControl
 
             try
             {
-                await RunOpenAsync();
-                await Task.Run(RunCloseAsync);
+                await StopMonitorAsync();
+                await Task.Run(StartUpgradeAsync);
             }
             finally
             {
@@ -259,8 +259,8 @@ namespace DeviceControl
 
             try
             {
-                await RunOpenAsync();
-                await Task.Run(RunReopenAsync);
+                await StopMonitorAsync();
+                await Task.Run(StartBurnAsync);
             }
             finally
             {

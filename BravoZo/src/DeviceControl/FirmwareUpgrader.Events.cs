@@ -191,7 +191,7 @@ namespace DeviceControl
             {
                 try
                 {
-                    await RunOpenAsync();
+                    await StopMonitorAsync();
                     hidDevice?.Close();
                     hidDevice = HIDDevice.Open(GetDeviceName());
                     StartReadLoop();

@@ -201,7 +201,7 @@ namespace DeviceControl
 
             try
             {
-                var result = await ReadSerialAsync();
+                var result = await CheckUpgradeStatusAsync();
                 if (!result.Succeed)
                 {
                     logger.Error("获取屏幕状态失败");

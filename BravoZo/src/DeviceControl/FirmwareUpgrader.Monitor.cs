@@ -48,7 +48,7 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task RunOpenAsync()
+		public async Task StopMonitorAsync()
 		{
 			CancellationTokenSource cancellationSource = null;
 			// MonitorRunning is true only while StartMonitorAsync runs, so with no monitor
@@ -121,7 +121,7 @@ namespace DeviceControl
 			finally
 			{
 				logger.Debug(StringTable.Decode(49784));
-				// Cleared in finally so CancelAsync stops waiting even when the loop exits by
+				// Cleared in finally so StopMonitorAsync stops waiting even when the loop exits by
 				// cancellation or an exception.
 				MonitorRunning = false;
 			}
@@ -139,18 +139,18 @@ namespace DeviceControl
 				logger.Information(StringTable.Decode(49862));
 				try
 				{
-					await ClearBufferAsync();
+					await QuerySerialNumberAsync();
 				}
 				catch (Exception item)
 				{
 					Extensions.ErrorWithStacktrace(logger, StringTable.Decode(49894), item);
 				}
-				// Wait 100 ms after clearing before resetting pen status.
+				// Wait 100 ms after the serial number query before the pen status query.
 				await Task.Delay(100);
 				logger.Information(StringTable.Decode(49928));
 				try
 				{
-					await SetPenStatusAsync();
+					await QueryPenStatusAsync();
 				}
 				catch (Exception item)
 				{

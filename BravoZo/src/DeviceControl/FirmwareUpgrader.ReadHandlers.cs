@@ -45,7 +45,7 @@ namespace DeviceControl
             // not touched when idle.
             if (IsProbing)
             {
-                // TrySetCanceled is used because the serial-number handler may already have
+                // TrySetCanceled is used because the firmware-version handler may already have
                 // completed this task.
                 getFirmwareVersionTask?.TrySetCanceled();
                 ResponseCancellation?.Cancel();

@@ -351,8 +351,8 @@ namespace DeviceControl
 
         public bool IsFileLoaded() => fileName != null;
         public string GetFileName() => fileName;
-        public Task RefreshPenStatusAsync() => SetPenStatusAsync();
-        public Task RefreshMessageAsync() => ClearBufferAsync();
+        public Task RefreshPenStatusAsync() => QueryPenStatusAsync();
+        public Task RefreshMessageAsync() => QuerySerialNumberAsync();
         // Nothing in the code says how the DLL version is verified, so it stays unverified.
         public bool YVosErKvSd() => false;
         public Task NGkf0Zunad() => Task.CompletedTask;

@@ -80,11 +80,11 @@ namespace DeviceControl
 			return new ExecutionResult(true, string.Empty);
 		}
 
-		private async Task WriteFirstPacketAsync()
+		private async Task SetMultiTouchModeAsync()
 		{
 			if (!Connected)
 			{
-				// The three packet writers refuse to run while disconnected and wrap any write
+				// The three mode setters refuse to run while disconnected and wrap any write
 				// error in a new exception, so callers must catch it.
 				throw new Exception(StringTable.Decode(49160));
 			}
@@ -98,7 +98,7 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task WriteSecondPacketAsync()
+		public async Task SetPenPlus20ModeAsync()
 		{
 			if (!Connected)
 			{
@@ -114,7 +114,7 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task WriteThirdPacketAsync()
+		public async Task SetPen20ModeAsync()
 		{
 			if (!Connected)
 			{
@@ -159,10 +159,10 @@ namespace DeviceControl
 			return new ExecutionResult<HIDTouchDevice.TouchMode?>(false, StringTable.Decode(49278), null);
 		}
 
-		private async Task<ExecutionResult> SetModeAsync()
+		private async Task<ExecutionResult> SendReadyQueryAsync()
 		{
 			logger.Information(StringTable.Decode(49306));
-			// Clears the ready state before the mode packet is written. A write failure leaves it
+			// Clears the ready state before the ready query is written. A write failure leaves it
 			// cleared.
 			SetReady(false);
 			try
@@ -189,7 +189,7 @@ namespace DeviceControl
 				catch (Exception ex)
 				{
 					// A failure to stop touch is only logged, and initialization still goes on to
-					// write the reset packet.
+					// write the KTProtect2 query.
 					Extensions.ErrorWithStacktrace(logger, StringTable.Decode(49440), ex);
 				}
 			}

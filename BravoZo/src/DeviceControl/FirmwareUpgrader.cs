@@ -376,13 +376,13 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Task<ExecutionResult> RunCommandAsync()
+        private Task<ExecutionResult> BurnAsync()
         {
             return BurnFirmwareAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Task<ExecutionResult> QueryStatusAsync()
+        private Task<ExecutionResult> RunUpgradeAsync()
         {
             return ExecuteAndVerifyAsync();
         }
@@ -394,19 +394,19 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Task<ExecutionResult> ReadSerialAsync()
+        private Task<ExecutionResult> CheckUpgradeStatusAsync()
         {
             return QueryUpgradeStatusAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> ReadFirmwareAsync()
+        public Task<ExecutionResult> RestartAsync()
         {
             return RestartDeviceAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Task<ExecutionResult> ReadConfigAsync()
+        private Task<ExecutionResult> SendResetAsync()
         {
             return SendResetCommandAsync();
         }
@@ -426,7 +426,7 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task ResetDeviceAsync()
         {
-            return WriteFirstPacketAsync();
+            return SetMultiTouchModeAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -444,29 +444,29 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> QueryReadyAsync()
         {
-            return SetModeAsync();
+            return SendReadyQueryAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> GetCalibrationAsync()
+        public Task<ExecutionResult> QueryKTProtect2Async()
         {
             return InitializeDeviceAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task<ExecutionResult> GetResolutionAsync()
+        public Task<ExecutionResult> StartTouchAsync()
         {
             return SwithchKTProtect2OnAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task WriteSettingsAsync()
+        public Task StopTouchAsync()
         {
             return StopTouchModeAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task ClearBufferAsync()
+        public Task QuerySerialNumberAsync()
         {
             // The cached serial number is cleared before the command is sent, so a stale value
             // cannot be read while the reply is still pending.
@@ -475,7 +475,7 @@ namespace DeviceControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Task SetPenStatusAsync()
+        public Task QueryPenStatusAsync()
         {
             // The cached pen status is cleared first, for the same reason as the serial number
             // above.
