@@ -85,7 +85,7 @@ namespace DeviceControl
             ReadCancellation = new CancellationTokenSource();
             // LongRunning gives the blocking read loop its own thread instead of a pool worker;
             // the token is passed as the state object.
-            Task.Factory.StartNew(ReadLoop, (object)ReadCancellation.Token, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(ReadLoop, ReadCancellation.Token, TaskCreationOptions.LongRunning);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -245,7 +245,7 @@ namespace DeviceControl
             }
             else
             {
-                signalValueChanged?.Invoke((int)x[2]);
+                signalValueChanged?.Invoke(x[2]);
             }
         }
 

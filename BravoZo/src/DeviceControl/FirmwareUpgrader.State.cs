@@ -240,7 +240,7 @@ namespace DeviceControl
         {
             lastResult = null;
             pollCancellation = new CancellationTokenSource();
-            Task.Factory.StartNew(PollAsync, (object)pollCancellation.Token, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(PollAsync, pollCancellation.Token, TaskCreationOptions.LongRunning);
         }
 
         public void StopTest() => pollCancellation?.Cancel();

@@ -30,9 +30,9 @@ namespace DeviceControl
 				chunkCount = length / 56;
 			}
 			List<byte> command = new List<byte>(ByteTable.EnterUpgrade);
-			command.Add((byte)0);
-			command.Add((byte)0);
-			command.Add((byte)1);
+			command.Add(0);
+			command.Add(0);
+			command.Add(1);
 			// The chunk count goes out little-endian in two bytes, low byte first, e.g. 300
 			// becomes 44, 1. Counts of 65536 or more do not fit and wrap.
 			command.Add((byte)(chunkCount % 256));

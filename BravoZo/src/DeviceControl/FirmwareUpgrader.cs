@@ -168,7 +168,7 @@ namespace DeviceControl
                     // give (200-150)/200*100 = 25. If the highest reading is still 0, the float
                     // division gives NaN or infinity, and the int cast of that is not a usable
                     // number.
-                    int jitter = (int)((float)(highestSignals[p] - lowestSignals[p]) / (float)highestSignals[p] * 100f);
+                    int jitter = (int)((float)(highestSignals[p] - lowestSignals[p]) / highestSignals[p] * 100f);
                     if (jitter > jitterValue)
                     {
                         jitterValue = jitter;
