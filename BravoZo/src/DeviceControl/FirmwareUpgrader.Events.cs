@@ -277,30 +277,30 @@ namespace DeviceControl
             // The loop argument must be a boxed CancellationToken. Any other type throws on this
             // cast.
             CancellationToken cancellationToken = (CancellationToken)state;
-            TimeSpan timeSpan = TimeSpan.FromMilliseconds(100.0);
-            int num = 0;
+            TimeSpan readTimeout = TimeSpan.FromMilliseconds(100.0);
+            int failedReads = 0;
             // The loop ends on cancellation or after 21 consecutive failed reads. At 100 ms each,
             // that is about 2.1 s with no data.
-            while (!cancellationToken.IsCancellationRequested && num <= 20)
+            while (!cancellationToken.IsCancellationRequested && failedReads <= 20)
             {
-                ExecutionResult<byte[]> executionResult = hidDevice.Read(timeSpan);
+                ExecutionResult<byte[]> executionResult = hidDevice.Read(readTimeout);
                 if (executionResult.Succeed)
                 {
                     // Any successful read resets the failure count, even when the frame is not
                     // handled below.
-                    num = 0;
+                    failedReads = 0;
                 }
                 else
                 {
-                    num++;
+                    failedReads++;
                     continue;
                 }
-                byte[] array = executionResult.Data.ToArray();
+                byte[] frame = executionResult.Data.ToArray();
                 // Only frames starting with bytes 6 and 27 are assembled. All other frames are
                 // silently skipped.
-                if (array[0] == 6 && array[1] == 27)
+                if (frame[0] == 6 && frame[1] == 27)
                 {
-                    HandleReport(array);
+                    HandleReport(frame);
                 }
             }
             logger.Debug(StringResources.StringTable.Decode(42936));
@@ -317,25 +317,25 @@ namespace DeviceControl
 
         private void HandleReport(byte[] report)
         {
-            int retry = 0;
-            int num = -1;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = -1;
+            int index = 0;
+            int reportType = -1;
+            int sequence = 0;
+            int chunkTotal = 0;
+            int payloadLength = -1;
             // Byte 2 is the report type, byte 3 the sequence number and byte 4 the payload byte
             // count. The payload starts at byte 5.
-            num = report[2];
-            num2 = report[3];
-            num4 = report[4];
-            if (num == 0)
+            reportType = report[2];
+            sequence = report[3];
+            payloadLength = report[4];
+            if (reportType == 0)
             {
-                // The chunk total is computed only for type 0. For any other type num3 stays 0, so
-                // the check below always fails and the report is discarded. For example, with
+                // The chunk total is computed only for type 0. For any other type chunkTotal stays
+                // 0, so the check below always fails and the report is discarded. For example, with
                 // XMiddleTubes 10, XSideTubes 4, YMiddleTubes 3 and YSideTubes 2, the total is
                 // 10 + 2*4 + 3 + 2*2 = 25 chunks.
-                num3 = GetState().XMiddleTubes + 2 * GetState().XSideTubes + GetState().YMiddleTubes + 2 * GetState().YSideTubes;
+                chunkTotal = GetState().XMiddleTubes + 2 * GetState().XSideTubes + GetState().YMiddleTubes + 2 * GetState().YSideTubes;
             }
-            if (num2 == 0)
+            if (sequence == 0)
             {
                 // Sequence 0 always restarts assembly, so a fresh transfer can resynchronise after
                 // a lost chunk.
@@ -345,16 +345,16 @@ namespace DeviceControl
             // computed chunk total and that total is positive. A chunk out of order is dropped
             // without advancing expectedSequence, so every later chunk is dropped too until a
             // sequence-0 chunk restarts assembly.
-            if (expectedSequence == num2 && num2 < num3 && num3 > 0)
+            if (expectedSequence == sequence && sequence < chunkTotal && chunkTotal > 0)
             {
-                for (retry = 0; retry < num4; retry++)
+                for (index = 0; index < payloadLength; index++)
                 {
-                    if (num == 0)
+                    if (reportType == 0)
                     {
                         // Chunk n is written starting at n * GetTouchPointCount(). For example,
                         // with 10 per chunk, chunk 2 fills indices 20 to 29 from report bytes 5
                         // onwards.
-                        GetReportBuffer()[retry + num2 * GetTouchPointCount()] = report[5 + retry];
+                        GetReportBuffer()[index + sequence * GetTouchPointCount()] = report[5 + index];
                     }
                 }
                 expectedSequence++;
