@@ -40,10 +40,10 @@ namespace DeviceControl
                 await hidDevice.WriteAsync(ByteTable.StartTubeStream, writeTimeout);
 
                 // Started only after the first write succeeds; if that write throws, this reader
-                // and the packet processor never start.
+                // and the keep-alive sender never start.
                 Task.Factory.StartNew(ReadTubeStream, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
-                Task.Factory.StartNew<Task>(ProcessPacketsAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
+                Task.Factory.StartNew<Task>(RunKeepAliveAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
 
                 // The scanning flag is set only after every step above succeeds, so a failed

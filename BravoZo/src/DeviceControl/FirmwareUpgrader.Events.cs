@@ -306,7 +306,7 @@ namespace DeviceControl
             logger.Debug(StringResources.StringTable.Decode(42936));
         }
 
-        private async Task ProcessPacketsAsync(object token)
+        private async Task RunKeepAliveAsync(object token)
         {
             logger.Verbose(StringResources.StringTable.Decode(42949));
             await Task.Run(delegate
