@@ -280,7 +280,7 @@ namespace DeviceControl
             internal async Task ReadHeaderAsync()
             {
 
-                var expectedHeader = new byte[] { 0x06, 027 };
+                var expectedHeader = new byte[] { 0x06, 0x1B };
 
                 // Reading continues while every frame starts with the expected two bytes; a failed
                 // read, an exception or a different header ends the loop.
