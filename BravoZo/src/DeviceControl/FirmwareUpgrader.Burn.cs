@@ -10,7 +10,7 @@ namespace DeviceControl
     internal partial class FirmwareUpgrader
     {
         /// <summary>
-        /// Steps run in a fixed order: read the configuration, check the cable, then send every
+        /// Steps run in a fixed order: send the reset command, check the cable, then send every
         /// page. The first failure logs, raises its touch signal and returns. An exception is
         /// treated the same as a failed result.
         /// </summary>
@@ -18,25 +18,25 @@ namespace DeviceControl
         {
             try
             {
-                var result = await ReadConfigAsync();
+                var result = await SendResetAsync();
                 if (!result.Succeed)
                 {
                     logger.Error("STR_Firmware_acquisition_is_not_ready");
-                    onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                    touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                     return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Firmware_acquisition_is_not_ready", ex);
-                onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                 return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
             }
 
             logger.Information("STR_Firmware_acquisition_is_complete");
-            onTouchReceived?.Invoke(TouchSample.HexReadyDone);
-            // The page count has to be worked out after the configuration has been read and before
-            // the send loop uses PageCount.
+            touchSampleReceived?.Invoke(TouchSample.HexReadyDone);
+            // The page count has to be worked out after the reset command has been answered and
+            // before the send loop uses PageCount.
             UpdatePageCount();
 
             try
@@ -47,26 +47,26 @@ namespace DeviceControl
                 if (!clrReadyResult.Succeed)
                 {
                     logger.Error("STR_The_emergency_cable_is_not_ready");
-                    onTouchReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
+                    touchSampleReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
                     return new ExecutionResult(false, "STR_The_emergency_cable_is_not_ready");
                 }
             }
             catch (Exception ex)
             {
                 LogException(DeviceEventKind.FirmwareUpgrade, "STR_The_emergency_cable_is_not_ready", ex);
-                onTouchReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
+                touchSampleReceived?.Invoke(TouchSample.EmergencyCableReadyFail);
                 return new ExecutionResult(false, "STR_The_emergency_cable_is_not_ready");
             }
-            onTouchReceived?.Invoke(TouchSample.EmergencyCableReadyDone);
+            touchSampleReceived?.Invoke(TouchSample.EmergencyCableReadyDone);
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "Start STEP_BURN");
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "STEP_BURN_DATA");
 
             // One buffer is reused for every page. Its two leading bytes are set once here and
             // never change inside the loop.
-            var data = new byte[maxY];
-            data[0] = ByteTable.Sequence14[0];
-            data[1] = ByteTable.Sequence14[1];
+            var data = new byte[packetLength];
+            data[0] = ByteTable.BurnPage[0];
+            data[1] = ByteTable.BurnPage[1];
 
             // Each page carries its number as two bytes, low byte first: page 300 goes out as
             // 0x2C, 0x01.
@@ -91,11 +91,11 @@ namespace DeviceControl
 
                 try
                 {
-                    var startBurnTcon = await SendCommandAsync(data, readTimeout2, pollInterval, null);
+                    var startBurnTcon = await SendCommandAsync(data, writeTimeout, pollInterval, null);
                     if (!startBurnTcon.Succeed)
                     {
                         logger.Error("STR_Firmware_burn_failed");
-                        onTouchReceived?.Invoke(TouchSample.BurnFail);
+                        touchSampleReceived?.Invoke(TouchSample.BurnFail);
 
                         // Setting bytesWritten to 0 on a failed page makes ExecuteAndVerifyAsync
                         // take its TCon burn branch on the next run.
@@ -106,7 +106,7 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("STR_Firmware_burn_failed", ex);
-                    onTouchReceived?.Invoke(TouchSample.BurnFail);
+                    touchSampleReceived?.Invoke(TouchSample.BurnFail);
 
                     // This is the same reset as above, for the case where the send throws instead
                     // of reporting failure.
@@ -129,8 +129,9 @@ namespace DeviceControl
         }
 
         /// <summary>
-        /// This runs the steps around the burn in order: read the serial, run the TCon burn only if
-        /// bytesWritten is 0, read the configuration again, write the firmware data, then reboot.
+        /// This runs the steps around the burn in order: check the upgrade status, run the TCon burn
+        /// only if bytesWritten is 0, send the reset command again, write the firmware data, then
+        /// reboot.
         /// Any step that fails ends the run before the reboot.
         /// </summary>
         public async Task<ExecutionResult> ExecuteAndVerifyAsync()
@@ -139,18 +140,18 @@ namespace DeviceControl
 
             try
             {
-                var serialResult = await ReadSerialAsync();
-                if (!serialResult.Succeed)
+                var statusResult = await CheckUpgradeStatusAsync();
+                if (!statusResult.Succeed)
                 {
                     logger.Error("STR_Power_up_setting_failed");
-                    onTouchReceived?.Invoke(TouchSample.PowerInitFail);
+                    touchSampleReceived?.Invoke(TouchSample.PowerInitFail);
                     return new ExecutionResult(false, "STR_Power_up_setting_failed");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Power_up_setting_failed", ex);
-                onTouchReceived?.Invoke(TouchSample.PowerInitFail);
+                touchSampleReceived?.Invoke(TouchSample.PowerInitFail);
                 return new ExecutionResult(false, "STR_Power_up_setting_failed");
             }
 
@@ -159,15 +160,15 @@ namespace DeviceControl
             if (bytesWritten == 0)
             {
                 logger.Information("STR_Start_TCon_burn");
-                onTouchReceived?.Invoke(TouchSample.TconBurnStart);
+                touchSampleReceived?.Invoke(TouchSample.TconBurnStart);
 
                 try
                 {
-                    var burnResult = await ReadFirmwareAsync();
+                    var burnResult = await RestartAsync();
                     if (!burnResult.Succeed)
                     {
                         logger.Error("STR_TCon_Burn_Fail");
-                        onTouchReceived?.Invoke(TouchSample.TconBurnFail);
+                        touchSampleReceived?.Invoke(TouchSample.TconBurnFail);
 
                         return new ExecutionResult(false, "STR_TCon_Burn_Fail");
                     }
@@ -175,37 +176,37 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("STR_TCon_Burn_Fail", ex);
-                    onTouchReceived?.Invoke(TouchSample.TconBurnFail);
+                    touchSampleReceived?.Invoke(TouchSample.TconBurnFail);
 
                     return new ExecutionResult(false, "STR_TCon_Burn_Fail");
                 }
                 logger.Information("STR_TCon_Burn_Done");
-                onTouchReceived?.Invoke(TouchSample.TconBurnDone);
+                touchSampleReceived?.Invoke(TouchSample.TconBurnDone);
             }
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "STEP_WAIT_PDP_5V_STABLE");
 
             try
             {
-                // The configuration is read a second time here, with the same failure signal as in
+                // The reset command is sent a second time here, with the same failure signal as in
                 // BurnFirmwareAsync.
-                var configResult = await ReadConfigAsync();
-                if (!configResult.Succeed)
+                var resetResult = await SendResetAsync();
+                if (!resetResult.Succeed)
                 {
                     logger.Error("STR_Firmware_acquisition_is_not_ready");
-                    onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                    touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                     return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Firmware_acquisition_is_not_ready", ex);
-                onTouchReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
+                touchSampleReceived?.Invoke(TouchSample.FirmwareFileCopyFail);
                 return new ExecutionResult(false, "STR_Firmware_acquisition_is_not_ready");
             }
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "STEP_TCON_BURN_END_BURN_ON2");
-            onTouchReceived?.Invoke(TouchSample.HexReadyDone);
+            touchSampleReceived?.Invoke(TouchSample.HexReadyDone);
 
             try
             {
@@ -213,14 +214,14 @@ namespace DeviceControl
                 if (!writeResult.Succeed)
                 {
                     logger.Error("STR_Firmware_burn_failed");
-                    onTouchReceived?.Invoke(TouchSample.BurnFail);
+                    touchSampleReceived?.Invoke(TouchSample.BurnFail);
                     return new ExecutionResult(false, "STR_Firmware_burn_failed");
                 }
             }
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("STR_Firmware_burn_failed", ex);
-                onTouchReceived?.Invoke(TouchSample.BurnFail);
+                touchSampleReceived?.Invoke(TouchSample.BurnFail);
                 return new ExecutionResult(false, "STR_Firmware_burn_failed");
             }
 

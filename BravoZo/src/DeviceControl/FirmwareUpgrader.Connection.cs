@@ -21,12 +21,12 @@ namespace DeviceControl
 
             // Calling this while already connected returns success without reopening or starting a
             // second set of loops.
-            if (IsPenDown())
+            if (IsScanning())
             {
                 return new ExecutionResult(true, String.Empty);
             }
 
-            await RunOpenAsync();
+            await StopMonitorAsync();
 
             connectCancellation = new CancellationTokenSource();
 
@@ -35,21 +35,21 @@ namespace DeviceControl
 
                 // The reader loop starts before the first write so the device's reply to that
                 // write is not missed.
-                Task.Factory.StartNew<Task>(ReadLoopAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
+                Task.Factory.StartNew<Task>(ReadTubeStreamAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
-                await hidDevice.WriteAsync(ByteTable.Sequence02, readTimeout2);
+                await hidDevice.WriteAsync(ByteTable.StartTubeStream, writeTimeout);
 
                 // Started only after the first write succeeds; if that write throws, this reader
-                // and the packet processor never start.
-                Task.Factory.StartNew(ReadLoop2, connectCancellation.Token, TaskCreationOptions.LongRunning);
+                // and the keep-alive sender never start.
+                Task.Factory.StartNew(ReadTubeStream, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
-                Task.Factory.StartNew<Task>(ProcessPacketsAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
+                Task.Factory.StartNew<Task>(RunKeepAliveAsync, connectCancellation.Token, TaskCreationOptions.LongRunning);
 
 
-                // The connected flag is set only after every step above succeeds, so a failed
+                // The scanning flag is set only after every step above succeeds, so a failed
                 // connect leaves it false and a later call retries.
-                SetPenDown(true);
-                onReset?.Invoke();
+                SetScanning(true);
+                resetRequested?.Invoke();
 
                 return new ExecutionResult(true, String.Empty);
 
@@ -75,7 +75,7 @@ namespace DeviceControl
         public async Task DisconnectAsync()
         {
 
-            if (IsPenDown())
+            if (IsScanning())
             {
                 try
                 {
@@ -83,7 +83,7 @@ namespace DeviceControl
                     // cancelled and the state still reset.
                     try
                     {
-                        await hidDevice.WriteAsync(ByteTable.Sequence03, readTimeout2);
+                        await hidDevice.WriteAsync(ByteTable.StopTubeStream, writeTimeout);
                     }
                     catch
                     {
@@ -100,7 +100,7 @@ namespace DeviceControl
                 }
                 finally
                 {
-                    SetPenDown(false);
+                    SetScanning(false);
                     DeviceDisconnected?.Invoke();
                     StartReadLoop();
                 }
@@ -127,7 +127,7 @@ namespace DeviceControl
             {
                 try
                 {
-                    hidDevice.Write(ByteTable.Sequence04, readTimeout2);
+                    hidDevice.Write(ByteTable.KeepAlive, writeTimeout);
 
                     errorTimes = 0;
                 }
@@ -213,7 +213,7 @@ namespace DeviceControl
 
             // Only one transmission may be in flight; the flag is set here and always cleared in
             // the finally block below.
-            if (IsCalibrated())
+            if (IsTransmitting())
             {
                 throw new Exception(StringTable.Decode(47434));
             }
@@ -221,20 +221,20 @@ namespace DeviceControl
             DataLength = data.Length;
             pendingData = data;
 
-            SetCalibrated(true);
+            SetTransmitting(true);
             CancelPendingProbe();
 
             try
             {
-                await RunOpenAsync();
-                await Task.Run(RunCloseAsync);
+                await StopMonitorAsync();
+                await Task.Run(StartUpgradeAsync);
             }
             finally
             {
                 // The idle read loop restarts even when the transfer throws, so the device keeps
                 // being read after a failure.
                 StartReadLoop();
-                SetCalibrated(false);
+                SetTransmitting(false);
             }
 
         }
@@ -246,7 +246,7 @@ namespace DeviceControl
                 throw new ArgumentException(StringTable.Decode(47462));
             }
 
-            if (IsCalibrated())
+            if (IsTransmitting())
             {
                 throw new Exception(StringTable.Decode(47434));
             }
@@ -254,18 +254,18 @@ namespace DeviceControl
             DataLength = data.Length;
             pendingData = data;
 
-            SetCalibrated(true);
+            SetTransmitting(true);
             CancelPendingProbe();
 
             try
             {
-                await RunOpenAsync();
-                await Task.Run(RunReopenAsync);
+                await StopMonitorAsync();
+                await Task.Run(StartBurnAsync);
             }
             finally
             {
                 StartReadLoop();
-                SetCalibrated(false);
+                SetTransmitting(false);
             }
 
         }
@@ -280,7 +280,7 @@ namespace DeviceControl
             internal async Task ReadHeaderAsync()
             {
 
-                var expectedHeader = new byte[] { 0x06, 027 };
+                var expectedHeader = new byte[] { 0x06, 0x1B };
 
                 // Reading continues while every frame starts with the expected two bytes; a failed
                 // read, an exception or a different header ends the loop.

@@ -13,18 +13,18 @@ namespace DeviceControl
 {
     internal partial class FirmwareUpgrader
     {
-        public void RemoveConnectionChanged(Action<bool?> handler)
+        public void RemoveRunResultChanged(Action<bool?> handler)
         {
             // This is a lock-free removal. If another thread swaps the delegate between the read
             // and the exchange, CompareExchange returns the newer value and the loop retries on
             // it. Removing a handler that is not subscribed leaves the list unchanged.
-            Action<bool?> current = connectionChanged;
+            Action<bool?> current = runResultChanged;
             Action<bool?> previous;
             do
             {
                 previous = current;
                 Action<bool?> updated = (Action<bool?>)Delegate.Remove(previous, handler);
-                current = Interlocked.CompareExchange(ref connectionChanged, updated, previous);
+                current = Interlocked.CompareExchange(ref runResultChanged, updated, previous);
             }
             while (current != previous);
         }
@@ -142,16 +142,16 @@ namespace DeviceControl
             headerLimit = 50;
             receiveBuffer = new byte[5000];
             reportLength = 59;
-            rawSamples = new List<int>();
-            filteredSamples = new List<int>();
-            pressures = new List<int>();
-            baselineSamples = new List<int>();
-            noiseSamples = new List<int>();
-            errorSamples = new List<int>();
-            frameCount2 = 40;
+            xMiddleWeakTubes = new List<int>();
+            xLeftWeakTubes = new List<int>();
+            xRightWeakTubes = new List<int>();
+            yMiddleWeakTubes = new List<int>();
+            yLeftWeakTubes = new List<int>();
+            yRightWeakTubes = new List<int>();
+            brokenTubThreshold = 40;
             restartTimeout = TimeSpan.FromSeconds(15.0);
             readHandlers = new List<HIDDeviceAsyncReadHandler>();
-            readTimeout2 = TimeSpan.FromSeconds(1.0);
+            writeTimeout = TimeSpan.FromSeconds(1.0);
             pollInterval = TimeSpan.FromSeconds(1.0);
             lastSequence = -1;
             headerByte = 226;
@@ -165,17 +165,17 @@ namespace DeviceControl
             touchCount = 16;
             penState = 6;
             minX = 60;
-            maxY = 64;
+            packetLength = 64;
             frameBuffer = new byte[64];
             frameBufferBackup = new byte[64];
-            frameCount = 22;
-            lastY = 19;
+            xTubeCount = 22;
+            yTubeCount = 19;
             logBuilder = new System.Text.StringBuilder();
             responseBuilder = new System.Text.StringBuilder();
-            activeSignals = new List<int>();
-            calibrationCount = 120;
-            lastXValues = new int[500];
-            lastYValues = new int[500];
+            weakSignals = new List<int>();
+            jitterCallCount = 120;
+            highestSignals = new int[500];
+            lowestSignals = new int[500];
             flag = false;
             syncLock = new object();
             // The state is set before the final initialisation call runs, so that call already
@@ -191,7 +191,7 @@ namespace DeviceControl
             {
                 try
                 {
-                    await RunOpenAsync();
+                    await StopMonitorAsync();
                     hidDevice?.Close();
                     hidDevice = HIDDevice.Open(GetDeviceName());
                     StartReadLoop();
@@ -215,7 +215,7 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42874));
             bool written = hidDevice.Write(new byte[2] { 6, 24 }, TimeSpan.FromMilliseconds(300.0));
             logger.Verbose(written ? StringResources.StringTable.Decode(42896) : StringResources.StringTable.Decode(42845));
-            onConnectedChanged?.Invoke(written);
+            connectionResultChanged?.Invoke(written);
             if (written)
             {
                 startupRequested?.Invoke();
@@ -258,55 +258,55 @@ namespace DeviceControl
             logger.Verbose(StringResources.StringTable.Decode(42951));
             await DisconnectAsync();
             SetLastMessage(StringResources.StringTable.Decode(43011));
-            GetRawSamples().Clear();
+            GetXMiddleWeakTubes().Clear();
             StopTest();
         }
 
-        private async Task ReadLoopAsync(object token)
+        private async Task ReadTubeStreamAsync(object token)
         {
             logger.Verbose(StringResources.StringTable.Decode(42988));
             await Task.Run(delegate
             {
-                ReadLoop2(token);
+                ReadTubeStream(token);
             });
         }
 
-        private void ReadLoop2(object state)
+        private void ReadTubeStream(object state)
         {
             logger.Verbose(StringResources.StringTable.Decode(42916));
             // The loop argument must be a boxed CancellationToken. Any other type throws on this
             // cast.
             CancellationToken cancellationToken = (CancellationToken)state;
-            TimeSpan timeSpan = TimeSpan.FromMilliseconds(100.0);
-            int num = 0;
+            TimeSpan readTimeout = TimeSpan.FromMilliseconds(100.0);
+            int failedReads = 0;
             // The loop ends on cancellation or after 21 consecutive failed reads. At 100 ms each,
             // that is about 2.1 s with no data.
-            while (!cancellationToken.IsCancellationRequested && num <= 20)
+            while (!cancellationToken.IsCancellationRequested && failedReads <= 20)
             {
-                ExecutionResult<byte[]> executionResult = hidDevice.Read(timeSpan);
+                ExecutionResult<byte[]> executionResult = hidDevice.Read(readTimeout);
                 if (executionResult.Succeed)
                 {
                     // Any successful read resets the failure count, even when the frame is not
                     // handled below.
-                    num = 0;
+                    failedReads = 0;
                 }
                 else
                 {
-                    num++;
+                    failedReads++;
                     continue;
                 }
-                byte[] array = executionResult.Data.ToArray();
+                byte[] frame = executionResult.Data.ToArray();
                 // Only frames starting with bytes 6 and 27 are assembled. All other frames are
                 // silently skipped.
-                if (array[0] == 6 && array[1] == 27)
+                if (frame[0] == 6 && frame[1] == 27)
                 {
-                    HandleReport(array);
+                    HandleReport(frame);
                 }
             }
             logger.Debug(StringResources.StringTable.Decode(42936));
         }
 
-        private async Task ProcessPacketsAsync(object token)
+        private async Task RunKeepAliveAsync(object token)
         {
             logger.Verbose(StringResources.StringTable.Decode(42949));
             await Task.Run(delegate
@@ -317,25 +317,25 @@ namespace DeviceControl
 
         private void HandleReport(byte[] report)
         {
-            int retry = 0;
-            int num = -1;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = -1;
+            int index = 0;
+            int reportType = -1;
+            int sequence = 0;
+            int chunkTotal = 0;
+            int payloadLength = -1;
             // Byte 2 is the report type, byte 3 the sequence number and byte 4 the payload byte
             // count. The payload starts at byte 5.
-            num = report[2];
-            num2 = report[3];
-            num4 = report[4];
-            if (num == 0)
+            reportType = report[2];
+            sequence = report[3];
+            payloadLength = report[4];
+            if (reportType == 0)
             {
-                // The chunk total is computed only for type 0. For any other type num3 stays 0, so
-                // the check below always fails and the report is discarded. For example, with
-                // Timeout 10, Threshold 4, Stride 3 and Level 2, the total is 10 + 2*4 + 3 + 2*2 =
-                // 25 chunks.
-                num3 = GetState().Timeout + 2 * GetState().Threshold + GetState().Stride + 2 * GetState().Level;
+                // The chunk total is computed only for type 0. For any other type chunkTotal stays
+                // 0, so the check below always fails and the report is discarded. For example, with
+                // XMiddleTubes 10, XSideTubes 4, YMiddleTubes 3 and YSideTubes 2, the total is
+                // 10 + 2*4 + 3 + 2*2 = 25 chunks.
+                chunkTotal = GetState().XMiddleTubes + 2 * GetState().XSideTubes + GetState().YMiddleTubes + 2 * GetState().YSideTubes;
             }
-            if (num2 == 0)
+            if (sequence == 0)
             {
                 // Sequence 0 always restarts assembly, so a fresh transfer can resynchronise after
                 // a lost chunk.
@@ -345,16 +345,16 @@ namespace DeviceControl
             // computed chunk total and that total is positive. A chunk out of order is dropped
             // without advancing expectedSequence, so every later chunk is dropped too until a
             // sequence-0 chunk restarts assembly.
-            if (expectedSequence == num2 && num2 < num3 && num3 > 0)
+            if (expectedSequence == sequence && sequence < chunkTotal && chunkTotal > 0)
             {
-                for (retry = 0; retry < num4; retry++)
+                for (index = 0; index < payloadLength; index++)
                 {
-                    if (num == 0)
+                    if (reportType == 0)
                     {
                         // Chunk n is written starting at n * GetTouchPointCount(). For example,
                         // with 10 per chunk, chunk 2 fills indices 20 to 29 from report bytes 5
                         // onwards.
-                        GetReportBuffer()[retry + num2 * GetTouchPointCount()] = report[5 + retry];
+                        GetReportBuffer()[index + sequence * GetTouchPointCount()] = report[5 + index];
                     }
                 }
                 expectedSequence++;

@@ -31,23 +31,23 @@ namespace DeviceControl
                 if (!(await UpgradeAsync(0)).Succeed)
                 {
                     logger.Error("发送进入升级模式指令失败");
-                    onTouchReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
+                    touchSampleReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
                     return new ExecutionResult(false, "发送进入升级模式指令失败");
                 }
             }
             catch (Exception ex)
             {
                 LogException(DeviceEventKind.FirmwareUpgrade, "发送进入升级模式指令失败", ex);
-                onTouchReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
+                touchSampleReceived?.Invoke(TouchSample.EnterUpgradeModeFailed);
                 return new ExecutionResult(false, "发送进入升级模式指令失败");
             }
-            onTouchReceived?.Invoke(TouchSample.SendingFirmwareData);
+            touchSampleReceived?.Invoke(TouchSample.SendingFirmwareData);
 
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "开始发送固件数据");
-            // The buffer size is maxY. It must be at least 63 so that msg[7 + 55] fits.
-            var msg = new byte[maxY];
-            msg[0] = ByteTable.Sequence15[0];
-            msg[1] = ByteTable.Sequence15[1];
+            // The buffer size is packetLength. It must be at least 63 so that msg[7 + 55] fits.
+            var msg = new byte[packetLength];
+            msg[0] = ByteTable.FirmwarePage[0];
+            msg[1] = ByteTable.FirmwarePage[1];
 
             for (int i = 0; i < PageCount; i++)
             {
@@ -72,11 +72,11 @@ namespace DeviceControl
                 }
                 try
                 {
-                    var result = await SendCommandAsync(msg, readTimeout2, pollInterval, null);
+                    var result = await SendCommandAsync(msg, writeTimeout, pollInterval, null);
                     if (!result.Succeed)
                     {
                         logger.Error("发送固件数据指令失败");
-                        onTouchReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
+                        touchSampleReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
                         // On any send failure bytesWritten is reset to 0, the same value that
                         // QueryUpgradeStatusAsync sets for a failed upgrade.
                         bytesWritten = 0;
@@ -86,7 +86,7 @@ namespace DeviceControl
                 catch (Exception ex)
                 {
                     logger.ErrorWithStacktrace("发送固件数据异常", ex);
-                    onTouchReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
+                    touchSampleReceived?.Invoke(TouchSample.SendFirmwareDataFailed);
                     bytesWritten = 0;
                     return new ExecutionResult(false, "发送固件数据失败");
                 }
@@ -113,7 +113,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "查询固件升级状态");
 
             // 发送查询状态指令
-            var result = await SendCommandAsync(ByteTable.Sequence17, readTimeout2, pollInterval, null);
+            var result = await SendCommandAsync(ByteTable.UpgradeStatusQuery, writeTimeout, pollInterval, null);
             
             if (!result.Succeed)
             {
@@ -149,7 +149,7 @@ namespace DeviceControl
             try
             {
                 // 发送重启命令
-                await hidDevice.WriteAsync(ByteTable.Sequence18, readTimeout2);
+                await hidDevice.WriteAsync(ByteTable.Restart, writeTimeout);
             }
             catch (Exception ex)
             {
@@ -168,7 +168,7 @@ namespace DeviceControl
                 if (!result.Succeed)
                 {
                     logger.Error("重连设备失败");
-                    onTouchReceived?.Invoke(TouchSample.ReconnectFailed);
+                    touchSampleReceived?.Invoke(TouchSample.ReconnectFailed);
                     return new ExecutionResult(false, "重连设备失败");
                 }
 
@@ -179,7 +179,7 @@ namespace DeviceControl
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("查找设备异常：", ex);
-                onTouchReceived?.Invoke(TouchSample.ReconnectFailed);
+                touchSampleReceived?.Invoke(TouchSample.ReconnectFailed);
                 return new ExecutionResult(false, "查找设备异常：");
             }
 
@@ -191,7 +191,7 @@ namespace DeviceControl
             catch (Exception ex)
             {
                 logger.ErrorWithStacktrace("打开设备异常", ex);
-                onTouchReceived?.Invoke(TouchSample.ReconnectFailed);
+                touchSampleReceived?.Invoke(TouchSample.ReconnectFailed);
                 return new ExecutionResult(false, "打开设备失败");
             }
 
@@ -201,7 +201,7 @@ namespace DeviceControl
 
             try
             {
-                var result = await ReadSerialAsync();
+                var result = await CheckUpgradeStatusAsync();
                 if (!result.Succeed)
                 {
                     logger.Error("获取屏幕状态失败");
@@ -226,7 +226,7 @@ namespace DeviceControl
             RaiseLog(DeviceEventKind.FirmwareUpgrade, "发送复位指令");
             try
             {
-                var result = await SendCommandAsync(ByteTable.Sequence12, readTimeout2, pollInterval, null);
+                var result = await SendCommandAsync(ByteTable.Reset, writeTimeout, pollInterval, null);
                 if (result.Succeed)
                 {
                     return new ExecutionResult(true, string.Empty);

@@ -21,14 +21,14 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence22, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchOn, writeTimeout);
 			}
 			catch (Exception item)
 			{
 				Extensions.ErrorWithStacktrace(logger, StringTable.Decode(49552), item);
 				return new ExecutionResult(succeed: false, StringTable.Decode(49552));
 			}
-			ValueReceived?.Invoke(0);
+			signalValueChanged?.Invoke(0);
 			return new ExecutionResult(succeed: true);
 		}
 
@@ -40,7 +40,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence23, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchOff, writeTimeout);
 			}
 			catch (Exception item)
 			{
@@ -48,21 +48,21 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task RunOpenAsync()
+		public async Task StopMonitorAsync()
 		{
 			CancellationTokenSource cancellationSource = null;
-			// ReadLoopDisabled is true only while StartMonitorAsync runs, so with no monitor
+			// MonitorRunning is true only while StartMonitorAsync runs, so with no monitor
 			// running this returns at once.
-			if (ReadLoopDisabled)
+			if (MonitorRunning)
 			{
 				ReadCancellation.Cancel();
 				logger.Debug(StringTable.Decode(49620));
 				cancellationSource = new CancellationTokenSource();
-				// Waits at most 2000 ms for the monitor loop to clear ReadLoopDisabled, polling
+				// Waits at most 2000 ms for the monitor loop to clear MonitorRunning, polling
 				// every 5 ms; cancelling afterwards stops whichever task is still running.
 				await Task.WhenAny(Task.Delay(2000, cancellationSource.Token), Task.Run(async () =>
 				{
-					while (!cancellationSource.Token.IsCancellationRequested && ReadLoopDisabled)
+					while (!cancellationSource.Token.IsCancellationRequested && MonitorRunning)
 					{
 						await Task.Delay(5);
 					}
@@ -76,7 +76,7 @@ namespace DeviceControl
 			logger.Debug(StringTable.Decode(49684));
 			TimeSpan pollInterval = TimeSpan.FromMilliseconds(5.0);
 			TimeSpan waitForReadTimeout = TimeSpan.FromMilliseconds(100.0);
-			ReadLoopDisabled = true;
+			MonitorRunning = true;
 			try
 			{
 				while (!ct.IsCancellationRequested)
@@ -121,9 +121,9 @@ namespace DeviceControl
 			finally
 			{
 				logger.Debug(StringTable.Decode(49784));
-				// Cleared in finally so CancelAsync stops waiting even when the loop exits by
+				// Cleared in finally so StopMonitorAsync stops waiting even when the loop exits by
 				// cancellation or an exception.
-				ReadLoopDisabled = false;
+				MonitorRunning = false;
 			}
 		}
 
@@ -135,22 +135,22 @@ namespace DeviceControl
 			if (Enumerable.SequenceEqual(header, new byte[6] { 6, 34, 1, 161, 17, 17 }))
 			{
 				logger.Information(StringTable.Decode(49828));
-				SetFlag(true);
+				SetRunResult(true);
 				logger.Information(StringTable.Decode(49862));
 				try
 				{
-					await ClearBufferAsync();
+					await QuerySerialNumberAsync();
 				}
 				catch (Exception item)
 				{
 					Extensions.ErrorWithStacktrace(logger, StringTable.Decode(49894), item);
 				}
-				// Wait 100 ms after clearing before resetting pen status.
+				// Wait 100 ms after the serial number query before the pen status query.
 				await Task.Delay(100);
 				logger.Information(StringTable.Decode(49928));
 				try
 				{
-					await SetPenStatusAsync();
+					await QueryPenStatusAsync();
 				}
 				catch (Exception item)
 				{
@@ -160,12 +160,12 @@ namespace DeviceControl
 			else if (Enumerable.SequenceEqual(header, new byte[6] { 6, 34, 1, 161, 17, 16 }))
 			{
 				logger.Information(StringTable.Decode(49986));
-				SetFlag(false);
+				SetRunResult(false);
 			}
 			else if (Enumerable.SequenceEqual(header, new byte[6] { 6, 34, 0, 161, 17, 16 }))
 			{
 				logger.Information(StringTable.Decode(50020));
-				SetFlag(null);
+				SetRunResult(null);
 			}
 		}
 	}

@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using DeviceEvents;
+using DeviceTables;
 using DALRETIX.CodeKit.Utils;
 using BravoZo;
 using BravoZo.CSFiles;
@@ -24,9 +25,9 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task ProbePenAsync()
         {
-            // Probing is skipped unless device state exists, the device is type two, the pen is up
-            // and the device is not calibrated.
-            if (GetState() == null || !IsTypeTwoDevice() || IsPenDown() || IsCalibrated()) return Task.CompletedTask;
+            // Probing is skipped unless device state exists, the device is type two, no scan is
+            // running and no transfer is in progress.
+            if (GetState() == null || !IsTypeTwoDevice() || IsScanning() || IsTransmitting()) return Task.CompletedTask;
 
             // Only one probe at a time; a second call while IsProbing is set does nothing.
             if (IsProbing) return Task.CompletedTask;
@@ -44,7 +45,7 @@ namespace DeviceControl
             // not touched when idle.
             if (IsProbing)
             {
-                // TrySetCanceled is used because the serial-number handler may already have
+                // TrySetCanceled is used because the firmware-version handler may already have
                 // completed this task.
                 getFirmwareVersionTask?.TrySetCanceled();
                 ResponseCancellation?.Cancel();
@@ -77,14 +78,14 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartReadLoop()
         {
-            if (ReadLoopDisabled) return;
+            if (MonitorRunning) return;
 
             // Each start gets a new token source, replacing the previous one without cancelling
             // it.
             ReadCancellation = new CancellationTokenSource();
             // LongRunning gives the blocking read loop its own thread instead of a pool worker;
             // the token is passed as the state object.
-            Task.Factory.StartNew(ReadLoop, (object)ReadCancellation.Token, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(ReadLoop, ReadCancellation.Token, TaskCreationOptions.LongRunning);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,14 +95,14 @@ namespace DeviceControl
             // them and the second selects the report type.
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAB }, HandleChipPlatform));
             readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAC }, HandleModel));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xE9 }, HandleFirmwareVersion));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0xAE }, HandleTouchMode));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x21 }, HandleReady));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x22 }, OnKTProtect2Response));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x1F }, HandlePenSignal));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x20 }, HandleTouchInactive));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x23 }, HandleSerialNumber));
-            readHandlers.Add(new HIDDeviceAsyncReadHandler(new byte[] { 6, 0x24 }, HandlePenStatus));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.FirmwareVersionQuery, HandleFirmwareVersion));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.TouchModeQuery, HandleTouchMode));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.ReadyQuery, HandleReady));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.KTProtect2Query, OnKTProtect2Response));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.TouchOn, HandlePenSignal));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.TouchOff, HandleTouchInactive));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.SerialNumberQuery, HandleSerialNumber));
+            readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.PenStatusQuery, HandlePenStatus));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -236,15 +237,15 @@ namespace DeviceControl
             if (x.Count < 3)
                 return;
             #endregion
-            // 1 only sets the touch-active state; every other value is forwarded to ValueReceived
-            // as an int and leaves the state unchanged.
+            // 1 only sets the touch-active state; every other value is forwarded to
+            // signalValueChanged as an int and leaves the state unchanged.
             if (x[2] == 0x01)
             {
                 SetTouchActive(true);
             }
             else
             {
-                ValueReceived?.Invoke((int)x[2]);
+                signalValueChanged?.Invoke(x[2]);
             }
         }
 

@@ -72,16 +72,16 @@ namespace DeviceControl
         private int headerLimit;
         private byte[] receiveBuffer;
         private int reportLength;
-        private List<int> rawSamples;
-        private List<int> filteredSamples;
-        private List<int> pressures;
-        private List<int> baselineSamples;
-        private List<int> noiseSamples;
-        private List<int> errorSamples;
-        private int frameCount2;
+        private List<int> xMiddleWeakTubes;
+        private List<int> xLeftWeakTubes;
+        private List<int> xRightWeakTubes;
+        private List<int> yMiddleWeakTubes;
+        private List<int> yLeftWeakTubes;
+        private List<int> yRightWeakTubes;
+        private int brokenTubThreshold;
         private TimeSpan restartTimeout;
         private List<HIDDeviceAsyncReadHandler> readHandlers;
-        private TimeSpan readTimeout2;
+        private TimeSpan writeTimeout;
         private TimeSpan pollInterval;
         private int lastSequence;
         private int headerByte;
@@ -95,27 +95,27 @@ namespace DeviceControl
         private int touchCount;
         private int penState;
         private int minX;
-        private int maxY;
+        private int packetLength;
         private byte[] frameBuffer;
         private byte[] frameBufferBackup;
-        private int frameCount;
-        private int lastY;
+        private int xTubeCount;
+        private int yTubeCount;
         private StringBuilder logBuilder;
         private StringBuilder responseBuilder;
-        private List<int> activeSignals;
-        private int calibrationCount;
-        private int[] lastXValues;
-        private int[] lastYValues;
+        private List<int> weakSignals;
+        private int jitterCallCount;
+        private int[] highestSignals;
+        private int[] lowestSignals;
         private bool flag;
         private object syncLock;
 
         // One reading per tube of each of the six groups of a frame.
-        private readonly int[] xCoordinates = new int[500];
-        private readonly int[] yCoordinates = new int[500];
-        private readonly int[] pressureValues = new int[500];
-        private readonly int[] widthValues = new int[500];
-        private readonly int[] heightValues = new int[500];
-        private readonly int[] timestamps = new int[500];
+        private readonly int[] xMiddleSignals = new int[500];
+        private readonly int[] xLeftSignals = new int[500];
+        private readonly int[] xRightSignals = new int[500];
+        private readonly int[] yMiddleSignals = new int[500];
+        private readonly int[] yLeftSignals = new int[500];
+        private readonly int[] yRightSignals = new int[500];
 
         private int expectedSequence;
         private int jitterValue;
@@ -125,7 +125,7 @@ namespace DeviceControl
         private CancellationTokenSource pollCancellation;
         private CancellationTokenSource ResponseCancellation;
         private CancellationTokenSource ReadCancellation;
-        private bool ReadLoopDisabled;
+        private bool MonitorRunning;
         private TaskCompletionSource<string> getFirmwareVersionTask;
         private TaskCompletionSource<TouchMode> ModeRequest;
         private NGDataRecorder Recorder;
@@ -140,14 +140,14 @@ namespace DeviceControl
         private string deviceFilter;
         private string deviceName;
         private string serialNumber;
-        private string productName;
+        private string firmwareVersion;
         private string lastError;
         private string lastMessage;
         private string fileName;
         private bool? lastResult;
         private bool? linkState;
-        private bool? protectFlag;
-        private bool penDown;
+        private bool? runResult;
+        private bool scanning;
         private bool transmitting;
         private bool ready;
         private bool touchActive;
@@ -155,17 +155,17 @@ namespace DeviceControl
         private PressureSensitivePenStatusEnum? penStatus;
 
         // Subscribers; the Add… and Remove… methods below and in FirmwareUpgrader.Events.cs change them.
-        private Action<bool?> connectionChanged;
+        private Action<bool?> runResultChanged;
         private Action<ChipPlatform?> chipPlatformChanged;
         private Action<string> logMessageReceived;
         private Action<string> errorReceived;
         private Action<PressureSensitivePenStatusEnum?> onPenStatusChanged;
-        private event Action<TouchSample> onTouchReceived;
-        private event Action<bool> onConnectedChanged;
-        private event Action<bool> onDrawingChanged;
-        private event Action onStopped;
-        private event Action onReset;
-        private event Action<int> ValueReceived;
+        private event Action<TouchSample> touchSampleReceived;
+        private event Action<bool> connectionResultChanged;
+        private event Action<bool> completed;
+        private event Action refreshRequested;
+        private event Action resetRequested;
+        private event Action<int> signalValueChanged;
         private event Action RecordingStarted;
         private event Action RecordingStopped;
         private event Action startupRequested;
@@ -180,7 +180,7 @@ namespace DeviceControl
         private event Action<bool> releaseRequested;
         public event Action DeviceDisconnected;
 
-        public void AddRefreshRequested(Action handler) => onStopped += handler;
+        public void AddRefreshRequested(Action handler) => refreshRequested += handler;
         public void AddStatusErrorReceived(Action<string> handler) => statusErrorReceived += handler;
         public void AddStartupRequested(Action handler) => startupRequested += handler;
         public void AddFileNameChanged(Action<string> handler) => fileNameChanged += handler;
@@ -189,16 +189,16 @@ namespace DeviceControl
         public void AddProgressFinished(Action handler) => RecordingStopped += handler;
         public void AddBusyStarted(Action handler) => busyStarted += handler;
         public void AddBusyFinished(Action handler) => busyFinished += handler;
-        public void AddConnectionResultChanged(Action<bool> handler) => onConnectedChanged += handler;
+        public void AddConnectionResultChanged(Action<bool> handler) => connectionResultChanged += handler;
         public void AddScanningStateChanged(Action<bool> handler) => scanningStateChanged += handler;
-        public void AddSignalValueChanged(Action<int> handler) => ValueReceived += handler;
-        public void AddRunResultChanged(Action<bool?> handler) => connectionChanged += handler;
+        public void AddSignalValueChanged(Action<int> handler) => signalValueChanged += handler;
+        public void AddRunResultChanged(Action<bool?> handler) => runResultChanged += handler;
         public void AddSetupFinished(Action handler) => setupFinished += handler;
         public void AddReleaseRequested(Action<bool> handler) => releaseRequested += handler;
-        public void AddTouchSampleReceived(Action<TouchSample> handler) => onTouchReceived += handler;
+        public void AddTouchSampleReceived(Action<TouchSample> handler) => touchSampleReceived += handler;
         public void AddWarningReceived(Action<string> handler) => warningReceived += handler;
-        public void AddResetRequested(Action handler) => onReset += handler;
-        public void AddCompleted(Action<bool> handler) => onDrawingChanged += handler;
+        public void AddResetRequested(Action handler) => resetRequested += handler;
+        public void AddCompleted(Action<bool> handler) => completed += handler;
         public void SetLogHandler(Action<string> handler) => LogSink = handler;
         public void SetResultHandler(Action<bool?> handler) => resultHandler = handler;
 
@@ -212,26 +212,24 @@ namespace DeviceControl
 
         private byte[] GetReportBuffer() => receiveBuffer;
         private int GetTouchPointCount() => touchCount;
-        private int[] GetXCoordinates() => xCoordinates;
-        private int[] GetYCoordinates() => yCoordinates;
-        private int[] GetPressureValues() => pressureValues;
-        private int[] GetWidthValues() => widthValues;
-        private int[] GetHeightValues() => heightValues;
-        private int[] GetTimestamps() => timestamps;
-        private List<int> GetRawSamples() => rawSamples;
-        private List<int> GetFilteredSamples() => filteredSamples;
-        private List<int> GetSmoothedSamples() => pressures;
-        private List<int> GetBaselineSamples() => baselineSamples;
-        private List<int> GetNoiseSamples() => noiseSamples;
-        private List<int> GetErrorSamples() => errorSamples;
+        private int[] GetXMiddleSignals() => xMiddleSignals;
+        private int[] GetXLeftSignals() => xLeftSignals;
+        private int[] GetXRightSignals() => xRightSignals;
+        private int[] GetYMiddleSignals() => yMiddleSignals;
+        private int[] GetYLeftSignals() => yLeftSignals;
+        private int[] GetYRightSignals() => yRightSignals;
+        private List<int> GetXMiddleWeakTubes() => xMiddleWeakTubes;
+        private List<int> GetXLeftWeakTubes() => xLeftWeakTubes;
+        private List<int> GetXRightWeakTubes() => xRightWeakTubes;
+        private List<int> GetYMiddleWeakTubes() => yMiddleWeakTubes;
+        private List<int> GetYLeftWeakTubes() => yLeftWeakTubes;
+        private List<int> GetYRightWeakTubes() => yRightWeakTubes;
 
         /// <summary>
         /// The weak-tube threshold: a tube reading below it is NG.
         /// </summary>
-        public int GetBrokenTubThreshold() => frameCount2;
-        public void SetBrokenTubThreshold(int value) => frameCount2 = value;
-        private int GetFrameCount() => GetBrokenTubThreshold();
-        public void SetFrameCount(int value) => SetBrokenTubThreshold(value);
+        public int GetBrokenTubThreshold() => brokenTubThreshold;
+        public void SetBrokenTubThreshold(int value) => brokenTubThreshold = value;
 
         public bool IsRecording() => Recorder != null && Recorder.Recording;
 
@@ -242,7 +240,7 @@ namespace DeviceControl
         {
             lastResult = null;
             pollCancellation = new CancellationTokenSource();
-            Task.Factory.StartNew(PollAsync, (object)pollCancellation.Token, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(PollAsync, pollCancellation.Token, TaskCreationOptions.LongRunning);
         }
 
         public void StopTest() => pollCancellation?.Cancel();
@@ -273,17 +271,17 @@ namespace DeviceControl
             warningReceived?.Invoke(text);
         }
 
-        private bool IsPenDown() => penDown;
+        private bool IsScanning() => scanning;
 
-        private void SetPenDown(bool value)
+        private void SetScanning(bool value)
         {
-            penDown = value;
+            scanning = value;
             scanningStateChanged?.Invoke(value);
         }
 
-        private bool IsCalibrated() => transmitting;
+        private bool IsTransmitting() => transmitting;
 
-        private void SetCalibrated(bool value)
+        private void SetTransmitting(bool value)
         {
             transmitting = value;
             if (value)
@@ -307,11 +305,11 @@ namespace DeviceControl
         }
         private void SetModelName(string value) => tpDevice.TouchDeviceModel = value;
         private string GetModelName() => tpDevice.TouchDeviceModel;
-        private void SetProductName(string value) => productName = value;
+        private void SetFirmwareVersion(string value) => firmwareVersion = value;
         /// <summary>
         /// The version the probe read (0xE9); after a restart the device path contains it.
         /// </summary>
-        private string GetFirmwareVersion() => productName;
+        private string GetFirmwareVersion() => firmwareVersion;
         public void SetDevice(string filter) => deviceFilter = filter;
         private void SetDeviceName(string path) => deviceName = path;
         private string GetDeviceName() => deviceName;
@@ -338,10 +336,10 @@ namespace DeviceControl
 
         private PressureSensitivePenStatusEnum? GetPenStatus() => penStatus;
 
-        private void SetFlag(bool? value)
+        private void SetRunResult(bool? value)
         {
-            protectFlag = value;
-            connectionChanged?.Invoke(value);
+            runResult = value;
+            runResultChanged?.Invoke(value);
         }
 
         /// <summary>
@@ -353,8 +351,8 @@ namespace DeviceControl
 
         public bool IsFileLoaded() => fileName != null;
         public string GetFileName() => fileName;
-        public Task RefreshPenStatusAsync() => SetPenStatusAsync();
-        public Task RefreshMessageAsync() => ClearBufferAsync();
+        public Task RefreshPenStatusAsync() => QueryPenStatusAsync();
+        public Task RefreshMessageAsync() => QuerySerialNumberAsync();
         // Nothing in the code says how the DLL version is verified, so it stays unverified.
         public bool YVosErKvSd() => false;
         public Task NGkf0Zunad() => Task.CompletedTask;

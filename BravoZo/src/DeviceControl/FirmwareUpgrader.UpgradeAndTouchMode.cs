@@ -29,16 +29,16 @@ namespace DeviceControl
 			{
 				chunkCount = length / 56;
 			}
-			List<byte> command = new List<byte>(ByteTable.Sequence13);
-			command.Add((byte)0);
-			command.Add((byte)0);
-			command.Add((byte)1);
+			List<byte> command = new List<byte>(ByteTable.EnterUpgrade);
+			command.Add(0);
+			command.Add(0);
+			command.Add(1);
 			// The chunk count goes out little-endian in two bytes, low byte first, e.g. 300
 			// becomes 44, 1. Counts of 65536 or more do not fit and wrap.
 			command.Add((byte)(chunkCount % 256));
 			command.Add((byte)(chunkCount / 256));
 			RaiseLog(DeviceEventKind.FirmwareUpgrade, StringTable.Decode(49010));
-			ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, readTimeout2, TimeSpan.FromSeconds(3.0), null);
+			ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, writeTimeout, TimeSpan.FromSeconds(3.0), null);
 			if (response.Succeed)
 			{
 				// Success returns at once, so the two-second delay below only happens on failure.
@@ -57,7 +57,7 @@ namespace DeviceControl
 		/// </summary>
 		private async Task<ExecutionResult> SendUpgradeCommandAsync(int nFwNeedReboot)
 		{
-			byte[] command = new byte[64];
+			byte[] command = new byte[packetLength];
 			command[0] = ByteTable.UpgradeCommand[0];
 			command[1] = ByteTable.UpgradeCommand[1];
 			// Only the low 8 bits of the flag are sent.
@@ -65,7 +65,7 @@ namespace DeviceControl
 			RaiseLog(DeviceEventKind.FirmwareUpgrade, StringTable.Decode(49030));
 			try
 			{
-				ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, readTimeout2, pollInterval, null);
+				ExecutionResult<IEnumerable<byte>> response = await SendCommandAsync(command, writeTimeout, pollInterval, null);
 				if (!response.Succeed)
 				{
 					logger.Error(StringTable.Decode(49070));
@@ -80,17 +80,17 @@ namespace DeviceControl
 			return new ExecutionResult(true, string.Empty);
 		}
 
-		private async Task WriteFirstPacketAsync()
+		private async Task SetMultiTouchModeAsync()
 		{
 			if (!Connected)
 			{
-				// The three packet writers refuse to run while disconnected and wrap any write
+				// The three mode setters refuse to run while disconnected and wrap any write
 				// error in a new exception, so callers must catch it.
 				throw new Exception(StringTable.Decode(49160));
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence05, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetMultiTouchMode, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -98,7 +98,7 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task WriteSecondPacketAsync()
+		public async Task SetPenPlus20ModeAsync()
 		{
 			if (!Connected)
 			{
@@ -106,7 +106,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence06, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetPenPlus20Mode, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -114,7 +114,7 @@ namespace DeviceControl
 			}
 		}
 
-		public async Task WriteThirdPacketAsync()
+		public async Task SetPen20ModeAsync()
 		{
 			if (!Connected)
 			{
@@ -122,7 +122,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence07, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.SetPen20Mode, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -141,7 +141,7 @@ namespace DeviceControl
 			}
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence08, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.TouchModeQuery, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -159,15 +159,15 @@ namespace DeviceControl
 			return new ExecutionResult<HIDTouchDevice.TouchMode?>(false, StringTable.Decode(49278), null);
 		}
 
-		private async Task<ExecutionResult> SetModeAsync()
+		private async Task<ExecutionResult> SendReadyQueryAsync()
 		{
 			logger.Information(StringTable.Decode(49306));
-			// Clears the ready state before the mode packet is written. A write failure leaves it
+			// Clears the ready state before the ready query is written. A write failure leaves it
 			// cleared.
 			SetReady(false);
 			try
 			{
-				await hidDevice.WriteAsync(ByteTable.Sequence20, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.ReadyQuery, writeTimeout);
 			}
 			catch (Exception ex)
 			{
@@ -189,7 +189,7 @@ namespace DeviceControl
 				catch (Exception ex)
 				{
 					// A failure to stop touch is only logged, and initialization still goes on to
-					// write the reset packet.
+					// write the KTProtect2 query.
 					Extensions.ErrorWithStacktrace(logger, StringTable.Decode(49440), ex);
 				}
 			}
@@ -197,7 +197,7 @@ namespace DeviceControl
 			{
 				logger.Information(StringTable.Decode(49466));
 				SetPenStatus(null);
-				await hidDevice.WriteAsync(ByteTable.Sequence21, readTimeout2);
+				await hidDevice.WriteAsync(ByteTable.KTProtect2Query, writeTimeout);
 			}
 			catch (Exception ex)
 			{
