@@ -12,7 +12,7 @@ namespace DeviceControl
 {
 	internal partial class FirmwareUpgrader
 	{
-		public async Task<ExecutionResult> SwithchKTProtect2OnAsync()
+		public async Task<ExecutionResult> SwitchKTProtect2OnAsync()
 		{
 			// Already active counts as success, so no write is sent.
 			if (IsTouchActive())

@@ -456,7 +456,7 @@ namespace DeviceControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> StartTouchAsync()
         {
-            return SwithchKTProtect2OnAsync();
+            return SwitchKTProtect2OnAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
