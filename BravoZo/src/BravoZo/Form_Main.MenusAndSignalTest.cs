@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Media;
 using BravoZo.Properties;
-using System.Runtime.CompilerServices;
 using System.Text;
 using DetectionLauncher;
 
@@ -24,7 +23,6 @@ namespace BravoZo
         /// main value labels and the side panel labels; false blanks them, hides the chip and file
         /// sections, disables the side panel and hides the fold panels.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateResultView(bool show)
         {
             if (show)
@@ -102,7 +100,6 @@ namespace BravoZo
             this.SetPanelsVisible(false);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] ReadFileBytes(string path)
         {
             byte[] bytes;
@@ -121,7 +118,6 @@ namespace BravoZo
             return bytes;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AppendLog(string text)
         {
             // Log text may arrive from worker threads. BeginInvoke re-queues the call onto the UI
@@ -134,7 +130,6 @@ namespace BravoZo
             this.logBox.AppendText(text + "\n");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetPanelControlsEnabled(bool enabled)
         {
             foreach (Control control in this.foldPanel.Controls)
@@ -148,13 +143,11 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnMenuButtonClick(object sender, EventArgs e)
         {
             this.menuChart.Show(this.btnMenu, 0, this.btnMenu.Height);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateLanguageChecks(object sender, EventArgs e)
         {
             if (Startup.GetLanguageParam().Language == Localization.LanguageResources.LanguageCode.ZH)
@@ -167,13 +160,11 @@ namespace BravoZo
             this.menuItemChinese.Checked = false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRefreshClick(object sender, EventArgs e)
         {
             this.PollConnectionAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFlashClick(object sender, EventArgs e)
         {
             this.FlashFirmware();
@@ -184,7 +175,6 @@ namespace BravoZo
         /// depth first. The title bar version label is skipped, along with anything nested inside
         /// it, so its runtime text is not overwritten by the resource default.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyResourcesRecursive(Control parent)
         {
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Form_Main));
@@ -201,7 +191,6 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyContextMenuResources(Control menu)
         {
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Form_Main));
@@ -221,7 +210,6 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyMenuItemResources(ToolStripMenuItem menuItem)
         {
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Form_Main));
@@ -231,7 +219,6 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetChartToolTips(ToolTip toolTip)
         {
             List<Chart> list = new List<Chart>();
@@ -247,25 +234,21 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LogMessage(string message)
         {
             Startup.LogInfo(message);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OpenLogWatchForm(object sender, EventArgs e)
         {
             new Form_LogWatch().Show(this);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LogEventMessage(DeviceEvents.DeviceEventKind kind, string message)
         {
             Startup.LogInfo(kind.ToString() + ":" + message);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OpenReportFolder(object sender, EventArgs e)
         {
             if (!Directory.Exists(Startup.DataFolder()))
@@ -276,7 +259,6 @@ namespace BravoZo
             Process.Start(Startup.DataFolder());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowExceptionWarning()
         {
             // Resets the counter before starting so a warning raised mid-blink restarts the full
@@ -286,7 +268,6 @@ namespace BravoZo
             this.blinkTimer.Start();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BlinkExceptionWarning(object sender, EventArgs e)
         {
             this.blinkCount++;
@@ -302,7 +283,6 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportLogFile(object sender, EventArgs e)
         {
             // The log file may not exist yet, for example before anything is logged, so the export
@@ -323,12 +303,10 @@ namespace BravoZo
             folderBrowserDialog.Dispose();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnBackupClick(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawDividerLine(object sender, PaintEventArgs e)
         {
             // Draws a one-pixel dashed line (2 on, 1 off, in pen-width units) along the top edge,
@@ -348,7 +326,6 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ToggleNGSound(object sender, EventArgs e)
         {
             // The setting is saved immediately so the choice survives a restart.
@@ -380,13 +357,11 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnSignalTestClick(object sender, EventArgs e)
         {
             this.RefreshConnectionAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnTableMouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
@@ -396,7 +371,6 @@ namespace BravoZo
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnStartStopClick(object sender, EventArgs e)
         {
             // A single button toggles the test: stop if it is running, otherwise start. The button
@@ -409,7 +383,6 @@ namespace BravoZo
             this.GetTester().StartTest();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRecordClick(object sender, EventArgs e)
         {
             // The record button (buttonStep15, whose text follows the recording state) toggles the
@@ -422,7 +395,6 @@ namespace BravoZo
             this.GetTester().StartRecording();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -17,7 +16,6 @@ namespace BravoZo;
 
 public partial class Form_Main : Form_BorderlessWithDropShadow
 {
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ToggleWindowState(object sender, EventArgs e)
 	{
 		if (base.WindowState == FormWindowState.Maximized)
@@ -32,19 +30,16 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		base.WindowState = FormWindowState.Maximized;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void SyncTitleText(object sender, EventArgs e)
 	{
 		Text = label_TitleBar_Title.Text;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void MinimizeWindow(object sender, EventArgs e)
 	{
 		base.WindowState = FormWindowState.Minimized;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ToggleMaximizeWindow(object sender, EventArgs e)
 	{
 		if (base.WindowState == FormWindowState.Maximized)
@@ -58,13 +53,11 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		base.WindowState = FormWindowState.Maximized;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void CloseWindow(object sender, EventArgs e)
 	{
 		Close();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ExitApplication(object sender, EventArgs e)
 	{
 		// Environment.Exit ends the process without raising the form closing events that Close in
@@ -72,7 +65,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		Environment.Exit(0);
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void RestartApplication(object sender, EventArgs e)
 	{
 		// The new instance is started before this process is killed, so one copy is always
@@ -82,13 +74,11 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		Process.GetCurrentProcess().Kill();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OpenCurrentDirectory(object sender, EventArgs e)
 	{
 		Process.Start(Environment.CurrentDirectory);
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void HandleVersionClick(object sender, MouseEventArgs e)
 	{
 		// The fifth click opens the version dialog and resets the count. Any earlier click starts
@@ -113,14 +103,12 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		timer_HitReg_AppVersion.Start();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ResetVersionClicks(object sender, EventArgs e)
 	{
 		versionClickCount = 0;
 		timer_HitReg_AppVersion.Stop();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void HandleTitleClick(object sender, MouseEventArgs e)
 	{
 		// The fifth click opens the debug dialog modally, in the same way as the version click
@@ -137,14 +125,12 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		timer_HitReg_FormTitle.Start();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ResetTitleClicks(object sender, EventArgs e)
 	{
 		titleClickCount = 0;
 		timer_HitReg_FormTitle.Stop();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void HandleChartPopup(object sender, PopupEventArgs e)
 	{
 		// A second popup for the chart that is already active is cancelled. activeChart is still
@@ -156,13 +142,11 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		activeChart = e.AssociatedControl as Chart;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ToggleFold(object sender, MouseEventArgs e)
 	{
 		foldPanel.IsFolded = !foldPanel.IsFolded;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowCollapsedIcon(object sender, EventArgs e)
 	{
 		if (foldPanel.IsFolded)
@@ -172,7 +156,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowExpandedLayout(object sender, EventArgs e)
 	{
 		if (!foldPanel.IsFolded)
@@ -182,7 +165,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void MoveDockPanel(bool e)
 	{
 		// False moves dockPanel into foldPanel and true moves it into the title bar. Removing it
@@ -199,13 +181,11 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void RepaintDividerLine(object sender, EventArgs e)
 	{
 		panelDetails.Invalidate();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void StartDeviceScan()
 	{
 		LogEventMessage(DeviceEventKind.Info, StringTable.Decode(2162));
@@ -216,7 +196,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		Invoke(new Func<Task>(StopAlarmAsync));
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ConnectFoundDevice(Tuple<string, string> e)
 	{
 		DeviceScanFlow flow = new DeviceScanFlow();
@@ -226,7 +205,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		Invoke(new Func<Task>(flow.RunAsync));
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ApplyStatus(DeviceStatus e)
 	{
 		// A status not listed here leaves the previous text and colour in place, but the banner is
@@ -288,14 +266,12 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		currentDisplayState = e;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void HideStatusBanner(object sender, EventArgs e)
 	{
 		bannerTimer.Stop();
 		panelRight.Visible = false;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowErrorStatus(string e)
 	{
 		// Callers may be on worker threads, and Invoke blocks them until the status is applied on
@@ -310,7 +286,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ResetScanState()
 	{
 		if (InvokeRequired)
@@ -332,7 +307,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		buttonStep9.Visible = true;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowFileName(string e)
 	{
 		if (InvokeRequired)
@@ -365,7 +339,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		TertiaryButton.Enabled = firmwareImage != null;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowWaitingState()
 	{
 		if (InvokeRequired)
@@ -383,7 +356,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		TertiaryButton.Enabled = firmwareImage != null;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowProgress()
 	{
 		if (InvokeRequired)
@@ -397,7 +369,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void HideProgress()
 	{
 		if (InvokeRequired)
@@ -409,7 +380,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		buttonStep15.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2620));
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowBusyLayout()
 	{
 		if (InvokeRequired)
@@ -422,7 +392,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void HideBusyLayout()
 	{
 		if (InvokeRequired)
@@ -435,7 +404,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void SetInfoText(string e)
 	{
 		if (InvokeRequired)
@@ -447,7 +415,6 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		labelSide42.Text = e;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ShowChipInfo(HIDTouchDevice.ChipPlatform? e)
 	{
 		if (InvokeRequired)

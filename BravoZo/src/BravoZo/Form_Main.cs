@@ -286,7 +286,6 @@ namespace BravoZo
 
         [DllImport("kernel32.dll", SetLastError = false)]
         public static extern uint GetTickCount();
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void WaitMilliseconds(uint milliseconds)
         {
             // GetTickCount wraps about every 49.7 days; the unsigned subtraction still gives the
@@ -296,7 +295,6 @@ namespace BravoZo
             while (GetTickCount() - start < milliseconds) Application.DoEvents();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void WndProc(ref Message m)
         {
             // 0x219 is WM_DEVICECHANGE and wParam 7 is DBT_DEVNODES_CHANGED. That arrives on any
@@ -314,49 +312,41 @@ namespace BravoZo
             base.WndProc(ref m);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal string GetAppVersion()
         {
             return this.appVersion;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal string GetThresholdToolPath()
         {
             return this.thresholdToolPath;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal DeviceControl.FirmwareUpgrader GetTester()
         {
             return this.tester;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal DeviceWatching.HidDeviceWatcher GetDeviceWatcher()
         {
             return this.deviceWatcher;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal bool GetSequenceRunning()
         {
             return this.isSequenceRunning;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void SetSequenceRunning(bool value)
         {
             this.isSequenceRunning = value;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal bool GetCalibrating()
         {
             return this.isCalibrating;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void SetCalibrating(bool value)
         {
             this.isCalibrating = value;
@@ -374,7 +364,6 @@ namespace BravoZo
             set { this.penLowerBound = value; }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Form_Main()
         {
             this.appVersion = $@"{System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Major}{StringResources.StringTable.Decode(1700)}{System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Minor}{StringResources.StringTable.Decode(1700)}{System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Build}";
@@ -410,7 +399,6 @@ namespace BravoZo
             this.PressureSensitivePenSignalLowerBound = Settings.Default.PressureSensitivePenSignalValueLowerBound;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnTestCompleted(bool? e)
         {
             if (this.InvokeRequired)
@@ -455,7 +443,6 @@ namespace BravoZo
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnFormClosing(object sender, FormClosingEventArgs e)
         {
             // closeConfirmed has three states: false means not yet asked, null means the shutdown
@@ -482,13 +469,11 @@ namespace BravoZo
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnTitleBarTimerTick(object sender, EventArgs e)
         {
             panel_TitleBar.Invalidate();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnTitleBarPaint(object sender, PaintEventArgs e)
         {
             // Invalidating from inside the panel's own Paint handler queues another paint right
@@ -496,7 +481,6 @@ namespace BravoZo
             panel_TitleBar.Invalidate();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnVersionTimerTick(object sender, EventArgs e)
         {
             // The layout is only recomputed while the title bar is visible, because the positions
@@ -507,7 +491,6 @@ namespace BravoZo
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void UpdateTitleBarLayout()
         {
             // Places the title 5 px to the right of the icon and keeps its current Y.
@@ -533,7 +516,6 @@ namespace BravoZo
             toolTipWarning.SetToolTip(picBox_TitleBar_ExceptionWarning, DetectionLauncher.Startup.GetLanguageParam().Translate(StringResources.StringTable.Decode(1842)));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void OnTitleBarMouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)

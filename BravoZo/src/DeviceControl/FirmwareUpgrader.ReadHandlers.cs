@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -22,7 +21,6 @@ namespace DeviceControl
 {
     internal partial class FirmwareUpgrader
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task ProbePenAsync()
         {
             // Probing is skipped unless device state exists, the device is type two, no scan is
@@ -38,7 +36,6 @@ namespace DeviceControl
             return Task.CompletedTask;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CancelPendingProbe()
         {
             // Cancellation only applies while a probe is active, so a later probe's sources are
@@ -52,7 +49,6 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartRecording()
         {
             // The recorder is created once and reused; later starts keep the first output path.
@@ -63,7 +59,6 @@ namespace DeviceControl
             RecordingStarted?.Invoke();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopRecording()
         {
             // Stopped is raised only when recording was actually in progress, so repeated calls
@@ -75,7 +70,6 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartReadLoop()
         {
             if (MonitorRunning) return;
@@ -88,7 +82,6 @@ namespace DeviceControl
             Task.Factory.StartNew(ReadLoop, ReadCancellation.Token, TaskCreationOptions.LongRunning);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RegisterReadHandlers()
         {
             // Each handler is keyed by a two-byte report prefix; the first byte is 6 for all of
@@ -105,7 +98,6 @@ namespace DeviceControl
             readHandlers.Add(new HIDDeviceAsyncReadHandler(ByteTable.PenStatusQuery, HandlePenStatus));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleChipPlatform(IEnumerable<byte> e)
         {
             var x = e.ToList();
@@ -123,7 +115,6 @@ namespace DeviceControl
             logger.Information(string.Format(StringResources.StringTable.Decode(43272), GetChipPlatform()));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleModel(IEnumerable<byte> e)
         {
             var x = e.ToList();
@@ -137,7 +128,6 @@ namespace DeviceControl
             logger.Information(StringResources.StringTable.Decode(43338) + GetModelName());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleFirmwareVersion(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -167,7 +157,6 @@ namespace DeviceControl
         /// 处理返回了当前触控器驱动模式的回应
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleTouchMode(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -208,7 +197,6 @@ namespace DeviceControl
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleReady(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -229,7 +217,6 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandlePenSignal(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -249,7 +236,6 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleTouchInactive(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -264,7 +250,6 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleSerialNumber(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -283,7 +268,6 @@ namespace DeviceControl
             SetSerialNumber(serialNumber);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandlePenStatus(IEnumerable<byte> e)
         {
             #region return: 校验字节数量是否正常
@@ -317,7 +301,6 @@ namespace DeviceControl
             logger.Information(string.Format(StringResources.StringTable.Decode(43816), GetPenStatus()));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WaitForThreadExit(Thread thread)
         {
             // Polls every 10 ms with no timeout, so the caller blocks until the thread ends; a
@@ -328,7 +311,6 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsTypeOneDevice()
         {
             try
@@ -346,7 +328,6 @@ namespace DeviceControl
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsTypeTwoDevice()
         {
             try
@@ -362,7 +343,6 @@ namespace DeviceControl
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsNotPlaceholder(string value)
         {
             // A null value throws here instead of counting as a non-placeholder.
@@ -373,7 +353,6 @@ namespace DeviceControl
         /// 从 00:00 开始计算的时间戳
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int GetMillisecondsOfDay()
         {
             var now = DateTime.Now;
@@ -387,7 +366,6 @@ namespace DeviceControl
         /// </summary>
         /// <param name="unixTime"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int ElapsedMsSince(int unixTime)
         {
             // A negative mark is treated as "not set" and gives 0 instead of a distance.
@@ -404,7 +382,6 @@ namespace DeviceControl
         /// </summary>
         /// <param name="timeSaveInUnixMs"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int ElapsedMsSinceMark(int timeSaveInUnixMs)
         {
             // A negative mark is treated as "not set" and gives 0 instead of a distance.
@@ -415,7 +392,6 @@ namespace DeviceControl
             return elapsed < 0 ? elapsed + 86400000 : elapsed;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdatePageCount()
         {
             // Rounds up so a partial trailing page still counts: 112 bytes gives 2 pages, 113
@@ -430,13 +406,11 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RaiseLog(DeviceEventKind socketType, string infoStr)
         {
             LogSink?.Invoke(socketType.ToString() + StringResources.StringTable.Decode(2702) + infoStr);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LogException(DeviceEventKind socketType, string infoStr, Exception error)
         {
             var messageBuilder = new StringBuilder();
@@ -452,7 +426,6 @@ namespace DeviceControl
             LogSink?.Invoke(messageBuilder.ToString());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ScanBuffer(byte[] bytes)
         {
             for (int i = 0; i < bytes.Length; i++)
@@ -460,19 +433,16 @@ namespace DeviceControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OnIdle()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static FirmwareUpgrader()
         {
             // One logger is shared by all instances, tagged with this class as its source context.
             logger = Log.ForContext<FirmwareUpgrader>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ClearBusyFlag(Task task)
         {
             // The assignment also yields false as the continuation's result; it runs whether the

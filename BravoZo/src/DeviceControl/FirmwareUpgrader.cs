@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DALRETIX.CodeKit.Utils;
@@ -13,7 +12,6 @@ namespace DeviceControl
 {
     partial class FirmwareUpgrader
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessTubeSignals()
         {
             // The test starts as passed. Any weak tube on any axis clears this flag.
@@ -357,115 +355,96 @@ namespace DeviceControl
             SetTestResult(passed);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task RunPollingLoopAsync(TimeSpan timeout)
         {
             return WaitForHeaderAsync(timeout);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task SendFile(byte[] data)
         {
             return TransmitAsync(data);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task FlashS2100B0Fw(byte[] data)
         {
             return TransmitRawAsync(data);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> BurnAsync()
         {
             return BurnFirmwareAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> RunUpgradeAsync()
         {
             return ExecuteAndVerifyAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> WriteFirmwareDataAsync()
         {
             return SendFirmwareDataAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> CheckUpgradeStatusAsync()
         {
             return QueryUpgradeStatusAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> RestartAsync()
         {
             return RestartDeviceAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> SendResetAsync()
         {
             return SendResetCommandAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> UpgradeAsync(int upgradeMode)
         {
             return UpgradeFirmwareAsync(upgradeMode);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Task<ExecutionResult> RebootAsync(int nFwNeedReboot)
         {
             return SendUpgradeCommandAsync(nFwNeedReboot);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task ResetDeviceAsync()
         {
             return SetMultiTouchModeAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task StartReportingAsync()
         { 
             return hidDevice.WriteAsync(DeviceTables.ByteTable.StartReporting, null);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task StopReportingAsync()
         {
             return hidDevice.WriteAsync(DeviceTables.ByteTable.StopReporting, null);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> QueryReadyAsync()
         {
             return SendReadyQueryAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> QueryKTProtect2Async()
         {
             return InitializeDeviceAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task<ExecutionResult> StartTouchAsync()
         {
             return SwitchKTProtect2OnAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task StopTouchAsync()
         {
             return StopTouchModeAsync();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task QuerySerialNumberAsync()
         {
             // The cached serial number is cleared before the command is sent, so a stale value
@@ -474,7 +453,6 @@ namespace DeviceControl
             return hidDevice.WriteAsync(DeviceTables.ByteTable.SerialNumberQuery, writeTimeout);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Task QueryPenStatusAsync()
         {
             // The cached pen status is cleared first, for the same reason as the serial number

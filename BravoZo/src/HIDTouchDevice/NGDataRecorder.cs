@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 
 namespace HIDTouchDevice
 {
@@ -34,14 +33,13 @@ namespace HIDTouchDevice
         /// <summary>
         /// 記録（録音）中か否かの値を参照・設定するプロパティ
         /// </summary>
-        public bool Recording { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
+        public bool Recording { get; private set; }
 
         #endregion
 
         #region 公開メソッド
 
         // データ記録クラスの初期化
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public NGDataRecorder(string fileStoredDirectoryPath)
         {
             this.fileStoredDirectoryPath = fileStoredDirectoryPath;
@@ -52,7 +50,6 @@ namespace HIDTouchDevice
         }
 
         // 記録（録画）の開始を指示する
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Start()
         {
             // A second Start while recording is ignored, so the current file and start time stay
@@ -68,7 +65,6 @@ namespace HIDTouchDevice
         }
 
         // 記録（録画）の終了を指示する
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Stop()
         {
             // Stop without a preceding Start does nothing.
@@ -83,7 +79,6 @@ namespace HIDTouchDevice
         }
 
         // １つのデータをファイルに記録する
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Record(NGTubSignalData data)
         {
             // Recording is only allowed between Start and Stop.
@@ -101,7 +96,6 @@ namespace HIDTouchDevice
         }
 
         // 複数のデータをファイルに記録する
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Record(IEnumerable<NGTubSignalData> dataList)
         {
             if (!this.Recording) { throw new InvalidOperationException("Stop中はRecordはできません。"); }
@@ -127,7 +121,7 @@ namespace HIDTouchDevice
         #region 非公開メソッド
 
         // データを文字列化する
-        [MethodImpl(MethodImplOptions.NoInlining)] private string GetString(NGTubSignalData data) => $"TIME:{data.Timestamp}, AXIS:{data.Axis}, DIRECTION:{data.Direction}, INDEX:{data.SignalIndex + 1}, VALUE:{data.SignalValue}";
+        private string GetString(NGTubSignalData data) => $"TIME:{data.Timestamp}, AXIS:{data.Axis}, DIRECTION:{data.Direction}, INDEX:{data.SignalIndex + 1}, VALUE:{data.SignalValue}";
 
         #endregion
     }
@@ -168,27 +162,27 @@ namespace HIDTouchDevice
         /// <summary>
         /// データを作成した時刻
         /// </summary>
-        public DateTime Timestamp { [MethodImpl(MethodImplOptions.NoInlining)] get => this.timestamp; }
+        public DateTime Timestamp { get => this.timestamp; }
 
         /// <summary>
         /// データの作成された軸情報
         /// </summary>
-        public Axis Axis { [MethodImpl(MethodImplOptions.NoInlining)] get => this.axis; }
+        public Axis Axis { get => this.axis; }
 
         /// <summary>
         /// データを送出したパイプ方向
         /// </summary>
-        public TubDirection Direction { [MethodImpl(MethodImplOptions.NoInlining)] get => this.direction; }
+        public TubDirection Direction { get => this.direction; }
 
         /// <summary>
         /// データを送出したパイプのインデックス
         /// </summary>
-        public int SignalIndex { [MethodImpl(MethodImplOptions.NoInlining)] get => this.signalIndex; }
+        public int SignalIndex { get => this.signalIndex; }
 
         /// <summary>
         /// データの値
         /// </summary>
-        public int SignalValue { [MethodImpl(MethodImplOptions.NoInlining)] get => this.signalValue; }
+        public int SignalValue { get => this.signalValue; }
 
         #endregion
 
@@ -202,7 +196,6 @@ namespace HIDTouchDevice
         /// <param name="direction">データを送出したパイプ方向</param>
         /// <param name="signalIndex">データを送出したパイプのインデックス</param>
         /// <param name="signalValue">データの値</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public NGTubSignalData(DateTime timestamp, Axis axis, TubDirection direction, int signalIndex, int signalValue)
         {
             // The instance is immutable; all five values are fixed at construction.

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 using System.Threading;
@@ -28,67 +27,52 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		private readonly string _devicePath;
 		public  string DevicePath
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _devicePath; }
 		}
 		private DeviceInfo _deviceInfo;
 		public DeviceInfo DeviceInfo
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _deviceInfo; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			private set { _deviceInfo = value; }
 		}
 		private DeviceMode _readMode;
 		protected DeviceMode ReadMode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _readMode; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { _readMode = value; }
 		}
 		private DeviceMode _writeMode;
 		protected DeviceMode WriteMode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _writeMode; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { _writeMode = value; }
 		}
 		private ShareMode _shareMode;
 		protected ShareMode ShareMode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _shareMode; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { _shareMode = value; }
 		}
 		private IntPtr _readHandle;
 		protected IntPtr ReadHandle
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _readHandle; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { _readHandle = value; }
 		}
 		private IntPtr _writeHandle;
 		protected IntPtr WriteHandle
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _writeHandle; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { _writeHandle = value; }
 		}
 		#endregion
 
 		#region Constructor
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static HIDDevice()
 		{
 			logger = Log.ForContext<HIDDevice>();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected HIDDevice(string path)
 		{
 			ReadMode = DeviceMode.Overlapped;
@@ -135,7 +119,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		/// Reads on a worker thread, each read waiting up to intervalMs, and hands every report to
 		/// the handler until the handler is stopped.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ExecutionResult ReadStart(BravoZo.CSFiles.HIDDeviceAsyncReadHandler handler, int intervalMs)
 		{
 			Task.Run(() =>
@@ -160,7 +143,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		}
 
 		#region Open
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static HIDDevice Open(string path)
 		{
 			return new HIDDevice(path);
@@ -168,7 +150,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		#endregion
 
 		#region GetDeviceInfo
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DeviceInfo GetDeviceInfo(HIDDevicePath devicePath)
 		{
 			// Access 0 allows attributes and capabilities to be queried without read or write
@@ -186,7 +167,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		}
 		#endregion
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static IntPtr __CreateFile(string path, DeviceMode mode, uint desiredAccess, ShareMode shareMode)
 		{
 			NativeMethods.SecurityAttributes securityAttributes = default;
@@ -206,7 +186,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			return NativeMethods.CreateFile(path, desiredAccess, (Int32)shareMode, ref securityAttributes, 3, flagsAndAttributes, IntPtr.Zero);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static HidDeviceAttributes GetAttributes(IntPtr handle)
 		{
 			NativeMethods.HidAttributes structure = default;
@@ -217,7 +196,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 			return new HidDeviceAttributes(structure);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static HidDeviceCapabilities GetCapabilities(IntPtr handle)
 		{
 			NativeMethods.HidCapabilities Caps = default;
@@ -239,7 +217,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		/// <summary>
 		/// Close the device handles
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Close()
 		{
 			if (this.ReadHandle != IntPtr.Zero)
@@ -256,7 +233,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Write(byte[] data, TimeSpan? timeout = null)
 		{
 			if (this.DeviceInfo.Capabilities.OutputReportByteLength <= 0)
@@ -342,14 +318,12 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 
 			return true;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Task WriteAsync(byte[] data, TimeSpan? timeout = null)
 		{
 			// Runs Write on the thread pool, so its exceptions surface through the returned task.
 			return Task.Run(() => Write(data, timeout));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ExecutionResult<byte[]> Read(TimeSpan? timeout = null)
 		{
 			// If the device has no input report, the result is unsuccessful, with an empty message
@@ -471,7 +445,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 
 			return new ExecutionResult<byte[]>(bResult, msg, data);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Task<ExecutionResult<byte[]>> ReadAsync(TimeSpan? timeout)
 		{
 			return Task.Run(() => Read(timeout));
@@ -480,7 +453,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		#endregion
 
 		#region Protected methods
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected void OpenDevice(string devicePath)
 		{
 			// The read handle is opened before the write handle. -1 is the value CreateFile
@@ -504,13 +476,11 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 
 		#region Private methods
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private byte[] CreateWriteBuffer()
 		{
 			return new byte[DeviceInfo.Capabilities.OutputReportByteLength];
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private byte[] CreateReadBuffer()
 		{
 			return new byte[DeviceInfo.Capabilities.InputReportByteLength];
@@ -520,7 +490,6 @@ namespace GARREREL.TouchDeviceTools.Core.HID
 		#endregion
 
 		#region Implement of System.IDisposable
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
 			try
