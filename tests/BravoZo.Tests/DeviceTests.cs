@@ -137,7 +137,7 @@ namespace BravoZo.Tests
             using (Form_Main form = NewWindow())
             {
                 Panel banner = Get<Panel>(form, "panelRight");
-                Label label = Get<Label>(form, "labelHeader1");
+                Label label = Get<Label>(form, "labelBanner");
                 Control content = Get<Control>(form, "contentPanel");
                 Call(form, "ApplyStatus", status);
                 Assert.Equal(0, content.Controls.GetChildIndex(banner));
@@ -167,13 +167,13 @@ namespace BravoZo.Tests
                 form.SetSequenceRunning(true);
                 lost();
                 Assert.False(form.GetSequenceRunning());
-                Assert.Equal("S2446", Get<Label>(form, "labelHeader1").Text);
+                Assert.Equal("S2446", Get<Label>(form, "labelBanner").Text);
 
                 Call(form, "ApplyStatus", DeviceStatus.FlowControl);
                 FieldInfo mode = form.GetType().GetField("currentTestMode", Any);
                 mode.SetValue(form, Enum.Parse(mode.FieldType, "FirmwareUpgrade"));
                 lost();
-                Assert.Equal("S2274", Get<Label>(form, "labelHeader1").Text);
+                Assert.Equal("S2274", Get<Label>(form, "labelBanner").Text);
             }
         }
 

@@ -38,7 +38,7 @@ namespace BravoZo
             ChartArea chartArea6 = new ChartArea();
             this.contentPanel = new System.Windows.Forms.Panel();
             this.panelRight = new System.Windows.Forms.Panel();
-            this.labelHeader1 = new System.Windows.Forms.Label();
+            this.labelBanner = new System.Windows.Forms.Label();
             this.panelStatus = new System.Windows.Forms.Panel();
             this.layoutSide2 = new System.Windows.Forms.TableLayoutPanel();
             this.layoutSide3 = new System.Windows.Forms.TableLayoutPanel();
@@ -143,7 +143,7 @@ namespace BravoZo
             this.firmwareVersionLabel = new System.Windows.Forms.Label();
             this.layoutTop = new System.Windows.Forms.TableLayoutPanel();
             this.labelTop = new System.Windows.Forms.Label();
-            this.buttonStep15 = new GARREREL_ProgressButton();
+            this.buttonRecord = new GARREREL_ProgressButton();
             this.flashingPoint = new GARREREL_FlashingPoint();
             this.buttonStep16 = new GARREREL_ProgressButton();
             this.buttonStep17 = new GARREREL_ProgressButton();
@@ -189,13 +189,13 @@ namespace BravoZo
             this.buttonStep4 = new GARREREL_ProgressButton();
             this.buttonStep5 = new GARREREL_ProgressButton();
             this.labelSide48 = new System.Windows.Forms.Label();
-            this.panelSide3 = new System.Windows.Forms.Panel();
+            this.panelTouchModeButtons = new System.Windows.Forms.Panel();
             this.buttonStep10 = new GARREREL_ProgressButton();
             this.buttonStep11 = new GARREREL_ProgressButton();
             this.buttonStep12 = new GARREREL_ProgressButton();
-            this.layoutSide27 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutTouchMode = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide3 = new System.Windows.Forms.Label();
-            this.labelSide2 = new System.Windows.Forms.Label();
+            this.labelTouchMode = new System.Windows.Forms.Label();
             this.labelSide = new System.Windows.Forms.Label();
             this.panelSide5 = new System.Windows.Forms.Panel();
             this.layoutDetails = new System.Windows.Forms.TableLayoutPanel();
@@ -313,8 +313,8 @@ namespace BravoZo
             this.layoutSide19.SuspendLayout();
             this.panelSide.SuspendLayout();
             this.panelSide4.SuspendLayout();
-            this.panelSide3.SuspendLayout();
-            this.layoutSide27.SuspendLayout();
+            this.panelTouchModeButtons.SuspendLayout();
+            this.layoutTouchMode.SuspendLayout();
             this.panelSide5.SuspendLayout();
             this.layoutDetails.SuspendLayout();
             this.layoutSide34.SuspendLayout();
@@ -356,20 +356,20 @@ namespace BravoZo
             // 
             // panelRight
             // 
-            this.panelRight.Controls.Add(this.labelHeader1);
+            this.panelRight.Controls.Add(this.labelBanner);
             this.panelRight.Name = "panelRight";
             this.panelRight.Size = new System.Drawing.Size(300, 40);
             this.panelRight.TabIndex = 0;
             this.panelRight.Visible = false;
             // 
-            // labelHeader1
+            // labelBanner
             // 
-            this.labelHeader1.AutoSize = true;
-            this.labelHeader1.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 12F);
-            this.labelHeader1.ForeColor = System.Drawing.Color.White;
-            this.labelHeader1.Location = new System.Drawing.Point(20, 10);
-            this.labelHeader1.Name = "labelHeader1";
-            this.labelHeader1.TabIndex = 0;
+            this.labelBanner.AutoSize = true;
+            this.labelBanner.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 12F);
+            this.labelBanner.ForeColor = System.Drawing.Color.White;
+            this.labelBanner.Location = new System.Drawing.Point(20, 10);
+            this.labelBanner.Name = "labelBanner";
+            this.labelBanner.TabIndex = 0;
             // 
             // panelStatus
             // 
@@ -1293,7 +1293,7 @@ namespace BravoZo
             this.layoutTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.layoutTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.layoutTop.Controls.Add(this.labelTop, 0, 0);
-            this.layoutTop.Controls.Add(this.buttonStep15, 1, 0);
+            this.layoutTop.Controls.Add(this.buttonRecord, 1, 0);
             this.layoutTop.Controls.Add(this.flashingPoint, 2, 0);
             this.layoutTop.Controls.Add(this.buttonStep16, 3, 0);
             this.layoutTop.Controls.Add(this.buttonStep17, 4, 0);
@@ -1310,12 +1310,12 @@ namespace BravoZo
             this.labelTop.Name = "labelTop";
             this.labelTop.TabIndex = 0;
             // 
-            // buttonStep15
+            // buttonRecord
             // 
-            this.buttonStep15.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.buttonStep15.Name = "buttonStep15";
-            this.buttonStep15.TabIndex = 1;
-            this.buttonStep15.Click += new System.EventHandler(this.OnRecordClick);
+            this.buttonRecord.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.buttonRecord.Name = "buttonRecord";
+            this.buttonRecord.TabIndex = 1;
+            this.buttonRecord.Click += new System.EventHandler(this.OnRecordClick);
             // 
             // flashingPoint
             // 
@@ -1668,8 +1668,8 @@ namespace BravoZo
             // panelSide
             // 
             this.panelSide.Controls.Add(this.panelSide4);
-            this.panelSide.Controls.Add(this.panelSide3);
-            this.panelSide.Controls.Add(this.layoutSide27);
+            this.panelSide.Controls.Add(this.panelTouchModeButtons);
+            this.panelSide.Controls.Add(this.layoutTouchMode);
             this.panelSide.Controls.Add(this.labelSide);
             this.panelSide.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelSide.Name = "TouchDeviceSettings_ModulePages";
@@ -1708,15 +1708,15 @@ namespace BravoZo
             this.labelSide48.Name = "labelSide48";
             this.labelSide48.TabIndex = 2;
             // 
-            // panelSide3
+            // panelTouchModeButtons
             // 
-            this.panelSide3.Controls.Add(this.buttonStep10);
-            this.panelSide3.Controls.Add(this.buttonStep11);
-            this.panelSide3.Controls.Add(this.buttonStep12);
-            this.panelSide3.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panelSide3.Name = "panelSide3";
-            this.panelSide3.Size = new System.Drawing.Size(200, 60);
-            this.panelSide3.TabIndex = 1;
+            this.panelTouchModeButtons.Controls.Add(this.buttonStep10);
+            this.panelTouchModeButtons.Controls.Add(this.buttonStep11);
+            this.panelTouchModeButtons.Controls.Add(this.buttonStep12);
+            this.panelTouchModeButtons.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelTouchModeButtons.Name = "panelTouchModeButtons";
+            this.panelTouchModeButtons.Size = new System.Drawing.Size(200, 60);
+            this.panelTouchModeButtons.TabIndex = 1;
             // 
             // buttonStep10
             // 
@@ -1745,19 +1745,19 @@ namespace BravoZo
             this.buttonStep12.Text = "PEN 2.0";
             this.buttonStep12.Click += new System.EventHandler(this.buttonStep12_Click);
             // 
-            // layoutSide27
+            // layoutTouchMode
             // 
-            this.layoutSide27.ColumnCount = 2;
-            this.layoutSide27.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide27.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide27.Controls.Add(this.labelSide3, 0, 0);
-            this.layoutSide27.Controls.Add(this.labelSide2, 1, 0);
-            this.layoutSide27.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide27.Name = "layoutSide27";
-            this.layoutSide27.RowCount = 1;
-            this.layoutSide27.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide27.Size = new System.Drawing.Size(200, 40);
-            this.layoutSide27.TabIndex = 2;
+            this.layoutTouchMode.ColumnCount = 2;
+            this.layoutTouchMode.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutTouchMode.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutTouchMode.Controls.Add(this.labelSide3, 0, 0);
+            this.layoutTouchMode.Controls.Add(this.labelTouchMode, 1, 0);
+            this.layoutTouchMode.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutTouchMode.Name = "layoutTouchMode";
+            this.layoutTouchMode.RowCount = 1;
+            this.layoutTouchMode.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutTouchMode.Size = new System.Drawing.Size(200, 40);
+            this.layoutTouchMode.TabIndex = 2;
             // 
             // labelSide3
             // 
@@ -1765,11 +1765,11 @@ namespace BravoZo
             this.labelSide3.Name = "labelSide3";
             this.labelSide3.TabIndex = 0;
             // 
-            // labelSide2
+            // labelTouchMode
             // 
-            this.labelSide2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide2.Name = "labelSide2";
-            this.labelSide2.TabIndex = 1;
+            this.labelTouchMode.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelTouchMode.Name = "labelTouchMode";
+            this.labelTouchMode.TabIndex = 1;
             // 
             // labelSide
             // 
@@ -2440,8 +2440,8 @@ namespace BravoZo
             this.layoutSide34.ResumeLayout(false);
             this.layoutDetails.ResumeLayout(false);
             this.panelSide5.ResumeLayout(false);
-            this.layoutSide27.ResumeLayout(false);
-            this.panelSide3.ResumeLayout(false);
+            this.layoutTouchMode.ResumeLayout(false);
+            this.panelTouchModeButtons.ResumeLayout(false);
             this.panelSide4.ResumeLayout(false);
             this.panelSide4.PerformLayout();
             this.panelSide.ResumeLayout(false);

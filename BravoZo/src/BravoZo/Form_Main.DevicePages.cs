@@ -105,14 +105,14 @@ namespace BravoZo
             {
                 // Cleared before the query so a failure or exception never leaves the previous
                 // mode's text on screen.
-                labelSide2.Text = "";
+                labelTouchMode.Text = "";
                 ExecutionResult<HIDTouchDevice.TouchMode?> result = await GetTester().GetTouchModeAsync();
                 // On a failed read the active mode is unknown, so all three mode buttons are
                 // re-enabled and the label stays blank rather than showing a stale mode.
                 if (!result.Succeed)
                 {
                     log.Error(StringTable.Decode(46228) + result.Message);
-                    labelSide2.Text = "";
+                    labelTouchMode.Text = "";
                     buttonStep10.Enabled = true;
                     buttonStep12.Enabled = true;
                     buttonStep11.Enabled = true;
@@ -123,7 +123,7 @@ namespace BravoZo
             catch (Exception ex)
             {
                 Extensions.ErrorWithStacktrace(log, StringTable.Decode(46264), ex);
-                labelSide2.Text = "";
+                labelTouchMode.Text = "";
                 buttonStep10.Enabled = true;
                 buttonStep12.Enabled = true;
                 buttonStep11.Enabled = true;
@@ -134,21 +134,21 @@ namespace BravoZo
             // its switch button disabled, so only the other two modes can be chosen.
             if (mode.Value == default(HIDTouchDevice.TouchMode))
             {
-                labelSide2.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(46290));
+                labelTouchMode.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(46290));
                 buttonStep10.Enabled = false;
                 buttonStep12.Enabled = true;
                 buttonStep11.Enabled = true;
             }
             else if (mode.Value == HIDTouchDevice.TouchMode.PEN_2_0)
             {
-                labelSide2.Text = StringTable.Decode(46322);
+                labelTouchMode.Text = StringTable.Decode(46322);
                 buttonStep10.Enabled = true;
                 buttonStep12.Enabled = false;
                 buttonStep11.Enabled = true;
             }
             else if (mode.Value == HIDTouchDevice.TouchMode.PEN_Plus_2_0)
             {
-                labelSide2.Text = StringTable.Decode(46340);
+                labelTouchMode.Text = StringTable.Decode(46340);
                 buttonStep10.Enabled = true;
                 buttonStep12.Enabled = true;
                 buttonStep11.Enabled = false;

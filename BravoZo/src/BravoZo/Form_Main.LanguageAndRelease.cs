@@ -88,7 +88,7 @@ namespace BravoZo
                 {
                     languageText = Startup.GetLanguageParam().Translate("感測指令:0x02, 0x06");
                 }
-                buttonStep15.Text = languageText;
+                buttonRecord.Text = languageText;
 
                 // The choice is saved to user settings so the next start uses the same language.
                 Settings.Default.Language = "zh-Hans";

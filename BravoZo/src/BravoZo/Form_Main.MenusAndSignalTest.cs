@@ -385,7 +385,7 @@ namespace BravoZo
 
         private void OnRecordClick(object sender, EventArgs e)
         {
-            // The record button (buttonStep15, whose text follows the recording state) toggles the
+            // The record button (buttonRecord, whose text follows the recording state) toggles the
             // recording of NG tube data.
             if (this.GetTester().IsRecording())
             {

@@ -212,38 +212,38 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		switch (e)
 		{
 		case DeviceStatus.Loading:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2234));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2234));
 			panelRight.BackColor = Color.Orange;
 			break;
 		case DeviceStatus.Success:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2274));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2274));
 			panelRight.BackColor = Color.DarkGreen;
 			break;
 		case DeviceStatus.WriteFail:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2306));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2306));
 			panelRight.BackColor = Color.Orange;
 			break;
 		case DeviceStatus.GetTouchFail:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2342));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2342));
 			panelRight.BackColor = Color.Green;
 			// Only this status starts bannerTimer, so only this banner hides itself through
 			// HideStatusBanner. Every other status stays visible until something else hides it.
 			bannerTimer.Start();
 			break;
 		case DeviceStatus.Error:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2398));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2398));
 			panelRight.BackColor = Color.Red;
 			break;
 		case DeviceStatus.HidNotFound:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2446));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2446));
 			panelRight.BackColor = Color.DarkOrange;
 			break;
 		case DeviceStatus.TouchNotFound:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2496));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2496));
 			panelRight.BackColor = Color.Orange;
 			break;
 		case DeviceStatus.ProjectNotExist:
-			labelHeader1.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2520));
+			labelBanner.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2520));
 			panelRight.BackColor = Color.Orange;
 			break;
 		}
@@ -251,14 +251,14 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		// The banner is the label width plus 20 pixels of padding on each side, but never narrower
 		// than 300. For example, a 200-pixel label gives 240, which is raised to 300, while a
 		// 400-pixel label gives 440.
-		panelRight.Width = labelHeader1.Width + 2 * padding;
+		panelRight.Width = labelBanner.Width + 2 * padding;
 		if (panelRight.Width < 300)
 		{
 			panelRight.Width = 300;
 		}
 		// The label is centred within the banner's final width, so this must come after the width
 		// is settled.
-		labelHeader1.Location = new Point(panelRight.Width / 2 - labelHeader1.Width / 2, labelHeader1.Location.Y);
+		labelBanner.Location = new Point(panelRight.Width / 2 - labelBanner.Width / 2, labelBanner.Location.Y);
 		// The banner is pinned to the bottom-right corner of contentPanel, using its current size.
 		panelRight.Location = new Point(contentPanel.Width - panelRight.Width, contentPanel.Height - panelRight.Height);
 		panelRight.Visible = true;
@@ -365,7 +365,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		else
 		{
 			flashingPoint.Visible = true;
-			buttonStep15.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2566));
+			buttonRecord.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2566));
 		}
 	}
 
@@ -377,7 +377,7 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 			return;
 		}
 		flashingPoint.Visible = false;
-		buttonStep15.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2620));
+		buttonRecord.Text = Startup.GetLanguageParam().Translate(StringTable.Decode(2620));
 	}
 
 	private void ShowBusyLayout()

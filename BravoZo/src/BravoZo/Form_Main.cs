@@ -97,7 +97,7 @@ namespace BravoZo
         private Panel panelLeft;
         private Panel panelRight;
         private GARREREL_ProgressButton buttonStep6;
-        private Label labelHeader1;
+        private Label labelBanner;
         private Timer bannerTimer;
         private Label labelValueA;
         private Label labelValueB;
@@ -164,7 +164,7 @@ namespace BravoZo
         private GARREREL_ProgressButton buttonStep10;
         private GARREREL_ProgressButton buttonStep11;
         private GARREREL_ProgressButton buttonStep12;
-        private Label labelSide2;
+        private Label labelTouchMode;
         private Label labelSide3;
         private TableLayoutPanel layoutSide;
         private TableLayoutPanel layoutSide2;
@@ -231,7 +231,7 @@ namespace BravoZo
         private Label koPathLabel;
         private Panel panelSide2;
         private Label labelSide45;
-        private Panel panelSide3;
+        private Panel panelTouchModeButtons;
         private GARREREL_ProgressButton TertiaryButton;
         private GARREREL_ProgressButton QuaternaryButton;
         private TableLayoutPanel koInfoPanel;
@@ -253,11 +253,11 @@ namespace BravoZo
         private PictureBox fileIcon;
         private Label labelSide55;
         private Label idleLabel;
-        private TableLayoutPanel layoutSide27;
+        private TableLayoutPanel layoutTouchMode;
         private Label jitterLabel;
         private TableLayoutPanel busyLayout;
         private GARREREL_FlashingPoint flashingPoint;
-        private GARREREL_ProgressButton buttonStep15;
+        private GARREREL_ProgressButton buttonRecord;
         private GARREREL_ProgressButton buttonStep16;
         private GARREREL_ProgressButton buttonStep17;
         private Panel panelSide5;
