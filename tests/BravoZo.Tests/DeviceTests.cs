@@ -68,7 +68,7 @@ namespace BravoZo.Tests
                 Assert.Equal("PLATFORM_MSC", Get<Label>(form, "chipPlatformLabel").Text);
                 Receive(tester, 6, 0xAB, 2);
                 Assert.Equal(ChipPlatform.PLATFORM_HID, tester.GetChipPlatform());
-                Assert.Equal("PLATFORM_HID", Get<Label>(form, "labelSide43").Text);
+                Assert.Equal("PLATFORM_HID", Get<Label>(form, "labelSideChipPlatform").Text);
             }
         }
 

@@ -109,7 +109,7 @@ namespace BravoZo
             this.QuaternaryButton = new GARREREL_ProgressButton();
             this.buttonStep3 = new GARREREL_ProgressButton();
             this.panelMiddle = new System.Windows.Forms.Panel();
-            this.labelMiddle8 = new System.Windows.Forms.Label();
+            this.labelProgress = new System.Windows.Forms.Label();
             this.layoutSide26 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide55 = new System.Windows.Forms.Label();
             this.idleLabel = new System.Windows.Forms.Label();
@@ -148,8 +148,8 @@ namespace BravoZo
             this.buttonStep16 = new GARREREL_ProgressButton();
             this.buttonStep17 = new GARREREL_ProgressButton();
             this.panelSide2 = new System.Windows.Forms.Panel();
-            this.labelSide42 = new System.Windows.Forms.Label();
-            this.layoutSide11 = new System.Windows.Forms.TableLayoutPanel();
+            this.labelSideProgress = new System.Windows.Forms.Label();
+            this.layoutSideDeviceInfo = new System.Windows.Forms.TableLayoutPanel();
             this.layoutSide12 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide20 = new System.Windows.Forms.Label();
             this.labelSideA = new System.Windows.Forms.Label();
@@ -157,7 +157,7 @@ namespace BravoZo
             this.labelSide22 = new System.Windows.Forms.Label();
             this.layoutSide13 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide24 = new System.Windows.Forms.Label();
-            this.labelSide23 = new System.Windows.Forms.Label();
+            this.labelSideNote = new System.Windows.Forms.Label();
             this.labelSide25 = new System.Windows.Forms.Label();
             this.layoutSide14 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide26 = new System.Windows.Forms.Label();
@@ -166,22 +166,22 @@ namespace BravoZo
             this.labelSide28 = new System.Windows.Forms.Label();
             this.layoutSide15 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide30 = new System.Windows.Forms.Label();
-            this.labelSide29 = new System.Windows.Forms.Label();
+            this.labelSideDateCode = new System.Windows.Forms.Label();
             this.labelSide31 = new System.Windows.Forms.Label();
             this.layoutSide16 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide32 = new System.Windows.Forms.Label();
             this.labelSide33 = new System.Windows.Forms.Label();
-            this.layoutSide17 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutSideChipPlatform = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide34 = new System.Windows.Forms.Label();
-            this.labelSide43 = new System.Windows.Forms.Label();
+            this.labelSideChipPlatform = new System.Windows.Forms.Label();
             this.labelSide35 = new System.Windows.Forms.Label();
             this.layoutSide18 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide37 = new System.Windows.Forms.Label();
-            this.labelSide36 = new System.Windows.Forms.Label();
+            this.labelSideProductCode = new System.Windows.Forms.Label();
             this.labelSide38 = new System.Windows.Forms.Label();
             this.layoutSide19 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide40 = new System.Windows.Forms.Label();
-            this.labelSide39 = new System.Windows.Forms.Label();
+            this.labelSidePartId = new System.Windows.Forms.Label();
             this.labelSide41 = new System.Windows.Forms.Label();
             this.picStatusRight = new System.Windows.Forms.PictureBox();
             this.panelSide = new System.Windows.Forms.Panel();
@@ -302,13 +302,13 @@ namespace BravoZo
             this.layoutSide21.SuspendLayout();
             this.layoutTop.SuspendLayout();
             this.panelSide2.SuspendLayout();
-            this.layoutSide11.SuspendLayout();
+            this.layoutSideDeviceInfo.SuspendLayout();
             this.layoutSide12.SuspendLayout();
             this.layoutSide13.SuspendLayout();
             this.layoutSide14.SuspendLayout();
             this.layoutSide15.SuspendLayout();
             this.layoutSide16.SuspendLayout();
-            this.layoutSide17.SuspendLayout();
+            this.layoutSideChipPlatform.SuspendLayout();
             this.layoutSide18.SuspendLayout();
             this.layoutSide19.SuspendLayout();
             this.panelSide.SuspendLayout();
@@ -997,7 +997,7 @@ namespace BravoZo
             // 
             // panelMiddle
             // 
-            this.panelMiddle.Controls.Add(this.labelMiddle8);
+            this.panelMiddle.Controls.Add(this.labelProgress);
             this.panelMiddle.Controls.Add(this.layoutSide26);
             this.panelMiddle.Controls.Add(this.layoutSide25);
             this.panelMiddle.Controls.Add(this.layoutSide24);
@@ -1008,11 +1008,11 @@ namespace BravoZo
             this.panelMiddle.Size = new System.Drawing.Size(200, 140);
             this.panelMiddle.TabIndex = 3;
             // 
-            // labelMiddle8
+            // labelProgress
             // 
-            this.labelMiddle8.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelMiddle8.Name = "labelMiddle8";
-            this.labelMiddle8.TabIndex = 0;
+            this.labelProgress.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelProgress.Name = "labelProgress";
+            this.labelProgress.TabIndex = 0;
             // 
             // layoutSide26
             // 
@@ -1342,46 +1342,46 @@ namespace BravoZo
             // 
             // panelSide2
             // 
-            this.panelSide2.Controls.Add(this.labelSide42);
-            this.panelSide2.Controls.Add(this.layoutSide11);
+            this.panelSide2.Controls.Add(this.labelSideProgress);
+            this.panelSide2.Controls.Add(this.layoutSideDeviceInfo);
             this.panelSide2.Controls.Add(this.picStatusRight);
             this.panelSide2.Dock = System.Windows.Forms.DockStyle.Right;
             this.panelSide2.Name = "panelSide2";
             this.panelSide2.Size = new System.Drawing.Size(320, 600);
             this.panelSide2.TabIndex = 5;
             // 
-            // labelSide42
+            // labelSideProgress
             // 
-            this.labelSide42.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide42.Name = "labelSide42";
-            this.labelSide42.TabIndex = 0;
+            this.labelSideProgress.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelSideProgress.Name = "labelSideProgress";
+            this.labelSideProgress.TabIndex = 0;
             // 
-            // layoutSide11
+            // layoutSideDeviceInfo
             // 
-            this.layoutSide11.ColumnCount = 1;
-            this.layoutSide11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide11.Controls.Add(this.layoutSide12, 0, 0);
-            this.layoutSide11.Controls.Add(this.layoutSide13, 0, 1);
-            this.layoutSide11.Controls.Add(this.layoutSide14, 0, 2);
-            this.layoutSide11.Controls.Add(this.layoutSide15, 0, 3);
-            this.layoutSide11.Controls.Add(this.layoutSide16, 0, 4);
-            this.layoutSide11.Controls.Add(this.layoutSide17, 0, 5);
-            this.layoutSide11.Controls.Add(this.layoutSide18, 0, 6);
-            this.layoutSide11.Controls.Add(this.layoutSide19, 0, 7);
-            this.layoutSide11.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide11.Name = "layoutSide11";
-            this.layoutSide11.RowCount = 8;
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide11.Size = new System.Drawing.Size(200, 290);
-            this.layoutSide11.TabIndex = 1;
-            this.layoutSide11.Visible = false;
+            this.layoutSideDeviceInfo.ColumnCount = 1;
+            this.layoutSideDeviceInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide12, 0, 0);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide13, 0, 1);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide14, 0, 2);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide15, 0, 3);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide16, 0, 4);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSideChipPlatform, 0, 5);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide18, 0, 6);
+            this.layoutSideDeviceInfo.Controls.Add(this.layoutSide19, 0, 7);
+            this.layoutSideDeviceInfo.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutSideDeviceInfo.Name = "layoutSideDeviceInfo";
+            this.layoutSideDeviceInfo.RowCount = 8;
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutSideDeviceInfo.Size = new System.Drawing.Size(200, 290);
+            this.layoutSideDeviceInfo.TabIndex = 1;
+            this.layoutSideDeviceInfo.Visible = false;
             // 
             // layoutSide12
             // 
@@ -1431,7 +1431,7 @@ namespace BravoZo
             this.layoutSide13.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide13.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide13.Controls.Add(this.labelSide24, 0, 0);
-            this.layoutSide13.Controls.Add(this.labelSide23, 1, 0);
+            this.layoutSide13.Controls.Add(this.labelSideNote, 1, 0);
             this.layoutSide13.Controls.Add(this.labelSide25, 2, 0);
             this.layoutSide13.Dock = System.Windows.Forms.DockStyle.Fill;
             this.layoutSide13.Name = "layoutSide13";
@@ -1445,11 +1445,11 @@ namespace BravoZo
             this.labelSide24.Name = "labelSide24";
             this.labelSide24.TabIndex = 0;
             // 
-            // labelSide23
+            // labelSideNote
             // 
-            this.labelSide23.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide23.Name = "labelSide23";
-            this.labelSide23.TabIndex = 1;
+            this.labelSideNote.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelSideNote.Name = "labelSideNote";
+            this.labelSideNote.TabIndex = 1;
             // 
             // labelSide25
             // 
@@ -1505,7 +1505,7 @@ namespace BravoZo
             this.layoutSide15.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide15.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide15.Controls.Add(this.labelSide30, 0, 0);
-            this.layoutSide15.Controls.Add(this.labelSide29, 1, 0);
+            this.layoutSide15.Controls.Add(this.labelSideDateCode, 1, 0);
             this.layoutSide15.Controls.Add(this.labelSide31, 2, 0);
             this.layoutSide15.Dock = System.Windows.Forms.DockStyle.Fill;
             this.layoutSide15.Name = "layoutSide15";
@@ -1519,11 +1519,11 @@ namespace BravoZo
             this.labelSide30.Name = "labelSide30";
             this.labelSide30.TabIndex = 0;
             // 
-            // labelSide29
+            // labelSideDateCode
             // 
-            this.labelSide29.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide29.Name = "labelSide29";
-            this.labelSide29.TabIndex = 1;
+            this.labelSideDateCode.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelSideDateCode.Name = "labelSideDateCode";
+            this.labelSideDateCode.TabIndex = 1;
             // 
             // labelSide31
             // 
@@ -1556,21 +1556,21 @@ namespace BravoZo
             this.labelSide33.Name = "labelSide33";
             this.labelSide33.TabIndex = 1;
             // 
-            // layoutSide17
+            // layoutSideChipPlatform
             // 
-            this.layoutSide17.ColumnCount = 3;
-            this.layoutSide17.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
-            this.layoutSide17.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
-            this.layoutSide17.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
-            this.layoutSide17.Controls.Add(this.labelSide34, 0, 0);
-            this.layoutSide17.Controls.Add(this.labelSide43, 1, 0);
-            this.layoutSide17.Controls.Add(this.labelSide35, 2, 0);
-            this.layoutSide17.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.layoutSide17.Name = "layoutSide17";
-            this.layoutSide17.RowCount = 1;
-            this.layoutSide17.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide17.TabIndex = 5;
-            this.layoutSide17.Visible = false;
+            this.layoutSideChipPlatform.ColumnCount = 3;
+            this.layoutSideChipPlatform.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
+            this.layoutSideChipPlatform.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
+            this.layoutSideChipPlatform.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
+            this.layoutSideChipPlatform.Controls.Add(this.labelSide34, 0, 0);
+            this.layoutSideChipPlatform.Controls.Add(this.labelSideChipPlatform, 1, 0);
+            this.layoutSideChipPlatform.Controls.Add(this.labelSide35, 2, 0);
+            this.layoutSideChipPlatform.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.layoutSideChipPlatform.Name = "layoutSideChipPlatform";
+            this.layoutSideChipPlatform.RowCount = 1;
+            this.layoutSideChipPlatform.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutSideChipPlatform.TabIndex = 5;
+            this.layoutSideChipPlatform.Visible = false;
             // 
             // labelSide34
             // 
@@ -1578,11 +1578,11 @@ namespace BravoZo
             this.labelSide34.Name = "labelSide34";
             this.labelSide34.TabIndex = 0;
             // 
-            // labelSide43
+            // labelSideChipPlatform
             // 
-            this.labelSide43.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide43.Name = "labelSide43";
-            this.labelSide43.TabIndex = 1;
+            this.labelSideChipPlatform.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelSideChipPlatform.Name = "labelSideChipPlatform";
+            this.labelSideChipPlatform.TabIndex = 1;
             // 
             // labelSide35
             // 
@@ -1597,7 +1597,7 @@ namespace BravoZo
             this.layoutSide18.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide18.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide18.Controls.Add(this.labelSide37, 0, 0);
-            this.layoutSide18.Controls.Add(this.labelSide36, 1, 0);
+            this.layoutSide18.Controls.Add(this.labelSideProductCode, 1, 0);
             this.layoutSide18.Controls.Add(this.labelSide38, 2, 0);
             this.layoutSide18.Dock = System.Windows.Forms.DockStyle.Fill;
             this.layoutSide18.Name = "layoutSide18";
@@ -1611,11 +1611,11 @@ namespace BravoZo
             this.labelSide37.Name = "labelSide37";
             this.labelSide37.TabIndex = 0;
             // 
-            // labelSide36
+            // labelSideProductCode
             // 
-            this.labelSide36.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide36.Name = "labelSide36";
-            this.labelSide36.TabIndex = 1;
+            this.labelSideProductCode.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelSideProductCode.Name = "labelSideProductCode";
+            this.labelSideProductCode.TabIndex = 1;
             // 
             // labelSide38
             // 
@@ -1630,7 +1630,7 @@ namespace BravoZo
             this.layoutSide19.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide19.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
             this.layoutSide19.Controls.Add(this.labelSide40, 0, 0);
-            this.layoutSide19.Controls.Add(this.labelSide39, 1, 0);
+            this.layoutSide19.Controls.Add(this.labelSidePartId, 1, 0);
             this.layoutSide19.Controls.Add(this.labelSide41, 2, 0);
             this.layoutSide19.Dock = System.Windows.Forms.DockStyle.Fill;
             this.layoutSide19.Name = "layoutSide19";
@@ -1644,11 +1644,11 @@ namespace BravoZo
             this.labelSide40.Name = "labelSide40";
             this.labelSide40.TabIndex = 0;
             // 
-            // labelSide39
+            // labelSidePartId
             // 
-            this.labelSide39.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide39.Name = "labelSide39";
-            this.labelSide39.TabIndex = 1;
+            this.labelSidePartId.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelSidePartId.Name = "labelSidePartId";
+            this.labelSidePartId.TabIndex = 1;
             // 
             // labelSide41
             // 
@@ -2447,13 +2447,13 @@ namespace BravoZo
             this.panelSide.ResumeLayout(false);
             this.layoutSide19.ResumeLayout(false);
             this.layoutSide18.ResumeLayout(false);
-            this.layoutSide17.ResumeLayout(false);
+            this.layoutSideChipPlatform.ResumeLayout(false);
             this.layoutSide16.ResumeLayout(false);
             this.layoutSide15.ResumeLayout(false);
             this.layoutSide14.ResumeLayout(false);
             this.layoutSide13.ResumeLayout(false);
             this.layoutSide12.ResumeLayout(false);
-            this.layoutSide11.ResumeLayout(false);
+            this.layoutSideDeviceInfo.ResumeLayout(false);
             this.panelSide2.ResumeLayout(false);
             this.layoutTop.ResumeLayout(false);
             this.layoutSide21.ResumeLayout(false);

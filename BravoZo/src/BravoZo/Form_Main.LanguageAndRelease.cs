@@ -64,7 +64,7 @@ namespace BravoZo
                 if (GetTester().Connected)
                 {
                     labelValueD.Text = labelValueD.Text.Replace("Not Connected", "未連接");
-                    labelSide29.Text = labelSide29.Text.Replace("Not Connected", "未連接");
+                    labelSideDateCode.Text = labelSideDateCode.Text.Replace("Not Connected", "未連接");
                 }
                 UpdateTitleBarLayout();
 
@@ -147,7 +147,7 @@ namespace BravoZo
                 if (GetTester().Connected)
                 {
                     labelValueD.Text = labelValueD.Text.Replace("未連接", "Not Connected");
-                    labelSide29.Text = labelSide29.Text.Replace("未連接", "Not Connected");
+                    labelSideDateCode.Text = labelSideDateCode.Text.Replace("未連接", "Not Connected");
                 }
                 UpdateTitleBarLayout();
 

@@ -33,15 +33,15 @@ namespace BravoZo
                 this.labelValueC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
                 this.labelValueB.Text = this.GetTester().GetChipInfo().Note.ToString();
                 this.labelValueA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
-                this.labelSide39.Text = this.GetTester().GetChipInfo().PartId;
-                this.labelSide36.Text = this.GetTester().GetChipInfo().ProductCode + Res.RS1067 + this.GetTester().GetChipInfo().ProductSubCode;
-                this.labelSide29.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageParam().GetString(Res.RS1069);
+                this.labelSidePartId.Text = this.GetTester().GetChipInfo().PartId;
+                this.labelSideProductCode.Text = this.GetTester().GetChipInfo().ProductCode + Res.RS1067 + this.GetTester().GetChipInfo().ProductSubCode;
+                this.labelSideDateCode.Text = this.GetTester().GetChipInfo().DateCode.ToString() + Res.RS1068 + Startup.GetLanguageParam().GetString(Res.RS1069);
                 this.labelSideC.Text = Res.RS1070 + this.GetTester().GetChipInfo().TestCodeA.ToString() + Res.RS1071 + this.GetTester().GetChipInfo().TestCodeB.ToString();
-                this.labelSide23.Text = this.GetTester().GetChipInfo().Note.ToString();
+                this.labelSideNote.Text = this.GetTester().GetChipInfo().Note.ToString();
                 this.labelSideA.Text = this.GetTester().GetChipInfo().ResultCode.ToString();
                 this.picStatusLeft.Image = BravoZo.Properties.Resources.GetConnectedStatusBitmap();
                 this.labelLogo.Text = Startup.GetLanguageParam().GetString(Res.RS1082);
-                this.layoutSide11.Visible = true;
+                this.layoutSideDeviceInfo.Visible = true;
                 // The file name row and its two side sections appear only when the tester reports
                 // a loaded file; otherwise the name label is emptied so a stale name from an
                 // earlier chip is not left showing.
@@ -69,12 +69,12 @@ namespace BravoZo
                 this.actionLayout.Visible = false;
                 return;
             }
-            // The clear path also blanks labels the show path never writes (labelMiddle8,
-            // chipPlatformLabel, labelSide42, labelSide43), so values set elsewhere do not survive
-            // a disconnect.
+            // The clear path also blanks labels the show path never writes (labelProgress,
+            // chipPlatformLabel, labelSideProgress, labelSideChipPlatform), so values set
+            // elsewhere do not survive a disconnect.
             this.labelValueF.Text = "";
             this.labelValueE.Text = "";
-            this.labelMiddle8.Text = "";
+            this.labelProgress.Text = "";
             this.labelValueD.Text = "";
             this.labelValueC.Text = "";
             this.labelValueB.Text = "";
@@ -83,18 +83,18 @@ namespace BravoZo
             this.chipInfoLayout.Visible = false;
             this.layoutSide23.Visible = false;
             this.layoutSide25.Visible = false;
-            this.labelSide39.Text = "";
-            this.labelSide36.Text = "";
-            this.labelSide42.Text = "";
-            this.labelSide29.Text = "";
+            this.labelSidePartId.Text = "";
+            this.labelSideProductCode.Text = "";
+            this.labelSideProgress.Text = "";
+            this.labelSideDateCode.Text = "";
             this.labelSideC.Text = "";
-            this.labelSide23.Text = "";
+            this.labelSideNote.Text = "";
             this.labelSideA.Text = "";
-            this.labelSide43.Text = "";
-            this.layoutSide17.Visible = false;
+            this.labelSideChipPlatform.Text = "";
+            this.layoutSideChipPlatform.Visible = false;
             this.picStatusLeft.Image = BravoZo.Properties.Resources.GetBlueIconBitmap();
             this.labelLogo.Text = Startup.GetLanguageParam().GetString(Res.RS1072);
-            this.layoutSide11.Visible = false;
+            this.layoutSideDeviceInfo.Visible = false;
             this.picStatusRight.Image = BravoZo.Properties.Resources.GetBlueIconBitmap();
             this.panelSide.Enabled = false;
             this.SetPanelsVisible(false);

@@ -411,8 +411,8 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 			Invoke(new Action<string>(SetInfoText), e);
 			return;
 		}
-		labelMiddle8.Text = e;
-		labelSide42.Text = e;
+		labelProgress.Text = e;
+		labelSideProgress.Text = e;
 	}
 
 	private void ShowChipInfo(HIDTouchDevice.ChipPlatform? e)
@@ -425,15 +425,15 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		{
 			chipPlatformLabel.Text = e.Value.ToString();
 			chipInfoLayout.Visible = true;
-			labelSide43.Text = GetTester().GetChipPlatform().Value.ToString();
-			layoutSide17.Visible = true;
+			labelSideChipPlatform.Text = GetTester().GetChipPlatform().Value.ToString();
+			layoutSideChipPlatform.Visible = true;
 		}
 		else
 		{
 			chipPlatformLabel.Text = "";
 			chipInfoLayout.Visible = false;
-			labelSide43.Text = "";
-			layoutSide17.Visible = false;
+			labelSideChipPlatform.Text = "";
+			layoutSideChipPlatform.Visible = false;
 		}
 	}
 }
