@@ -77,7 +77,7 @@ namespace BravoZo.Tests
                 Call(form, "TargetModuleSelectButton_Click", Get<GARREREL_ProgressButton>(form, "TargetModuleSelectButton_FirmwareUpgrade"), EventArgs.Empty);
                 Call(form, "ShowFileName", "fw.bin");
                 Assert.Equal("fw.bin", Get<Label>(form, "fileNameLabel").Text);
-                Assert.Equal("fw.bin", Get<Label>(form, "labelSide51").Text);
+                Assert.Equal("fw.bin", Get<Label>(form, "labelFileName").Text);
                 Assert.True(Get<Label>(form, "fileNameLabel").Visible);
                 Assert.False(Get<PictureBox>(form, "emptyIcon").Visible);
                 Assert.True(Get<TableLayoutPanel>(form, "actionLayout").Enabled);

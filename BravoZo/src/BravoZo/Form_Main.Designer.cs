@@ -110,8 +110,8 @@ namespace BravoZo
             this.buttonStep3 = new GARREREL_ProgressButton();
             this.panelMiddle = new System.Windows.Forms.Panel();
             this.labelProgress = new System.Windows.Forms.Label();
-            this.layoutSide26 = new System.Windows.Forms.TableLayoutPanel();
-            this.labelSide55 = new System.Windows.Forms.Label();
+            this.layoutWaiting = new System.Windows.Forms.TableLayoutPanel();
+            this.labelWaiting = new System.Windows.Forms.Label();
             this.idleLabel = new System.Windows.Forms.Label();
             this.layoutSide25 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide52 = new System.Windows.Forms.Label();
@@ -125,7 +125,7 @@ namespace BravoZo
             this.layoutSide23 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide49 = new System.Windows.Forms.Label();
             this.emptyIcon = new System.Windows.Forms.PictureBox();
-            this.labelSide51 = new System.Windows.Forms.Label();
+            this.labelFileName = new System.Windows.Forms.Label();
             this.labelSide50 = new System.Windows.Forms.Label();
             this.pictureMiddle = new System.Windows.Forms.PictureBox();
             this.panelTop = new System.Windows.Forms.Panel();
@@ -293,7 +293,7 @@ namespace BravoZo
             this.layoutBottom.SuspendLayout();
             this.actionLayout.SuspendLayout();
             this.panelMiddle.SuspendLayout();
-            this.layoutSide26.SuspendLayout();
+            this.layoutWaiting.SuspendLayout();
             this.layoutSide25.SuspendLayout();
             this.layoutSide24.SuspendLayout();
             this.layoutSide23.SuspendLayout();
@@ -998,7 +998,7 @@ namespace BravoZo
             // panelMiddle
             // 
             this.panelMiddle.Controls.Add(this.labelProgress);
-            this.panelMiddle.Controls.Add(this.layoutSide26);
+            this.panelMiddle.Controls.Add(this.layoutWaiting);
             this.panelMiddle.Controls.Add(this.layoutSide25);
             this.panelMiddle.Controls.Add(this.layoutSide24);
             this.panelMiddle.Controls.Add(this.layoutSide23);
@@ -1014,25 +1014,25 @@ namespace BravoZo
             this.labelProgress.Name = "labelProgress";
             this.labelProgress.TabIndex = 0;
             // 
-            // layoutSide26
+            // layoutWaiting
             // 
-            this.layoutSide26.ColumnCount = 2;
-            this.layoutSide26.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide26.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide26.Controls.Add(this.labelSide55, 0, 0);
-            this.layoutSide26.Controls.Add(this.idleLabel, 1, 0);
-            this.layoutSide26.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide26.Name = "layoutSide26";
-            this.layoutSide26.RowCount = 1;
-            this.layoutSide26.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide26.Size = new System.Drawing.Size(200, 28);
-            this.layoutSide26.TabIndex = 1;
+            this.layoutWaiting.ColumnCount = 2;
+            this.layoutWaiting.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutWaiting.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutWaiting.Controls.Add(this.labelWaiting, 0, 0);
+            this.layoutWaiting.Controls.Add(this.idleLabel, 1, 0);
+            this.layoutWaiting.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutWaiting.Name = "layoutWaiting";
+            this.layoutWaiting.RowCount = 1;
+            this.layoutWaiting.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutWaiting.Size = new System.Drawing.Size(200, 28);
+            this.layoutWaiting.TabIndex = 1;
             // 
-            // labelSide55
+            // labelWaiting
             // 
-            this.labelSide55.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide55.Name = "labelSide55";
-            this.labelSide55.TabIndex = 0;
+            this.labelWaiting.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelWaiting.Name = "labelWaiting";
+            this.labelWaiting.TabIndex = 0;
             // 
             // idleLabel
             // 
@@ -1127,7 +1127,7 @@ namespace BravoZo
             this.layoutSide23.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
             this.layoutSide23.Controls.Add(this.labelSide49, 0, 0);
             this.layoutSide23.Controls.Add(this.emptyIcon, 1, 0);
-            this.layoutSide23.Controls.Add(this.labelSide51, 2, 0);
+            this.layoutSide23.Controls.Add(this.labelFileName, 2, 0);
             this.layoutSide23.Controls.Add(this.labelSide50, 3, 0);
             this.layoutSide23.Dock = System.Windows.Forms.DockStyle.Top;
             this.layoutSide23.Name = "layoutSide23";
@@ -1150,11 +1150,11 @@ namespace BravoZo
             this.emptyIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.emptyIcon.TabIndex = 1;
             // 
-            // labelSide51
+            // labelFileName
             // 
-            this.labelSide51.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelSide51.Name = "labelSide51";
-            this.labelSide51.TabIndex = 2;
+            this.labelFileName.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelFileName.Name = "labelFileName";
+            this.labelFileName.TabIndex = 2;
             // 
             // labelSide50
             // 
@@ -2462,7 +2462,7 @@ namespace BravoZo
             this.layoutSide23.ResumeLayout(false);
             this.layoutSide24.ResumeLayout(false);
             this.layoutSide25.ResumeLayout(false);
-            this.layoutSide26.ResumeLayout(false);
+            this.layoutWaiting.ResumeLayout(false);
             this.panelMiddle.ResumeLayout(false);
             this.actionLayout.ResumeLayout(false);
             this.layoutBottom.ResumeLayout(false);

@@ -53,7 +53,7 @@ namespace BravoZo
                 }
                 else
                 {
-                    this.labelSide51.Text = string.Empty;
+                    this.labelFileName.Text = string.Empty;
                     this.layoutSide23.Visible = false;
                     this.layoutSide25.Visible = false;
                 }

@@ -318,22 +318,22 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		if (string.IsNullOrEmpty(e))
 		{
 			emptyIcon.Visible = true;
-			labelSide51.Visible = false;
+			labelFileName.Visible = false;
 			idleLabel.Visible = false;
 			fileIcon.Visible = true;
 			fileNameLabel.Visible = false;
-			labelSide55.Visible = false;
+			labelWaiting.Visible = false;
 			actionLayout.Enabled = false;
 			return;
 		}
 		emptyIcon.Visible = false;
-		labelSide51.Text = e;
-		labelSide51.Visible = true;
+		labelFileName.Text = e;
+		labelFileName.Visible = true;
 		idleLabel.Visible = false;
 		fileIcon.Visible = false;
 		fileNameLabel.Text = e;
 		fileNameLabel.Visible = true;
-		labelSide55.Visible = false;
+		labelWaiting.Visible = false;
 		actionLayout.Enabled = true;
 		// The tertiary button is enabled only while a firmware image is loaded.
 		TertiaryButton.Enabled = firmwareImage != null;
@@ -348,9 +348,9 @@ public partial class Form_Main : Form_BorderlessWithDropShadow
 		}
 		fileIcon.Visible = false;
 		fileNameLabel.Visible = false;
-		labelSide55.Visible = true;
+		labelWaiting.Visible = true;
 		emptyIcon.Visible = false;
-		labelSide51.Visible = false;
+		labelFileName.Visible = false;
 		idleLabel.Visible = true;
 		actionLayout.Enabled = true;
 		TertiaryButton.Enabled = firmwareImage != null;

@@ -243,15 +243,15 @@ namespace BravoZo
         private Label labelSide49;
         private Label labelSide50;
         private TableLayoutPanel layoutSide24;
-        private Label labelSide51;
+        private Label labelFileName;
         private PictureBox emptyIcon;
         private TableLayoutPanel layoutSide25;
         private Label labelSide52;
         private Label labelSide53;
-        private TableLayoutPanel layoutSide26;
+        private TableLayoutPanel layoutWaiting;
         private Label fileNameLabel;
         private PictureBox fileIcon;
-        private Label labelSide55;
+        private Label labelWaiting;
         private Label idleLabel;
         private TableLayoutPanel layoutTouchMode;
         private Label jitterLabel;
