@@ -40,7 +40,7 @@ namespace BravoZo
             this.panelRight = new System.Windows.Forms.Panel();
             this.labelBanner = new System.Windows.Forms.Label();
             this.panelStatus = new System.Windows.Forms.Panel();
-            this.layoutSide2 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutDeviceInfo = new System.Windows.Forms.TableLayoutPanel();
             this.layoutSide3 = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide4 = new System.Windows.Forms.Label();
             this.labelValueG = new System.Windows.Forms.Label();
@@ -134,7 +134,7 @@ namespace BravoZo
             this.koPathLabel = new System.Windows.Forms.Label();
             this.labelSide47 = new System.Windows.Forms.Label();
             this.koVersionLabel = new System.Windows.Forms.Label();
-            this.layoutSide21 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutFirmwareInfo = new System.Windows.Forms.TableLayoutPanel();
             this.buttonStep1 = new GARREREL_ProgressButton();
             this.firmwarePathLabel = new System.Windows.Forms.Label();
             this.labelMiddle1 = new System.Windows.Forms.Label();
@@ -197,19 +197,19 @@ namespace BravoZo
             this.labelSide3 = new System.Windows.Forms.Label();
             this.labelTouchMode = new System.Windows.Forms.Label();
             this.labelSide = new System.Windows.Forms.Label();
-            this.panelSide5 = new System.Windows.Forms.Panel();
+            this.panelPenSettings = new System.Windows.Forms.Panel();
             this.layoutDetails = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide62 = new System.Windows.Forms.Label();
             this.DebugButton = new GARREREL_ProgressButton();
             this.MessageLabel = new System.Windows.Forms.Label();
-            this.layoutSide34 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutPenStatus = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide67 = new System.Windows.Forms.Label();
             this.PenStatusLabel = new System.Windows.Forms.Label();
             this.labelSide70 = new System.Windows.Forms.Label();
-            this.layoutSide33 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutRun = new System.Windows.Forms.TableLayoutPanel();
             this.RunButton = new GARREREL_ProgressButton();
             this.RunStatusLabel = new System.Windows.Forms.Label();
-            this.layoutSide29 = new System.Windows.Forms.TableLayoutPanel();
+            this.layoutScan = new System.Windows.Forms.TableLayoutPanel();
             this.ScanButton = new GARREREL_ProgressButton();
             this.ScanPanel = new System.Windows.Forms.TableLayoutPanel();
             this.labelSide60 = new System.Windows.Forms.Label();
@@ -271,7 +271,7 @@ namespace BravoZo
             this.contentPanel.SuspendLayout();
             this.panelRight.SuspendLayout();
             this.panelStatus.SuspendLayout();
-            this.layoutSide2.SuspendLayout();
+            this.layoutDeviceInfo.SuspendLayout();
             this.layoutSide3.SuspendLayout();
             this.layoutSide4.SuspendLayout();
             this.layoutSide5.SuspendLayout();
@@ -299,7 +299,7 @@ namespace BravoZo
             this.layoutSide23.SuspendLayout();
             this.panelTop.SuspendLayout();
             this.koInfoPanel.SuspendLayout();
-            this.layoutSide21.SuspendLayout();
+            this.layoutFirmwareInfo.SuspendLayout();
             this.layoutTop.SuspendLayout();
             this.panelSide2.SuspendLayout();
             this.layoutSideDeviceInfo.SuspendLayout();
@@ -315,11 +315,11 @@ namespace BravoZo
             this.panelSide4.SuspendLayout();
             this.panelTouchModeButtons.SuspendLayout();
             this.layoutTouchMode.SuspendLayout();
-            this.panelSide5.SuspendLayout();
+            this.panelPenSettings.SuspendLayout();
             this.layoutDetails.SuspendLayout();
-            this.layoutSide34.SuspendLayout();
-            this.layoutSide33.SuspendLayout();
-            this.layoutSide29.SuspendLayout();
+            this.layoutPenStatus.SuspendLayout();
+            this.layoutRun.SuspendLayout();
+            this.layoutScan.SuspendLayout();
             this.ScanPanel.SuspendLayout();
             this.DetailPanel.SuspendLayout();
             this.StatusPanel.SuspendLayout();
@@ -349,7 +349,7 @@ namespace BravoZo
             this.contentPanel.Controls.Add(this.panelLeft);
             this.contentPanel.Controls.Add(this.panelSummary);
             this.contentPanel.Controls.Add(this.panelSide);
-            this.contentPanel.Controls.Add(this.panelSide5);
+            this.contentPanel.Controls.Add(this.panelPenSettings);
             this.contentPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.contentPanel.Name = "contentPanel";
             this.contentPanel.TabIndex = 0;
@@ -373,37 +373,37 @@ namespace BravoZo
             // 
             // panelStatus
             // 
-            this.panelStatus.Controls.Add(this.layoutSide2);
+            this.panelStatus.Controls.Add(this.layoutDeviceInfo);
             this.panelStatus.Controls.Add(this.panelLogo);
             this.panelStatus.Controls.Add(this.labelStatus);
             this.panelStatus.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelStatus.Name = "DeviceInfo_ModulePages";
             this.panelStatus.TabIndex = 1;
             // 
-            // layoutSide2
+            // layoutDeviceInfo
             // 
-            this.layoutSide2.ColumnCount = 1;
-            this.layoutSide2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide2.Controls.Add(this.layoutSide3, 0, 0);
-            this.layoutSide2.Controls.Add(this.layoutSide4, 0, 1);
-            this.layoutSide2.Controls.Add(this.layoutSide5, 0, 2);
-            this.layoutSide2.Controls.Add(this.layoutSide6, 0, 3);
-            this.layoutSide2.Controls.Add(this.layoutSide7, 0, 4);
-            this.layoutSide2.Controls.Add(this.chipInfoLayout, 0, 5);
-            this.layoutSide2.Controls.Add(this.layoutSide9, 0, 6);
-            this.layoutSide2.Controls.Add(this.layoutSide10, 0, 7);
-            this.layoutSide2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.layoutSide2.Name = "layoutSide2";
-            this.layoutSide2.RowCount = 8;
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
-            this.layoutSide2.TabIndex = 0;
+            this.layoutDeviceInfo.ColumnCount = 1;
+            this.layoutDeviceInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide3, 0, 0);
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide4, 0, 1);
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide5, 0, 2);
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide6, 0, 3);
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide7, 0, 4);
+            this.layoutDeviceInfo.Controls.Add(this.chipInfoLayout, 0, 5);
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide9, 0, 6);
+            this.layoutDeviceInfo.Controls.Add(this.layoutSide10, 0, 7);
+            this.layoutDeviceInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.layoutDeviceInfo.Name = "layoutDeviceInfo";
+            this.layoutDeviceInfo.RowCount = 8;
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 35F));
+            this.layoutDeviceInfo.TabIndex = 0;
             // 
             // layoutSide3
             // 
@@ -1173,7 +1173,7 @@ namespace BravoZo
             // panelTop
             // 
             this.panelTop.Controls.Add(this.koInfoPanel);
-            this.panelTop.Controls.Add(this.layoutSide21);
+            this.panelTop.Controls.Add(this.layoutFirmwareInfo);
             this.panelTop.Controls.Add(this.layoutTop);
             this.panelTop.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelTop.Name = "panelTop";
@@ -1224,27 +1224,27 @@ namespace BravoZo
             this.koVersionLabel.Name = "koVersionLabel";
             this.koVersionLabel.TabIndex = 3;
             // 
-            // layoutSide21
+            // layoutFirmwareInfo
             // 
-            this.layoutSide21.ColumnCount = 6;
-            this.layoutSide21.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
-            this.layoutSide21.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
-            this.layoutSide21.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
-            this.layoutSide21.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
-            this.layoutSide21.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
-            this.layoutSide21.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
-            this.layoutSide21.Controls.Add(this.buttonStep1, 0, 0);
-            this.layoutSide21.Controls.Add(this.firmwarePathLabel, 1, 0);
-            this.layoutSide21.Controls.Add(this.labelMiddle1, 2, 0);
-            this.layoutSide21.Controls.Add(this.firmwareSizeLabel, 3, 0);
-            this.layoutSide21.Controls.Add(this.labelMiddle2, 4, 0);
-            this.layoutSide21.Controls.Add(this.firmwareVersionLabel, 5, 0);
-            this.layoutSide21.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide21.Name = "layoutSide21";
-            this.layoutSide21.RowCount = 1;
-            this.layoutSide21.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide21.Size = new System.Drawing.Size(200, 36);
-            this.layoutSide21.TabIndex = 1;
+            this.layoutFirmwareInfo.ColumnCount = 6;
+            this.layoutFirmwareInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
+            this.layoutFirmwareInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
+            this.layoutFirmwareInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
+            this.layoutFirmwareInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
+            this.layoutFirmwareInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
+            this.layoutFirmwareInfo.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.6667F));
+            this.layoutFirmwareInfo.Controls.Add(this.buttonStep1, 0, 0);
+            this.layoutFirmwareInfo.Controls.Add(this.firmwarePathLabel, 1, 0);
+            this.layoutFirmwareInfo.Controls.Add(this.labelMiddle1, 2, 0);
+            this.layoutFirmwareInfo.Controls.Add(this.firmwareSizeLabel, 3, 0);
+            this.layoutFirmwareInfo.Controls.Add(this.labelMiddle2, 4, 0);
+            this.layoutFirmwareInfo.Controls.Add(this.firmwareVersionLabel, 5, 0);
+            this.layoutFirmwareInfo.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutFirmwareInfo.Name = "layoutFirmwareInfo";
+            this.layoutFirmwareInfo.RowCount = 1;
+            this.layoutFirmwareInfo.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutFirmwareInfo.Size = new System.Drawing.Size(200, 36);
+            this.layoutFirmwareInfo.TabIndex = 1;
             // 
             // buttonStep1
             // 
@@ -1780,20 +1780,20 @@ namespace BravoZo
             this.labelSide.TabIndex = 3;
             this.labelSide.Text = "Touch Device Settings";
             // 
-            // panelSide5
+            // panelPenSettings
             // 
-            this.panelSide5.Controls.Add(this.layoutDetails);
-            this.panelSide5.Controls.Add(this.MessageLabel);
-            this.panelSide5.Controls.Add(this.layoutSide34);
-            this.panelSide5.Controls.Add(this.layoutSide33);
-            this.panelSide5.Controls.Add(this.layoutSide29);
-            this.panelSide5.Controls.Add(this.DetailPanel);
-            this.panelSide5.Controls.Add(this.StatusPanel);
-            this.panelSide5.Controls.Add(this.labelSide58);
-            this.panelSide5.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelSide5.Name = "PressureSensitivePenSettings_ModulePages";
-            this.panelSide5.TabIndex = 5;
-            this.panelSide5.Visible = false;
+            this.panelPenSettings.Controls.Add(this.layoutDetails);
+            this.panelPenSettings.Controls.Add(this.MessageLabel);
+            this.panelPenSettings.Controls.Add(this.layoutPenStatus);
+            this.panelPenSettings.Controls.Add(this.layoutRun);
+            this.panelPenSettings.Controls.Add(this.layoutScan);
+            this.panelPenSettings.Controls.Add(this.DetailPanel);
+            this.panelPenSettings.Controls.Add(this.StatusPanel);
+            this.panelPenSettings.Controls.Add(this.labelSide58);
+            this.panelPenSettings.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelPenSettings.Name = "PressureSensitivePenSettings_ModulePages";
+            this.panelPenSettings.TabIndex = 5;
+            this.panelPenSettings.Visible = false;
             // 
             // layoutDetails
             // 
@@ -1829,21 +1829,21 @@ namespace BravoZo
             this.MessageLabel.Size = new System.Drawing.Size(200, 40);
             this.MessageLabel.TabIndex = 1;
             // 
-            // layoutSide34
+            // layoutPenStatus
             // 
-            this.layoutSide34.ColumnCount = 3;
-            this.layoutSide34.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
-            this.layoutSide34.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
-            this.layoutSide34.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
-            this.layoutSide34.Controls.Add(this.labelSide67, 0, 0);
-            this.layoutSide34.Controls.Add(this.PenStatusLabel, 1, 0);
-            this.layoutSide34.Controls.Add(this.labelSide70, 2, 0);
-            this.layoutSide34.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide34.Name = "layoutSide34";
-            this.layoutSide34.RowCount = 1;
-            this.layoutSide34.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide34.Size = new System.Drawing.Size(200, 40);
-            this.layoutSide34.TabIndex = 2;
+            this.layoutPenStatus.ColumnCount = 3;
+            this.layoutPenStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
+            this.layoutPenStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
+            this.layoutPenStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.3333F));
+            this.layoutPenStatus.Controls.Add(this.labelSide67, 0, 0);
+            this.layoutPenStatus.Controls.Add(this.PenStatusLabel, 1, 0);
+            this.layoutPenStatus.Controls.Add(this.labelSide70, 2, 0);
+            this.layoutPenStatus.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutPenStatus.Name = "layoutPenStatus";
+            this.layoutPenStatus.RowCount = 1;
+            this.layoutPenStatus.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutPenStatus.Size = new System.Drawing.Size(200, 40);
+            this.layoutPenStatus.TabIndex = 2;
             // 
             // labelSide67
             // 
@@ -1863,19 +1863,19 @@ namespace BravoZo
             this.labelSide70.Name = "labelSide70";
             this.labelSide70.TabIndex = 2;
             // 
-            // layoutSide33
+            // layoutRun
             // 
-            this.layoutSide33.ColumnCount = 2;
-            this.layoutSide33.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide33.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide33.Controls.Add(this.RunButton, 0, 0);
-            this.layoutSide33.Controls.Add(this.RunStatusLabel, 1, 0);
-            this.layoutSide33.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide33.Name = "layoutSide33";
-            this.layoutSide33.RowCount = 1;
-            this.layoutSide33.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide33.Size = new System.Drawing.Size(200, 50);
-            this.layoutSide33.TabIndex = 3;
+            this.layoutRun.ColumnCount = 2;
+            this.layoutRun.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutRun.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutRun.Controls.Add(this.RunButton, 0, 0);
+            this.layoutRun.Controls.Add(this.RunStatusLabel, 1, 0);
+            this.layoutRun.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutRun.Name = "layoutRun";
+            this.layoutRun.RowCount = 1;
+            this.layoutRun.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutRun.Size = new System.Drawing.Size(200, 50);
+            this.layoutRun.TabIndex = 3;
             // 
             // RunButton
             // 
@@ -1891,19 +1891,19 @@ namespace BravoZo
             this.RunStatusLabel.Name = "RunStatusLabel";
             this.RunStatusLabel.TabIndex = 1;
             // 
-            // layoutSide29
+            // layoutScan
             // 
-            this.layoutSide29.ColumnCount = 2;
-            this.layoutSide29.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide29.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.layoutSide29.Controls.Add(this.ScanButton, 0, 0);
-            this.layoutSide29.Controls.Add(this.ScanPanel, 1, 0);
-            this.layoutSide29.Dock = System.Windows.Forms.DockStyle.Top;
-            this.layoutSide29.Name = "layoutSide29";
-            this.layoutSide29.RowCount = 1;
-            this.layoutSide29.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.layoutSide29.Size = new System.Drawing.Size(200, 50);
-            this.layoutSide29.TabIndex = 4;
+            this.layoutScan.ColumnCount = 2;
+            this.layoutScan.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutScan.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutScan.Controls.Add(this.ScanButton, 0, 0);
+            this.layoutScan.Controls.Add(this.ScanPanel, 1, 0);
+            this.layoutScan.Dock = System.Windows.Forms.DockStyle.Top;
+            this.layoutScan.Name = "layoutScan";
+            this.layoutScan.RowCount = 1;
+            this.layoutScan.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.layoutScan.Size = new System.Drawing.Size(200, 50);
+            this.layoutScan.TabIndex = 4;
             // 
             // ScanButton
             // 
@@ -2435,11 +2435,11 @@ namespace BravoZo
             this.StatusPanel.ResumeLayout(false);
             this.DetailPanel.ResumeLayout(false);
             this.ScanPanel.ResumeLayout(false);
-            this.layoutSide29.ResumeLayout(false);
-            this.layoutSide33.ResumeLayout(false);
-            this.layoutSide34.ResumeLayout(false);
+            this.layoutScan.ResumeLayout(false);
+            this.layoutRun.ResumeLayout(false);
+            this.layoutPenStatus.ResumeLayout(false);
             this.layoutDetails.ResumeLayout(false);
-            this.panelSide5.ResumeLayout(false);
+            this.panelPenSettings.ResumeLayout(false);
             this.layoutTouchMode.ResumeLayout(false);
             this.panelTouchModeButtons.ResumeLayout(false);
             this.panelSide4.ResumeLayout(false);
@@ -2456,7 +2456,7 @@ namespace BravoZo
             this.layoutSideDeviceInfo.ResumeLayout(false);
             this.panelSide2.ResumeLayout(false);
             this.layoutTop.ResumeLayout(false);
-            this.layoutSide21.ResumeLayout(false);
+            this.layoutFirmwareInfo.ResumeLayout(false);
             this.koInfoPanel.ResumeLayout(false);
             this.panelTop.ResumeLayout(false);
             this.layoutSide23.ResumeLayout(false);
@@ -2485,7 +2485,7 @@ namespace BravoZo
             this.layoutSide5.ResumeLayout(false);
             this.layoutSide4.ResumeLayout(false);
             this.layoutSide3.ResumeLayout(false);
-            this.layoutSide2.ResumeLayout(false);
+            this.layoutDeviceInfo.ResumeLayout(false);
             this.panelStatus.ResumeLayout(false);
             this.panelRight.ResumeLayout(false);
             this.panelRight.PerformLayout();

@@ -233,11 +233,12 @@ namespace BravoZo
 
         /// <summary>
         /// Each tick refreshes the status image, pen status and message in that order, each awaited
-        /// to completion before the next begins. Nothing runs while the side panel is hidden.
+        /// to completion before the next begins. Nothing runs while the pen settings page is
+        /// hidden.
         /// </summary>
         private async void timerMonitor_Tick(object sender, EventArgs e)
         {
-            if (!panelSide5.Visible)
+            if (!panelPenSettings.Visible)
                 return;
 
             await RefreshStatusImageAsync();

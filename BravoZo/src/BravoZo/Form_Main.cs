@@ -167,7 +167,7 @@ namespace BravoZo
         private Label labelTouchMode;
         private Label labelSide3;
         private TableLayoutPanel layoutSide;
-        private TableLayoutPanel layoutSide2;
+        private TableLayoutPanel layoutDeviceInfo;
         private TableLayoutPanel layoutSide3;
         private Label labelSide4;
         private TableLayoutPanel layoutSide4;
@@ -227,7 +227,7 @@ namespace BravoZo
         private Label labelSideChipPlatform;
         private ToolStripMenuItem menuItemEnableNgSound;
         private TableLayoutPanel actionLayout;
-        private TableLayoutPanel layoutSide21;
+        private TableLayoutPanel layoutFirmwareInfo;
         private Label koPathLabel;
         private Panel panelSide2;
         private Label labelSide45;
@@ -260,10 +260,10 @@ namespace BravoZo
         private GARREREL_ProgressButton buttonRecord;
         private GARREREL_ProgressButton buttonStep16;
         private GARREREL_ProgressButton buttonStep17;
-        private Panel panelSide5;
+        private Panel panelPenSettings;
         private Label labelSide58;
         private Label labelSide59;
-        private TableLayoutPanel layoutSide29;
+        private TableLayoutPanel layoutScan;
         private Label labelSide60;
         private Label labelSide61;
         private Label labelSide62;
@@ -274,9 +274,9 @@ namespace BravoZo
         private Label SignalValueLabel;
         private TableLayoutPanel DetailPanel;
         private GARREREL_ProgressButton RunButton;
-        private TableLayoutPanel layoutSide33;
+        private TableLayoutPanel layoutRun;
         private Label RunStatusLabel;
-        private TableLayoutPanel layoutSide34;
+        private TableLayoutPanel layoutPenStatus;
         private Label ResultLabel;
         private Label ThresholdStatusLabel;
         private Label labelSide67;
